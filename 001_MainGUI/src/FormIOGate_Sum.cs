@@ -1,0 +1,285 @@
+/*
+ * Shows one tile for each IO gateway module in NetworkManager's device list, and opens the monitor
+ * window for a tile when it is selected. InitializeViewData rebuilds all tiles. AD, DA and COUNT
+ * modules get the number tile and the rest get the plain module tile. An app option chooses
+ * between network order and grouping by type. Pin-change events and the cyclic timer are then
+ * passed to each tile through IIOGateSumary, and closing only hides the form unless the MDI parent
+ * is closing.
+ */
+using System;
+using System.Windows.Forms;
+using NLog;
+using NetworkModule;
+
+namespace MainGUI
+{
+	public partial class FormIOGate_Sum : Form, IDeviceForm
+    {
+		NetworkManager m_Network = NetworkManager.Instance;
+		Assistance m_Assistance = Assistance.Instance;
+
+		private static Logger logger = LogManager.GetCurrentClassLogger();
+        AppOptions m_option = AppOptions.Instance;
+        
+        public FormIOGate_Sum()
+        {
+            InitializeComponent();
+        }
+
+		private void FormIOGate_Sum_Load(object sender, EventArgs e)
+		{
+            // The tiles are first built on Load. After that, each UpdateDeviceList call rebuilds
+            // them.
+            UpdateDeviceList();
+        }
+
+		private void FormIOGate_Sum_FormClosing(object sender, FormClosingEventArgs e)
+		{
+			if (e.CloseReason != CloseReason.MdiFormClosing)
+			{
+				// This form just hides itself when user attemps to close it.
+				e.Cancel = true;
+				this.Hide();
+			}
+		}
+        
+		private void buttonClose_Click(object sender, EventArgs e)
+		{
+			Close();
+		}
+
+		private void buttonIOSetting_Click(object sender, EventArgs e)
+		{
+			// The click does something only when the form is hosted in MDIMainWnd. The setting
+			// window is then requested with null as its device.
+			MDIMainWnd mainwindow = this.MdiParent as MDIMainWnd;
+			if (mainwindow != null)
+			{
+				mainwindow.ShowIOGateSettingWnd(null);
+			}
+
+		}
+
+		#region Implementation of IDeviceForm
+		public bool IsVisible
+		{
+			get { return Visible; }
+		}
+
+		public bool IsAlive
+		{
+			get { return !IsDisposed; }
+		}
+
+		public void UpdateDeviceList()
+		{
+			InitializeViewData();
+		}
+
+		#endregion
+		public bool InitializeViewData()
+        {
+            // The old tiles are cleared first, so every call rebuilds the whole panel from the
+            // current device list.
+            flowLayoutPanel1.Controls.Clear();
+			var network_list = m_Network.Devices;
+			
+			// With the option off, tiles follow the order of m_Network.Devices. With it on, the
+			// list is scanned once per type, in the order LEVEL, WET, Load_Sensor, LEVEL_CAN, AD,
+			// DA, COUNT. For example, a list [AD, LEVEL, DA] gives tiles AD, LEVEL, DA unsorted
+			// and LEVEL, AD, DA sorted. An IO gateway of any other type gets a tile only in the
+			// unsorted branch.
+			if (!m_option.GetOption("Ezi-IO Summary Sorting").Boolean)
+			{
+				foreach (var item in network_list)
+				{
+					if (item.DeviceType == DEVICETYPE.IO_GATE)
+					{
+						// Every type except AD, DA and COUNT gets the plain module tile. Those
+						// three get the number tile.
+						if ((item as IOGate).IO_Type != IOGATE_TYPE.AD &&
+							(item as IOGate).IO_Type != IOGATE_TYPE.DA &&
+							(item as IOGate).IO_Type != IOGATE_TYPE.COUNT)
+						{
+							UCIOGateModule ioGateModule = new UCIOGateModule();
+							// Each tile reports its own selection through
+							// moduleIOGate_TargetSelected, which opens the monitor for that tile's
+							// device.
+							ioGateModule.TargetSelected += moduleIOGate_TargetSelected;
+
+							ioGateModule.SelectTarget(item as IOGate);
+							this.flowLayoutPanel1.Controls.Add(ioGateModule);
+						}
+						else
+						{
+							UCIOGateModuleNumber ioGateModule = new UCIOGateModuleNumber();
+							ioGateModule.TargetSelected += moduleIOGate_TargetSelected;
+
+							ioGateModule.SelectTarget(item as IOGate);
+							this.flowLayoutPanel1.Controls.Add(ioGateModule);
+						}
+					}
+				}
+			}
+			else
+			{
+				IOGate iogate;
+
+				foreach (var item in network_list)
+				{
+					if (item.DeviceType == DEVICETYPE.IO_GATE)
+					{
+						iogate = item as IOGate;
+						// Each pass adds only one IO_Type, so the sorted branch walks the device
+						// list seven times.
+						if (iogate.IO_Type == IOGATE_TYPE.LEVEL)
+						{
+							UCIOGateModule ioGateModule = new UCIOGateModule();
+							ioGateModule.TargetSelected += moduleIOGate_TargetSelected;
+
+							ioGateModule.SelectTarget(iogate);
+							this.flowLayoutPanel1.Controls.Add(ioGateModule);
+						}
+					}
+				}
+
+				foreach (var item in network_list)
+				{
+					if (item.DeviceType == DEVICETYPE.IO_GATE)
+					{
+						iogate = item as IOGate;
+						if (iogate.IO_Type == IOGATE_TYPE.WET)
+						{
+							UCIOGateModule ioGateModule = new UCIOGateModule();
+							ioGateModule.TargetSelected += moduleIOGate_TargetSelected;
+
+							ioGateModule.SelectTarget(iogate);
+							this.flowLayoutPanel1.Controls.Add(ioGateModule);
+						}
+					}
+				}
+
+				foreach (var item in network_list)
+				{
+					if (item.DeviceType == DEVICETYPE.IO_GATE)
+					{
+						iogate = item as IOGate;
+						if (iogate.IO_Type == IOGATE_TYPE.Load_Sensor)
+						{
+							UCIOGateModule ioGateModule = new UCIOGateModule();
+							ioGateModule.TargetSelected += moduleIOGate_TargetSelected;
+
+							ioGateModule.SelectTarget(iogate);
+							this.flowLayoutPanel1.Controls.Add(ioGateModule);
+						}
+					}
+				}
+
+				foreach (var item in network_list)
+				{
+					if (item.DeviceType == DEVICETYPE.IO_GATE)
+					{
+						iogate = item as IOGate;
+						if (iogate.IO_Type == IOGATE_TYPE.LEVEL_CAN)
+						{
+							UCIOGateModule ioGateModule = new UCIOGateModule();
+							ioGateModule.TargetSelected += moduleIOGate_TargetSelected;
+
+							ioGateModule.SelectTarget(iogate);
+							this.flowLayoutPanel1.Controls.Add(ioGateModule);
+						}
+					}
+				}
+
+				foreach (var item in network_list)
+				{
+					if (item.DeviceType == DEVICETYPE.IO_GATE)
+					{
+						iogate = item as IOGate;
+						// The last three passes use the number tile, matching the unsorted branch.
+						if (iogate.IO_Type == IOGATE_TYPE.AD)
+						{
+							UCIOGateModuleNumber ioGateModule = new UCIOGateModuleNumber();
+							ioGateModule.TargetSelected += moduleIOGate_TargetSelected;
+
+							ioGateModule.SelectTarget(iogate);
+							this.flowLayoutPanel1.Controls.Add(ioGateModule);
+						}
+					}
+				}
+
+				foreach (var item in network_list)
+				{
+					if (item.DeviceType == DEVICETYPE.IO_GATE)
+					{
+						iogate = item as IOGate;
+						if (iogate.IO_Type == IOGATE_TYPE.DA)
+						{
+							UCIOGateModuleNumber ioGateModule = new UCIOGateModuleNumber();
+							ioGateModule.TargetSelected += moduleIOGate_TargetSelected;
+
+							ioGateModule.SelectTarget(iogate);
+							this.flowLayoutPanel1.Controls.Add(ioGateModule);
+						}
+					}
+				}
+
+				foreach (var item in network_list)
+				{
+					if (item.DeviceType == DEVICETYPE.IO_GATE)
+					{
+						iogate = item as IOGate;
+						if (iogate.IO_Type == IOGATE_TYPE.COUNT)
+						{
+							UCIOGateModuleNumber ioGateModule = new UCIOGateModuleNumber();
+							ioGateModule.TargetSelected += moduleIOGate_TargetSelected;
+
+							ioGateModule.SelectTarget(iogate);
+							this.flowLayoutPanel1.Controls.Add(ioGateModule);
+						}
+					}
+				}
+
+
+			}
+			return true;
+        }
+
+        public void UpdateDataofDevice(ITargetUpdateEvent evt)
+        {
+            // Only pin-change events are handled, and every other event type is ignored here.
+            if (evt.EventType == EventType.IOGATE_PIN_CHANGED)
+            {
+                // The direct cast depends on the event type checked above.
+                IOGatePinEventArgs args = (IOGatePinEventArgs)evt;
+
+                // The target and pin number go to every tile in the panel, not only to the tile of
+                // that target.
+                foreach (var item in this.flowLayoutPanel1.Controls)
+                {
+                    (item as IIOGateSumary).UpdateIOSettingValue(args.Target, args.PinNo);
+                }
+            }
+        }
+
+        public void CyclicUpdate_OnUpdateViewData(object sender, EventArgs e)
+        {
+            // On every cyclic tick, each tile refreshes its own display.
+            foreach (var item in this.flowLayoutPanel1.Controls)
+            {
+                (item as IIOGateSumary).OnUpdateViewData();
+            }
+        }
+
+		private void moduleIOGate_TargetSelected(object sender, DeviceEventArgs e)
+		{
+			// The monitor opens for the device the tile reports. Outside MDIMainWnd, nothing
+			// happens.
+			MDIMainWnd mainwindow = this.MdiParent as MDIMainWnd;
+			if (mainwindow != null)
+			{
+				mainwindow.ShowIOGateMonitorWnd(e.Device);
+			}
+		}
+    }
+}
