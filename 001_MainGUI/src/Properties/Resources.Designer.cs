@@ -1064,6 +1064,18 @@ namespace MainGUI.Properties {
             }
         }
         
+        internal static string StringText_Autotuning_CloseAndAgain {
+            get {
+                return ResourceManager.GetString("StringText_Autotuning_CloseAndAgain", resourceCulture);
+            }
+        }
+        
+        internal static string StringText_Autotuning_MotionNotAvailable {
+            get {
+                return ResourceManager.GetString("StringText_Autotuning_MotionNotAvailable", resourceCulture);
+            }
+        }
+        
         internal static string StringText_BoardList_MotorDBFile {
             get {
                 return ResourceManager.GetString("StringText_BoardList_MotorDBFile", resourceCulture);
