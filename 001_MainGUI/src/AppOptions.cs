@@ -320,7 +320,7 @@ public class Option_Key
 		_value = 0;
 	}
 	
-    public Option_Key(object val, Type type, Boolean bConfig)
+    public Option_Key(object val, Type type, Boolean bConfig = true)
     {
 		bExist = true;
 		_type = type;

@@ -91,7 +91,7 @@ namespace MainGUI
                     continue;
 
 
-                if (Devicetemp.DeviceType == DEVICETYPE.MOTION)
+                if (Devicetemp.DeviceType == DEVICETYPE.DEVTYPE_MOTION)
                 {
                     Motion motion = Devicetemp as Motion;
                     if (motion != null)
@@ -106,7 +106,7 @@ namespace MainGUI
                             OnPTitemsLoading(Devicetemp);
                     }
                 }
-                else if (Devicetemp.DeviceType == DEVICETYPE.IO)
+                else if (Devicetemp.DeviceType == DEVICETYPE.DEVTYPE_IOGATE)
                 {
                     IOGate iogate = Devicetemp as IOGate;
                     // iogate is used without a null check, so a device that reports DEVICETYPE.IO
@@ -803,13 +803,13 @@ namespace MainGUI
 
             // Plain load with no prompt and no result check. Only MOTION and SERVODRIVER are
             // handled; other types return silently.
-            if (device.DeviceType == DEVICETYPE.MOTION)
+            if (device.DeviceType == DEVICETYPE.DEVTYPE_MOTION)
             {
                 Motion motion = device as Motion;
                 FormProgress progress = new FormProgress();
                 progress.StartDialog(new DoWorkEventHandler(motion.LoadParametersWork));
             }
-            else if (device.DeviceType == DEVICETYPE.SERVODRIVER)
+            else if (device.DeviceType == DEVICETYPE.DEVTYPE_SPEED)
             {
                 NetworkModule.Axis.Speed.DeviceSPD motion = device as NetworkModule.Axis.Speed.DeviceSPD;
                 FormProgress progress = new FormProgress();
@@ -832,7 +832,7 @@ namespace MainGUI
                 MessageBoxButtons.YesNo) != DialogResult.Yes)
                 return;
 
-            if (device.DeviceType == DEVICETYPE.MOTION)
+            if (device.DeviceType == DEVICETYPE.DEVTYPE_MOTION)
             {
                 Motion motion = device as Motion;
                 FormProgress progress = new FormProgress();
@@ -847,7 +847,7 @@ namespace MainGUI
                         MessageBoxIcon.Error);
                 }
             }
-            else if (device.DeviceType == DEVICETYPE.SERVODRIVER)
+            else if (device.DeviceType == DEVICETYPE.DEVTYPE_SPEED)
             {
                 NetworkModule.Axis.Speed.DeviceSPD motion = device as NetworkModule.Axis.Speed.DeviceSPD;
                 FormProgress progress = new FormProgress();
@@ -877,7 +877,7 @@ namespace MainGUI
                 MessageBoxButtons.YesNo) != DialogResult.Yes)
                 return;
 
-            if (device.DeviceType == DEVICETYPE.MOTION)
+            if (device.DeviceType == DEVICETYPE.DEVTYPE_MOTION)
             {
                 Motion motion = device as Motion;
                 FormProgress progress = new FormProgress();
@@ -890,7 +890,7 @@ namespace MainGUI
                         MessageBoxIcon.Error);
                 }
             }
-            else if (device.DeviceType == DEVICETYPE.SERVODRIVER)
+            else if (device.DeviceType == DEVICETYPE.DEVTYPE_SPEED)
             {
                 NetworkModule.Axis.Speed.DeviceSPD motion = device as NetworkModule.Axis.Speed.DeviceSPD;
                 FormProgress progress = new FormProgress();
@@ -920,7 +920,7 @@ namespace MainGUI
                 MessageBoxButtons.YesNo) != DialogResult.Yes)
                 return;
 
-            if (device.DeviceType == DEVICETYPE.MOTION)
+            if (device.DeviceType == DEVICETYPE.DEVTYPE_MOTION)
             {
                 // Saved directly on the calling thread without a progress dialog. The bool result
                 // picks the success or error box.
@@ -937,7 +937,7 @@ namespace MainGUI
                         MessageBoxIcon.Error);
                 }
             }
-            if (device.DeviceType == DEVICETYPE.SERVODRIVER)
+            if (device.DeviceType == DEVICETYPE.DEVTYPE_SPEED)
             {
                 if ((device as NetworkModule.Axis.Speed.DeviceSPD).SaveAllParameters())
                 {
@@ -992,7 +992,7 @@ namespace MainGUI
             if (device == null)
                 return;
 
-            if (device.DeviceType == DEVICETYPE.MOTION)
+            if (device.DeviceType == DEVICETYPE.DEVTYPE_MOTION)
             {
                 Motion motion = device as Motion;
                 string strPath = ShowParameterFileDialog(false);
@@ -1042,7 +1042,7 @@ namespace MainGUI
                         MessageBoxIcon.Error);
                 }
             }
-            else if (device.DeviceType == DEVICETYPE.SERVODRIVER)
+            else if (device.DeviceType == DEVICETYPE.DEVTYPE_SPEED)
             {
                 NetworkModule.Axis.Speed.DeviceSPD motion = device as NetworkModule.Axis.Speed.DeviceSPD;
                 string strPath = ShowParameterFileDialog(false);
@@ -1100,7 +1100,7 @@ namespace MainGUI
             if (device == null)
                 return;
 
-            if (device.DeviceType == DEVICETYPE.MOTION)
+            if (device.DeviceType == DEVICETYPE.DEVTYPE_MOTION)
             {
                 Motion motion = device as Motion;
                 string strPath = ShowParameterFileDialog(true);
@@ -1124,7 +1124,7 @@ namespace MainGUI
                         MessageBoxIcon.Error);
                 }
             }
-            else if (device.DeviceType == DEVICETYPE.SERVODRIVER)
+            else if (device.DeviceType == DEVICETYPE.DEVTYPE_SPEED)
             {
                 NetworkModule.Axis.Speed.DeviceSPD motion = device as NetworkModule.Axis.Speed.DeviceSPD;
                 string strPath = ShowParameterFileDialog(true);
@@ -1163,7 +1163,7 @@ namespace MainGUI
                 return;
 
             // Only MOTION devices have an I/O assignment map here. Other types return silently.
-            if (device.DeviceType == DEVICETYPE.MOTION)
+            if (device.DeviceType == DEVICETYPE.DEVTYPE_MOTION)
             {
                 Motion motion = device as Motion;
                 FormProgress progress = new FormProgress();
@@ -1186,7 +1186,7 @@ namespace MainGUI
                 MessageBoxButtons.YesNo) != DialogResult.Yes)
                 return;
 
-            if (device.DeviceType == DEVICETYPE.MOTION)
+            if (device.DeviceType == DEVICETYPE.DEVTYPE_MOTION)
             {
                 Motion motion = device as Motion;
                 FormProgress progress = new FormProgress();
@@ -1216,7 +1216,7 @@ namespace MainGUI
                 MessageBoxButtons.YesNo) != DialogResult.Yes)
                 return;
 
-            if (device.DeviceType == DEVICETYPE.MOTION)
+            if (device.DeviceType == DEVICETYPE.DEVTYPE_MOTION)
             {
                 Motion motion = device as Motion;
                 // Starts as Abort, so a failed ROM read skips the worker and shows the same
@@ -1253,7 +1253,7 @@ namespace MainGUI
                 MessageBoxButtons.YesNo) != DialogResult.Yes)
                 return;
 
-            if (device.DeviceType == DEVICETYPE.MOTION)
+            if (device.DeviceType == DEVICETYPE.DEVTYPE_MOTION)
             {
                 if ((device as Motion).SaveIOAssignMapToROM())
                 {
@@ -1307,7 +1307,7 @@ namespace MainGUI
             if (device == null)
                 return;
 
-            if (device.DeviceType == DEVICETYPE.MOTION)
+            if (device.DeviceType == DEVICETYPE.DEVTYPE_MOTION)
             {
                 Motion motion = device as Motion;
                 string strPath = ShowIOAssignMapFileDialog(false);
@@ -1337,7 +1337,7 @@ namespace MainGUI
             if (device == null)
                 return;
 
-            if (device.DeviceType == DEVICETYPE.MOTION)
+            if (device.DeviceType == DEVICETYPE.DEVTYPE_MOTION)
             {
                 Motion motion = device as Motion;
                 string strPath = ShowIOAssignMapFileDialog(true);
@@ -1376,7 +1376,7 @@ namespace MainGUI
                 return;
 
             // Only MOTION devices have a position table here. Other types return silently.
-            if (device.DeviceType == DEVICETYPE.MOTION)
+            if (device.DeviceType == DEVICETYPE.DEVTYPE_MOTION)
             {
                 Motion motion = device as Motion;
                 FormProgress progress = new FormProgress();
@@ -1399,7 +1399,7 @@ namespace MainGUI
                 MessageBoxButtons.YesNo) != DialogResult.Yes)
                 return;
 
-            if (device.DeviceType == DEVICETYPE.MOTION)
+            if (device.DeviceType == DEVICETYPE.DEVTYPE_MOTION)
             {
                 Motion motion = device as Motion;
                 // A failed ROM read returns without a message, unlike the I/O map path.
@@ -1434,7 +1434,7 @@ namespace MainGUI
                 MessageBoxButtons.YesNo) != DialogResult.Yes)
                 return;
 
-            if (device.DeviceType == DEVICETYPE.MOTION)
+            if (device.DeviceType == DEVICETYPE.DEVTYPE_MOTION)
             {
                 if ((device as Motion).SavePosTableToROM())
                 {
@@ -1488,7 +1488,7 @@ namespace MainGUI
             if (device == null)
                 return;
 
-            if (device.DeviceType == DEVICETYPE.MOTION)
+            if (device.DeviceType == DEVICETYPE.DEVTYPE_MOTION)
             {
                 Motion motion = device as Motion;
                 string strPath = ShowPTItemFileDialog(false);
@@ -1524,7 +1524,7 @@ namespace MainGUI
             if (device == null)
                 return;
 
-            if (device.DeviceType == DEVICETYPE.MOTION)
+            if (device.DeviceType == DEVICETYPE.DEVTYPE_MOTION)
             {
                 Motion motion = device as Motion;
                 string strPath = ShowPTItemFileDialog(true);
@@ -1658,13 +1658,13 @@ namespace MainGUI
             if (device == null)
                 return;
 
-            if (device.DeviceType == DEVICETYPE.MOTION)
+            if (device.DeviceType == DEVICETYPE.DEVTYPE_MOTION)
             {
                 // MOTION devices throw NotSupportedException. Types other than MOTION and
                 // SERVODRIVER do nothing.
                 throw new NotSupportedException();
             }
-            else if (device.DeviceType == DEVICETYPE.SERVODRIVER)
+            else if (device.DeviceType == DEVICETYPE.DEVTYPE_SPEED)
             {
                 NetworkModule.Axis.Speed.DeviceSPD motion = device as NetworkModule.Axis.Speed.DeviceSPD;
                 string strPath = ShowODItemFileDialog(false);
@@ -1700,11 +1700,11 @@ namespace MainGUI
             if (device == null)
                 return;
 
-            if (device.DeviceType == DEVICETYPE.MOTION)
+            if (device.DeviceType == DEVICETYPE.DEVTYPE_MOTION)
             {
                 throw new NotSupportedException();
             }
-            else if (device.DeviceType == DEVICETYPE.SERVODRIVER)
+            else if (device.DeviceType == DEVICETYPE.DEVTYPE_SPEED)
             {
                 // A SERVODRIVER device must be a DeviceSPD, because the cast result is used
                 // without a null check.
@@ -1750,7 +1750,7 @@ namespace MainGUI
                 return;
 
             // Only IO devices are handled. Other types return silently.
-            if (device.DeviceType == DEVICETYPE.IO)
+            if (device.DeviceType == DEVICETYPE.DEVTYPE_IOGATE)
             {
                 IOGate iogate = device as IOGate;
                 FormProgress progress = new FormProgress();
@@ -1773,7 +1773,7 @@ namespace MainGUI
                 MessageBoxButtons.YesNo) != DialogResult.Yes)
                 return;
 
-            if (device.DeviceType == DEVICETYPE.IO)
+            if (device.DeviceType == DEVICETYPE.DEVTYPE_IOGATE)
             {
                 IOGate iogate = device as IOGate;
                 FormProgress progress = new FormProgress();
@@ -1803,7 +1803,7 @@ namespace MainGUI
                 MessageBoxButtons.YesNo) != DialogResult.Yes)
                 return;
 
-            if (device.DeviceType == DEVICETYPE.IO)
+            if (device.DeviceType == DEVICETYPE.DEVTYPE_IOGATE)
             {
                 IOGate iogate = device as IOGate;
                 FormProgress progress = new FormProgress();
@@ -1833,7 +1833,7 @@ namespace MainGUI
                 MessageBoxButtons.YesNo) != DialogResult.Yes)
                 return;
 
-            if (device.DeviceType == DEVICETYPE.IO)
+            if (device.DeviceType == DEVICETYPE.DEVTYPE_IOGATE)
             {
                 if ((device as IOGate).SaveIOSettingsToROM())
                 {
@@ -1887,7 +1887,7 @@ namespace MainGUI
             if (device == null)
                 return;
 
-            if (device.DeviceType == DEVICETYPE.IO)
+            if (device.DeviceType == DEVICETYPE.DEVTYPE_IOGATE)
             {
                 IOGate iogate = device as IOGate;
                 string strPath = ShowIOGateSettingsFileDialog(false);
@@ -1918,7 +1918,7 @@ namespace MainGUI
             if (device == null)
                 return;
 
-            if (device.DeviceType == DEVICETYPE.IO)
+            if (device.DeviceType == DEVICETYPE.DEVTYPE_IOGATE)
             {
                 IOGate iogate = device as IOGate;
                 string strPath = ShowIOGateSettingsFileDialog(true);
@@ -1971,7 +1971,7 @@ namespace MainGUI
         /// <param name="sfunc"></param>
         /// <param name="nReturnCode"></param>
         /// <param name="bSTEP"></param>
-        public static void ShowNetworkMessage(string sfunc, int nReturnCode, bool bSTEP)
+        public static void ShowNetworkMessage(string sfunc, int nReturnCode, bool bSTEP = false)
         {
             // success일 경우 메세지를 출력하지 않는다.
             if (nReturnCode == (int)RETURN_CODE.FMM_OK)

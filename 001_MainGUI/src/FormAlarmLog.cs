@@ -34,8 +34,8 @@ namespace MainGUI
             InitializeComponent();
 
             // UCTarget
-            controlTarget.m_ViewType = VIEWTYPE.ETC_VIEW;
-            controlTarget.DeviceType = DEVICETYPE.UNKNOWN;
+            controlTarget.m_ViewType = VIEWTYPE.VIEW_ALARMLOG;
+            controlTarget.DeviceType = DEVICETYPE.DEVTYPE_ALL;
 
 
             // Alarm Log ListView

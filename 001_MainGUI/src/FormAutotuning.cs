@@ -103,7 +103,7 @@ namespace MainGUI
 
         public void UpdateDataofDevice(ITargetUpdateEvent evt)
         {
-            if (evt.EventType == EventType.ParameterDataUpdated)
+            if (evt.EventType == EventType.TYPE_PARAM)
             {
                 var e = (ParameterEventArgs)evt;
             }

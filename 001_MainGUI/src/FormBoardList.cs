@@ -296,7 +296,7 @@ namespace MainGUI
             MDIMainWnd parent_form = this.MdiParent as MDIMainWnd;
             if (parent_form != null)
             {
-                parent_form.ShowMotionTestWnd(GetSelectedFirstBoard(DEVICETYPE.MOTION));
+                parent_form.ShowMotionTestWnd(GetSelectedFirstBoard(DEVICETYPE.DEVTYPE_MOTION));
             }
         }
 
@@ -317,7 +317,7 @@ namespace MainGUI
             MDIMainWnd parent_form = this.MdiParent as MDIMainWnd;
             if (parent_form != null)
             {
-                parent_form.ShowRepeatTestWnd(GetSelectedBoards(DEVICETYPE.MOTION));
+                parent_form.ShowRepeatTestWnd(GetSelectedBoards(DEVICETYPE.DEVTYPE_MOTION));
             }
         }
 
@@ -326,7 +326,7 @@ namespace MainGUI
             MDIMainWnd parent_form = this.MdiParent as MDIMainWnd;
             if (parent_form != null)
             {
-                parent_form.ShowIOMonitorWnd(GetSelectedFirstBoard(DEVICETYPE.MOTION));
+                parent_form.ShowIOMonitorWnd(GetSelectedFirstBoard(DEVICETYPE.DEVTYPE_MOTION));
             }
         }
 
@@ -335,7 +335,7 @@ namespace MainGUI
             MDIMainWnd parent_form = this.MdiParent as MDIMainWnd;
             if (parent_form != null)
             {
-                parent_form.ShowIOSettingWnd(GetSelectedFirstBoard(DEVICETYPE.MOTION));
+                parent_form.ShowIOSettingWnd(GetSelectedFirstBoard(DEVICETYPE.DEVTYPE_MOTION));
             }
         }
 
@@ -353,7 +353,7 @@ namespace MainGUI
             MDIMainWnd parent_form = this.MdiParent as MDIMainWnd;
             if (parent_form != null)
             {
-                parent_form.ShowIOGateMonitorWnd(GetSelectedFirstBoard(DEVICETYPE.IOGATE));
+                parent_form.ShowIOGateMonitorWnd(GetSelectedFirstBoard(DEVICETYPE.DEVTYPE_IOGATE));
             }
         }
 
@@ -362,7 +362,7 @@ namespace MainGUI
             MDIMainWnd parent_form = this.MdiParent as MDIMainWnd;
             if (parent_form != null)
             {
-                parent_form.ShowIOGateSettingWnd(GetSelectedFirstBoard(DEVICETYPE.IOGATE));
+                parent_form.ShowIOGateSettingWnd(GetSelectedFirstBoard(DEVICETYPE.DEVTYPE_IOGATE));
             }
         }
 
@@ -371,7 +371,7 @@ namespace MainGUI
             MDIMainWnd parent_form = this.MdiParent as MDIMainWnd;
             if (parent_form != null)
             {
-                parent_form.ShowPositionTableWnd(GetSelectedFirstBoard(DEVICETYPE.MOTION));
+                parent_form.ShowPositionTableWnd(GetSelectedFirstBoard(DEVICETYPE.DEVTYPE_MOTION));
             }
         }
 
@@ -506,7 +506,7 @@ namespace MainGUI
             // Only motion devices have an editor. NetBase is tested before SERVO, so a drive
             // reporting both opens the SERVO2 editor. STEP drives and other types return with no
             // action.
-            if (selected_device.DeviceType == DEVICETYPE.MOTION)
+            if (selected_device.DeviceType == DEVICETYPE.DEVTYPE_MOTION)
             {
                 // A MOTION device is expected to be a Motion instance here, as InitializeViewData
                 // also assumes.
@@ -582,7 +582,7 @@ namespace MainGUI
 
         private void menuitemAutoTuning_Click(object sender, EventArgs e)
         {
-            IDevice device = GetSelectedFirstBoard(DEVICETYPE.MOTION);
+            IDevice device = GetSelectedFirstBoard(DEVICETYPE.DEVTYPE_MOTION);
             if (device != null)
             {
                 MDIMainWnd parent_form = this.MdiParent as MDIMainWnd;
@@ -608,21 +608,21 @@ namespace MainGUI
 
                 MDIMainWnd parent_form = this.MdiParent as MDIMainWnd;
 
-                if (selected_device.DeviceType == DEVICETYPE.MOTION)
+                if (selected_device.DeviceType == DEVICETYPE.DEVTYPE_MOTION)
                 {
                     if (parent_form != null)
                     {
                         parent_form.ShowMotionTestWnd(selected_device);
                     }
                 }
-                else if (selected_device.DeviceType == DEVICETYPE.SPEED)
+                else if (selected_device.DeviceType == DEVICETYPE.DEVTYPE_SPEED)
                 {
                     if (parent_form != null)
                     {
                         parent_form.ShowSpeedTestWnd(selected_device);
                     }
                 }
-                else if (selected_device.DeviceType == DEVICETYPE.IOGATE)
+                else if (selected_device.DeviceType == DEVICETYPE.DEVTYPE_IOGATE)
                 {
                     if (parent_form != null)
                     {
@@ -697,7 +697,7 @@ namespace MainGUI
                         item.SubItems[COL_TYPE].Text = string.Format("{0} (bootloader)", device.ProductName);
                     }
 
-                    if (device.DeviceType == DEVICETYPE.MOTION)
+                    if (device.DeviceType == DEVICETYPE.DEVTYPE_MOTION)
                     {
                         Motion motion = device as Motion;
                         if (motion.HasMotor)
@@ -716,7 +716,7 @@ namespace MainGUI
                             }
                         }
                     }
-                    else if (device.DeviceType == DEVICETYPE.SPEED)
+                    else if (device.DeviceType == DEVICETYPE.DEVTYPE_SPEED)
                     {
                         NetworkModule.Axis.Speed.DeviceSPD speed = device as NetworkModule.Axis.Speed.DeviceSPD;
                         if (speed.HasMotor)
@@ -733,7 +733,7 @@ namespace MainGUI
                             }
                         }
                     }
-                    else if (device.DeviceType == DEVICETYPE.IOGATE)
+                    else if (device.DeviceType == DEVICETYPE.DEVTYPE_IOGATE)
                     {
 
                     }
@@ -750,7 +750,7 @@ namespace MainGUI
                     item.SubItems[COL_PRODUCT].Text = device.TargetIDString;
                     item.SubItems[COL_TYPE].Text = device.ProductName;
 
-                    if (device.DeviceType == DEVICETYPE.MOTION)
+                    if (device.DeviceType == DEVICETYPE.DEVTYPE_MOTION)
                     {
                         Motion motion = device as Motion;
                         if (motion.HasMotor && motion.MotorName.Length > 0)
@@ -758,11 +758,11 @@ namespace MainGUI
                             item.SubItems[COL_ADDITION].Text = string.Format("Motor: {0}", motion.MotorName);
                         }
                     }
-                    else if (device.DeviceType == DEVICETYPE.SPEED)
+                    else if (device.DeviceType == DEVICETYPE.DEVTYPE_SPEED)
                     {
 
                     }
-                    else if (device.DeviceType == DEVICETYPE.IOGATE)
+                    else if (device.DeviceType == DEVICETYPE.DEVTYPE_IOGATE)
                     {
 
                     }
@@ -890,7 +890,7 @@ namespace MainGUI
             MDIMainWnd parent_form = this.MdiParent as MDIMainWnd;
             if (parent_form != null)
             {
-                parent_form.ShowSpeedTestWnd(GetSelectedFirstBoard(DEVICETYPE.SPEED));
+                parent_form.ShowSpeedTestWnd(GetSelectedFirstBoard(DEVICETYPE.DEVTYPE_SPEED));
             }
         }
 
@@ -899,7 +899,7 @@ namespace MainGUI
             MDIMainWnd parent_form = this.MdiParent as MDIMainWnd;
             if (parent_form != null)
             {
-                parent_form.ShowSpeedStatusWnd(GetSelectedFirstBoard(DEVICETYPE.SPEED));
+                parent_form.ShowSpeedStatusWnd(GetSelectedFirstBoard(DEVICETYPE.DEVTYPE_SPEED));
             }
         }
 
@@ -908,7 +908,7 @@ namespace MainGUI
             MDIMainWnd parent_form = this.MdiParent as MDIMainWnd;
             if (parent_form != null)
             {
-                parent_form.ShowSpeedOperationDataWnd(GetSelectedFirstBoard(DEVICETYPE.SPEED));
+                parent_form.ShowSpeedOperationDataWnd(GetSelectedFirstBoard(DEVICETYPE.DEVTYPE_SPEED));
             }
         }
 

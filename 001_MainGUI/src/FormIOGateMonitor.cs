@@ -32,7 +32,7 @@ namespace MainGUI
         {
             InitializeComponent();
 
-            controlTarget.m_ViewType = VIEWTYPE.ONLYMOTOR;
+            controlTarget.m_ViewType = VIEWTYPE.VIEW_IOGATE;
         }
 
         private void FormIOGateMonitor_Load(object sender, EventArgs e)
@@ -142,7 +142,7 @@ namespace MainGUI
             {
                 // A type not handled here, or a null target, leaves the caption and buttons as
                 // they were.
-                if (m_TargetDevice.IO_Type == IOGATE_TYPE.DIGITALINPUT)             //IOGATE_TYPEによって名称を変更する
+                if (m_TargetDevice.IO_Type == IOGATE_TYPE.IO_INPUT)             //IOGATE_TYPEによって名称を変更する
                 {
                     groupBox1.Text = Properties.Resources.StringText_IOGateModule_Input_Long;
                     buttonAction1.Text = Properties.Resources.StringText_IOGate_Input_Action1;
@@ -153,7 +153,7 @@ namespace MainGUI
                     buttonAction4.Visible = false;
                     buttonAction5.Visible = false;
                 }
-                else if (m_TargetDevice.IO_Type == IOGATE_TYPE.DIGITALOUTPUT)
+                else if (m_TargetDevice.IO_Type == IOGATE_TYPE.IO_OUTPUT)
                 {
                     groupBox1.Text = Properties.Resources.StringText_IOGateModule_Output_Long;
                     buttonAction1.Text = Properties.Resources.StringText_IOGate_Output_Action1;
@@ -165,7 +165,7 @@ namespace MainGUI
                     buttonAction4.Visible = false;
                     buttonAction5.Visible = false;
                 }
-                else if ((m_TargetDevice.IO_Type == IOGATE_TYPE.DIGITALINPUTENABLEDOUTPUT) || (m_TargetDevice.IO_Type == IOGATE_TYPE.DIGITALINOUT))
+                else if ((m_TargetDevice.IO_Type == IOGATE_TYPE.IO_INOUTPUT) || (m_TargetDevice.IO_Type == IOGATE_TYPE.IO_BIDIRECT))
                 {
                     groupBox1.Text = Properties.Resources.StringText_IOGateModule_InOut_Long;
                     buttonAction1.Text = Properties.Resources.StringText_IOGate_Input_Action1;
@@ -179,7 +179,7 @@ namespace MainGUI
                     buttonAction5.Text = Properties.Resources.StringText_IOGate_Output_Action2;
                     buttonAction5.Visible = true;
                 }
-                else if (m_TargetDevice.IO_Type == IOGATE_TYPE.ACINPUTDEVICE)
+                else if (m_TargetDevice.IO_Type == IOGATE_TYPE.IO_ANALOG_IN)
                 {
                     groupBox1.Text = Properties.Resources.StringText_IOGateModule_AD_Long;
                     buttonAction1.Visible = false;
@@ -188,7 +188,7 @@ namespace MainGUI
                     buttonAction4.Visible = false;
                     buttonAction5.Visible = false;
                 }
-                else if (m_TargetDevice.IO_Type == IOGATE_TYPE.ACOUTPUTDEVICE)
+                else if (m_TargetDevice.IO_Type == IOGATE_TYPE.IO_ANALOG_OUT)
                 {
                     groupBox1.Text = Properties.Resources.StringText_IOGateModule_DA_Long;
                     buttonAction1.Visible = false;
@@ -197,7 +197,7 @@ namespace MainGUI
                     buttonAction4.Visible = false;
                     buttonAction5.Visible = false;
                 }
-                else if (m_TargetDevice.IO_Type == IOGATE_TYPE.COUNTER)
+                else if (m_TargetDevice.IO_Type == IOGATE_TYPE.IO_COUNTER)
                 {
                     groupBox1.Text = Properties.Resources.StringText_IOGateModule_Counter_Long;
                     buttonAction1.Visible = false;
@@ -217,7 +217,7 @@ namespace MainGUI
 
         public void UpdateDataofDevice(ITargetUpdateEvent evt)
         {
-            if (evt.EventType == EventType.ONIOGATEPINDATAUPDATED)
+            if (evt.EventType == EventType.TYPE_IOGATE)
             {
                 // Any event of this type is assumed to be an IOGatePinEventArgs. Any other class
                 // throws InvalidCastException here.
@@ -227,10 +227,10 @@ namespace MainGUI
                     // On DIGITALINOUT modules a pin's direction can change while running. If it no
                     // longer matches the kind of control shown, the whole list is rebuilt and
                     // rebound instead of forwarding this event.
-                    if (m_TargetDevice.IO_Type == IOGATE_TYPE.DIGITALINOUT && m_TargetDevice is IOGateDigitalIO)
+                    if (m_TargetDevice.IO_Type == IOGATE_TYPE.IO_BIDIRECT && m_TargetDevice is IOGateDigitalIO)
                     {
                         IOGateDigitalIO IOGateInOut = m_TargetDevice as IOGateDigitalIO;            //TargetDevice(IOGate)をIOGateDigitalIO型に代入してる
-                        if ((IOGateInOut.IOPinDir[iogateEvt.PinNo] == IO_DIR.INPUT) != (m_lstIOGates[iogateEvt.PinNo] is UCIOGateInput))
+                        if ((IOGateInOut.IOPinDir[iogateEvt.PinNo] == IO_DIR.IN) != (m_lstIOGates[iogateEvt.PinNo] is UCIOGateInput))
                         {
                             InitializeIOPinList();      //IOGateのScopeにあるm_lstIOGatesを設定する
 
@@ -282,7 +282,7 @@ namespace MainGUI
         {
             if (m_TargetDevice != null)
             {
-                if (m_TargetDevice.IO_Type == IOGATE_TYPE.DIGITALINPUT)
+                if (m_TargetDevice.IO_Type == IOGATE_TYPE.IO_INPUT)
                 {
                     IOGateDigitalIO iogateInput = m_TargetDevice as IOGateDigitalIO;
                     if (iogateInput != null)
@@ -290,7 +290,7 @@ namespace MainGUI
                         iogateInput.ClearLatch();
                     }
                 }
-                else if (m_TargetDevice.IO_Type == IOGATE_TYPE.DIGITALOUTPUT)
+                else if (m_TargetDevice.IO_Type == IOGATE_TYPE.IO_OUTPUT)
                 {
                     IOGateDigitalIO iogateOutput = m_TargetDevice as IOGateDigitalIO;
                     if (iogateOutput != null)
@@ -300,7 +300,7 @@ namespace MainGUI
                         iogateOutput.SetOutput(0xFFFFFFFF);
                     }
                 }
-                else if ((m_TargetDevice.IO_Type == IOGATE_TYPE.DIGITALINPUTENABLEDOUTPUT) || (m_TargetDevice.IO_Type == IOGATE_TYPE.DIGITALINOUT))
+                else if ((m_TargetDevice.IO_Type == IOGATE_TYPE.IO_INOUTPUT) || (m_TargetDevice.IO_Type == IOGATE_TYPE.IO_BIDIRECT))
                 {
                     IOGateDigitalIO iogateInOut = m_TargetDevice as IOGateDigitalIO;
                     if (iogateInOut != null)
@@ -315,7 +315,7 @@ namespace MainGUI
         {
             if (m_TargetDevice != null)
             {
-                if (m_TargetDevice.IO_Type == IOGATE_TYPE.DIGITALINPUT)
+                if (m_TargetDevice.IO_Type == IOGATE_TYPE.IO_INPUT)
                 {
                     IOGateDigitalIO iogateInput = m_TargetDevice as IOGateDigitalIO;
                     if (iogateInput != null)
@@ -323,7 +323,7 @@ namespace MainGUI
                         iogateInput.ClearLatchCount();
                     }
                 }
-                else if (m_TargetDevice.IO_Type == IOGATE_TYPE.DIGITALOUTPUT)
+                else if (m_TargetDevice.IO_Type == IOGATE_TYPE.IO_OUTPUT)
                 {
                     IOGateDigitalIO iogateOutput = m_TargetDevice as IOGateDigitalIO;
                     if (iogateOutput != null)
@@ -331,7 +331,7 @@ namespace MainGUI
                         iogateOutput.SetOutput(0x00000000);
                     }
                 }
-                else if ((m_TargetDevice.IO_Type == IOGATE_TYPE.DIGITALINPUTENABLEDOUTPUT) || (m_TargetDevice.IO_Type == IOGATE_TYPE.DIGITALINOUT))
+                else if ((m_TargetDevice.IO_Type == IOGATE_TYPE.IO_INOUTPUT) || (m_TargetDevice.IO_Type == IOGATE_TYPE.IO_BIDIRECT))
                 {
                     IOGateDigitalIO iogateInOut = m_TargetDevice as IOGateDigitalIO;
                     if (iogateInOut != null)
@@ -346,9 +346,9 @@ namespace MainGUI
         {
             if (m_TargetDevice != null)
             {
-                if ((m_TargetDevice.IO_Type == IOGATE_TYPE.DIGITALOUTPUT)
-                    || (m_TargetDevice.IO_Type == IOGATE_TYPE.DIGITALINPUTENABLEDOUTPUT)
-                    || (m_TargetDevice.IO_Type == IOGATE_TYPE.DIGITALINOUT))
+                if ((m_TargetDevice.IO_Type == IOGATE_TYPE.IO_OUTPUT)
+                    || (m_TargetDevice.IO_Type == IOGATE_TYPE.IO_INOUTPUT)
+                    || (m_TargetDevice.IO_Type == IOGATE_TYPE.IO_BIDIRECT))
                 {
                     IOGateDigitalIO iogate = m_TargetDevice as IOGateDigitalIO;
                     if (iogate != null)
@@ -374,7 +374,7 @@ namespace MainGUI
         {
             if (m_TargetDevice != null)
             {
-                if (m_TargetDevice.IO_Type == IOGATE_TYPE.DIGITALINPUTENABLEDOUTPUT)
+                if (m_TargetDevice.IO_Type == IOGATE_TYPE.IO_INOUTPUT)
                 {
                     IOGateDigitalIO iogate = m_TargetDevice as IOGateDigitalIO;
                     if (iogate != null)
@@ -382,7 +382,7 @@ namespace MainGUI
                         iogate.SetOutput(0xFFFFFFFF);
                     }
                 }
-                else if (m_TargetDevice.IO_Type == IOGATE_TYPE.DIGITALINOUT)
+                else if (m_TargetDevice.IO_Type == IOGATE_TYPE.IO_BIDIRECT)
                 {
                     IOGateDigitalIO iogate = m_TargetDevice as IOGateDigitalIO;
                     if (iogate != null)
@@ -397,7 +397,7 @@ namespace MainGUI
         {
             if (m_TargetDevice != null)
             {
-                if (m_TargetDevice.IO_Type == IOGATE_TYPE.DIGITALINPUTENABLEDOUTPUT)
+                if (m_TargetDevice.IO_Type == IOGATE_TYPE.IO_INOUTPUT)
                 {
                     IOGateDigitalIO iogate = m_TargetDevice as IOGateDigitalIO;
                     if (iogate != null)
@@ -405,7 +405,7 @@ namespace MainGUI
                         iogate.SetOutput(0x00000000);
                     }
                 }
-                else if (m_TargetDevice.IO_Type == IOGATE_TYPE.DIGITALINOUT)
+                else if (m_TargetDevice.IO_Type == IOGATE_TYPE.IO_BIDIRECT)
                 {
                     IOGateDigitalIO iogate = m_TargetDevice as IOGateDigitalIO;
                     if (iogate != null)
@@ -431,7 +431,7 @@ namespace MainGUI
                 // A fresh list is made so that the index equals the pin number. Tag carries the
                 // same pin number.
                 m_lstIOGates = new List<ISingleDeviceForm>();
-                if (m_TargetDevice.IO_Type == IOGATE_TYPE.ACINPUTDEVICE)
+                if (m_TargetDevice.IO_Type == IOGATE_TYPE.IO_ANALOG_IN)
                 {
                     for (ushort pinNo = 0; pinNo < m_TargetDevice.IOPinNumber; ++pinNo)
                     {
@@ -445,7 +445,7 @@ namespace MainGUI
                     flowLayoutPanel1.FlowDirection = FlowDirection.LeftToRight;
                     flowLayoutPanel1.Controls.AddRange(toBeAdeedControlList.ToArray());
                 }
-                else if (m_TargetDevice.IO_Type == IOGATE_TYPE.ACOUTPUTDEVICE)
+                else if (m_TargetDevice.IO_Type == IOGATE_TYPE.IO_ANALOG_OUT)
                 {
                     for (ushort pinNo = 0; pinNo < m_TargetDevice.IOPinNumber; ++pinNo)
                     {
@@ -457,7 +457,7 @@ namespace MainGUI
                     flowLayoutPanel1.FlowDirection = FlowDirection.LeftToRight;
                     flowLayoutPanel1.Controls.AddRange(toBeAdeedControlList.ToArray());
                 }
-                else if (m_TargetDevice.IO_Type == IOGATE_TYPE.COUNTER)
+                else if (m_TargetDevice.IO_Type == IOGATE_TYPE.IO_COUNTER)
                 {
                     for (ushort pinNo = 0; pinNo < m_TargetDevice.IOPinNumber; ++pinNo)
                     {
@@ -475,7 +475,7 @@ namespace MainGUI
                     for (ushort pinNo = 0; pinNo < m_TargetDevice.IOPinNumber; ++pinNo)
                     {
                         Control control = null;
-                        if (iogate.IOPinDir[pinNo] == IO_DIR.INPUT)
+                        if (iogate.IOPinDir[pinNo] == IO_DIR.IN)
                         {
                             control = new UCIOGateInput(pinNo);     //UCIOGateInputクラスのコンストラクタに値を代入してオブジェクトインスタンス化してる
                         }

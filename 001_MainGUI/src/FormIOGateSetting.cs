@@ -28,8 +28,8 @@ namespace MainGUI
         public FormIOGateSetting()
         {
             InitializeComponent();
-            this.controlTarget.m_ViewType = VIEWTYPE.IO_GATE;
-            this.controlTarget.DeviceType = DEVICETYPE.IO_GATE;
+            this.controlTarget.m_ViewType = VIEWTYPE.VIEW_IOGATESETTING;
+            this.controlTarget.DeviceType = DEVICETYPE.DEVTYPE_IOGATE;
             // The menu strip stays hidden. Its items call the same click handlers as the three
             // buttons, so the buttons are the only visible way to reach those commands.
             menuStripIOGateSetting.Visible = false;
@@ -156,7 +156,7 @@ namespace MainGUI
 				flowLayoutPanel1.PerformLayout();
 				this.PerformLayout();
 
-				if (m_TargetDevice.IO_Type == IOGATE_TYPE.AD)
+				if (m_TargetDevice.IO_Type == IOGATE_TYPE.IO_ANALOG_IN)
 				{
 					for (UInt16 i = 0; i < m_TargetDevice.IOPinNumber; i++)
 					{
@@ -165,7 +165,7 @@ namespace MainGUI
 						lstIOSettings.Add(item);
 					}
 				}
-				else if (m_TargetDevice.IO_Type == IOGATE_TYPE.DA)
+				else if (m_TargetDevice.IO_Type == IOGATE_TYPE.IO_ANALOG_OUT)
 				{
 					for (UInt16 i = 0; i < m_TargetDevice.IOPinNumber; i++)
 					{
@@ -174,7 +174,7 @@ namespace MainGUI
 						lstIOSettings.Add(item);
 					}
 				}
-				else if (m_TargetDevice.IO_Type == IOGATE_TYPE.COUNT)
+				else if (m_TargetDevice.IO_Type == IOGATE_TYPE.IO_COUNTER)
 				{
 					for (UInt16 i = 0; i < m_TargetDevice.IOPinNumber; i++)
 					{
@@ -183,7 +183,7 @@ namespace MainGUI
 						lstIOSettings.Add(item);
 					}
 				}
-				else if (m_TargetDevice.IO_Type == IOGATE_TYPE.LEVEL_CAN)
+				else if (m_TargetDevice.IO_Type == IOGATE_TYPE.IO_BIDIRECT)
 				{
 					for (UInt16 i = 0; i < m_TargetDevice.IOPinNumber; i++)
 					{

@@ -93,13 +93,13 @@ namespace MainGUI
 			{
 				foreach (var item in network_list)
 				{
-					if (item.DeviceType == DEVICETYPE.IO_GATE)
+					if (item.DeviceType == DEVICETYPE.DEVTYPE_IOGATE)
 					{
 						// Every type except AD, DA and COUNT gets the plain module tile. Those
 						// three get the number tile.
-						if ((item as IOGate).IO_Type != IOGATE_TYPE.AD &&
-							(item as IOGate).IO_Type != IOGATE_TYPE.DA &&
-							(item as IOGate).IO_Type != IOGATE_TYPE.COUNT)
+						if ((item as IOGate).IO_Type != IOGATE_TYPE.IO_ANALOG_IN &&
+							(item as IOGate).IO_Type != IOGATE_TYPE.IO_ANALOG_OUT &&
+							(item as IOGate).IO_Type != IOGATE_TYPE.IO_COUNTER)
 						{
 							UCIOGateModule ioGateModule = new UCIOGateModule();
 							// Each tile reports its own selection through
@@ -127,12 +127,12 @@ namespace MainGUI
 
 				foreach (var item in network_list)
 				{
-					if (item.DeviceType == DEVICETYPE.IO_GATE)
+					if (item.DeviceType == DEVICETYPE.DEVTYPE_IOGATE)
 					{
 						iogate = item as IOGate;
 						// Each pass adds only one IO_Type, so the sorted branch walks the device
 						// list seven times.
-						if (iogate.IO_Type == IOGATE_TYPE.LEVEL)
+						if (iogate.IO_Type == IOGATE_TYPE.IO_INOUTPUT)
 						{
 							UCIOGateModule ioGateModule = new UCIOGateModule();
 							ioGateModule.TargetSelected += moduleIOGate_TargetSelected;
@@ -145,10 +145,10 @@ namespace MainGUI
 
 				foreach (var item in network_list)
 				{
-					if (item.DeviceType == DEVICETYPE.IO_GATE)
+					if (item.DeviceType == DEVICETYPE.DEVTYPE_IOGATE)
 					{
 						iogate = item as IOGate;
-						if (iogate.IO_Type == IOGATE_TYPE.WET)
+						if (iogate.IO_Type == IOGATE_TYPE.IO_INPUT)
 						{
 							UCIOGateModule ioGateModule = new UCIOGateModule();
 							ioGateModule.TargetSelected += moduleIOGate_TargetSelected;
@@ -161,10 +161,10 @@ namespace MainGUI
 
 				foreach (var item in network_list)
 				{
-					if (item.DeviceType == DEVICETYPE.IO_GATE)
+					if (item.DeviceType == DEVICETYPE.DEVTYPE_IOGATE)
 					{
 						iogate = item as IOGate;
-						if (iogate.IO_Type == IOGATE_TYPE.Load_Sensor)
+						if (iogate.IO_Type == IOGATE_TYPE.IO_OUTPUT)
 						{
 							UCIOGateModule ioGateModule = new UCIOGateModule();
 							ioGateModule.TargetSelected += moduleIOGate_TargetSelected;
@@ -177,10 +177,10 @@ namespace MainGUI
 
 				foreach (var item in network_list)
 				{
-					if (item.DeviceType == DEVICETYPE.IO_GATE)
+					if (item.DeviceType == DEVICETYPE.DEVTYPE_IOGATE)
 					{
 						iogate = item as IOGate;
-						if (iogate.IO_Type == IOGATE_TYPE.LEVEL_CAN)
+						if (iogate.IO_Type == IOGATE_TYPE.IO_BIDIRECT)
 						{
 							UCIOGateModule ioGateModule = new UCIOGateModule();
 							ioGateModule.TargetSelected += moduleIOGate_TargetSelected;
@@ -193,11 +193,11 @@ namespace MainGUI
 
 				foreach (var item in network_list)
 				{
-					if (item.DeviceType == DEVICETYPE.IO_GATE)
+					if (item.DeviceType == DEVICETYPE.DEVTYPE_IOGATE)
 					{
 						iogate = item as IOGate;
 						// The last three passes use the number tile, matching the unsorted branch.
-						if (iogate.IO_Type == IOGATE_TYPE.AD)
+						if (iogate.IO_Type == IOGATE_TYPE.IO_ANALOG_IN)
 						{
 							UCIOGateModuleNumber ioGateModule = new UCIOGateModuleNumber();
 							ioGateModule.TargetSelected += moduleIOGate_TargetSelected;
@@ -210,10 +210,10 @@ namespace MainGUI
 
 				foreach (var item in network_list)
 				{
-					if (item.DeviceType == DEVICETYPE.IO_GATE)
+					if (item.DeviceType == DEVICETYPE.DEVTYPE_IOGATE)
 					{
 						iogate = item as IOGate;
-						if (iogate.IO_Type == IOGATE_TYPE.DA)
+						if (iogate.IO_Type == IOGATE_TYPE.IO_ANALOG_OUT)
 						{
 							UCIOGateModuleNumber ioGateModule = new UCIOGateModuleNumber();
 							ioGateModule.TargetSelected += moduleIOGate_TargetSelected;
@@ -226,10 +226,10 @@ namespace MainGUI
 
 				foreach (var item in network_list)
 				{
-					if (item.DeviceType == DEVICETYPE.IO_GATE)
+					if (item.DeviceType == DEVICETYPE.DEVTYPE_IOGATE)
 					{
 						iogate = item as IOGate;
-						if (iogate.IO_Type == IOGATE_TYPE.COUNT)
+						if (iogate.IO_Type == IOGATE_TYPE.IO_COUNTER)
 						{
 							UCIOGateModuleNumber ioGateModule = new UCIOGateModuleNumber();
 							ioGateModule.TargetSelected += moduleIOGate_TargetSelected;
@@ -248,7 +248,7 @@ namespace MainGUI
         public void UpdateDataofDevice(ITargetUpdateEvent evt)
         {
             // Only pin-change events are handled, and every other event type is ignored here.
-            if (evt.EventType == EventType.IOGATE_PIN_CHANGED)
+            if (evt.EventType == EventType.TYPE_IOGATE)
             {
                 // The direct cast depends on the event type checked above.
                 IOGatePinEventArgs args = (IOGatePinEventArgs)evt;

@@ -46,7 +46,7 @@ namespace MainGUI
             int LogicCount = 24;
             foreach (var dev in m_Network.Devices)
             {
-                if (dev.DeviceType == DEVICETYPE.DEVICE_MOTION)
+                if (dev.DeviceType == DEVICETYPE.DEVTYPE_MOTION)
                 {
                     Motion mdev = dev as Motion;
                     if (mdev != null)
@@ -88,8 +88,8 @@ namespace MainGUI
             }
 
             // Limits the selector to motion devices, which ChangeTargetDevice also requires.
-            controlTarget.m_ViewType = VIEWTYPE.VIEW_SELECTION;
-            controlTarget.DeviceType = DEVICETYPE.DEVICE_MOTION;
+            controlTarget.m_ViewType = VIEWTYPE.VIEW_IOMONITOR;
+            controlTarget.DeviceType = DEVICETYPE.DEVTYPE_MOTION;
         }
 
         private void FormIOMonitor_Load(object sender, EventArgs e)
@@ -231,7 +231,7 @@ namespace MainGUI
             // Ignores events for other targets and events that arrive while no device is selected.
             // The cast assumes every IOASSIGN_MAP event is an IOAssignMapEventArgs and throws
             // otherwise.
-            if (evt.EventType == EventType.IOASSIGN_MAP && m_TargetDevice != null && m_TargetDevice.TargetID == evt.Target)
+            if (evt.EventType == EventType.TYPE_IOASSIGNMAP && m_TargetDevice != null && m_TargetDevice.TargetID == evt.Target)
             {
                 IOAssignMapEventArgs arg = (IOAssignMapEventArgs)evt;
 

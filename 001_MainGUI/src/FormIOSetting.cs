@@ -68,8 +68,8 @@ namespace MainGUI
                 lstOutputPins[i].iPinNo = i;
             }
 
-            controlTarget.m_ViewType = NetworkModule.VIEWTYPE.LIST;
-            controlTarget.DeviceType = NetworkModule.DEVICETYPE.MOTION;
+            controlTarget.m_ViewType = NetworkModule.VIEWTYPE.VIEW_IOSETTING;
+            controlTarget.DeviceType = NetworkModule.DEVICETYPE.DEVTYPE_MOTION;
 
             // 테스트 결과 이 그룹박스컨테이너는 Flowlayout 설정 양식을 따르지 않음.
             // 그러므로 폼 생성 시 이 menu의 visible을 false로 해서
@@ -162,7 +162,7 @@ namespace MainGUI
         {
             switch (evt.EventType)
             {
-                case EventType.IOASSIGNMAP_ASSIGN_CHANGED:
+                case EventType.TYPE_IOASSIGNMAP:
                     // Events for other targets are ignored. The cast relies on this event type
                     // always carrying IOAssignMapEventArgs.
                     if (m_TargetDevice != null &&

@@ -192,14 +192,14 @@ namespace MainGUI
 					for (int i = 0; i < device_list.Count; i++)
 					{
 						var client = device_list[i];
-						if (client.ConnectionState == TCPAsyncClient.CONNECTIONSTATE.CONNECTED)
+						if (client.ConnectionState == TCPAsyncClient.CONNECTIONSTATE.STATE_CONNECTED)
 						{
 							AddItem(string.Format("{0}", client.m_IPAddress));
 							client.Close();
 							device_list.RemoveAt(i);
 							break;
 						}
-						else if (client.ConnectionState == TCPAsyncClient.CONNECTIONSTATE.CLOSED)
+						else if (client.ConnectionState == TCPAsyncClient.CONNECTIONSTATE.STATE_NO_CONNECT)
 						{
 							client.Close();
 							device_list.RemoveAt(i);
@@ -259,13 +259,13 @@ namespace MainGUI
 					for (int i = 0; i < device_list.Count; i++)
 					{
 						var client = device_list[i];
-						if (client.ConnectionState == UDPAsyncClient.CONNECTIONSTATE.CONNECTED)
+						if (client.ConnectionState == UDPAsyncClient.CONNECTIONSTATE.STATE_CONNECTED)
 						{
 							AddItem(string.Format("{0}", client.m_IPAddress));
 							device_list.RemoveAt(i);
 							break;
 						}
-						else if (client.ConnectionState == UDPAsyncClient.CONNECTIONSTATE.CLOSED)
+						else if (client.ConnectionState == UDPAsyncClient.CONNECTIONSTATE.STATE_NO_CONNECT)
 						{
 							device_list.RemoveAt(i);
 							break;

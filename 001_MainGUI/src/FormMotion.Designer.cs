@@ -202,7 +202,7 @@ namespace MainGUI
             // controlTarget
             // 
             resources.ApplyResources(this.controlTarget, "controlTarget");
-            this.controlTarget.DeviceType = NetworkModule.DEVICETYPE.DEVICE_ERROR;
+            this.controlTarget.DeviceType = NetworkModule.DEVICETYPE.DEVTYPE_NONE;
             this.controlTarget.Name = "controlTarget";
             this.controlTarget.TargetChanged += new System.EventHandler<NetworkModule.DeviceEventArgs>(this.controlTarget_TargetChanged);
             this.controlTarget.TargetLost += new System.EventHandler<NetworkModule.DeviceEventArgs>(this.controlTarget_TargetLost);

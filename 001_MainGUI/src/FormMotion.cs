@@ -62,8 +62,8 @@ namespace MainGUI
             // so the view type and device type below are assigned after it to replace that value.
             InitializeComponent();
 
-            this.controlTarget.m_ViewType = NetworkModule.VIEWTYPE.VIEW_TYPE_MOTION;
-            this.controlTarget.DeviceType = NetworkModule.DEVICETYPE.DEVICE_EZS_MOTION;
+            this.controlTarget.m_ViewType = NetworkModule.VIEWTYPE.VIEW_MOTIONTEST;
+            this.controlTarget.DeviceType = NetworkModule.DEVICETYPE.DEVTYPE_MOTION;
             // Servo images are the default until ChangeTargetDevice sees a step drive.
             imageON = MainGUI.Properties.Resources.SVON;
             imageOFF = MainGUI.Properties.Resources.SVOFF;
@@ -337,7 +337,7 @@ namespace MainGUI
             // Only parameter events are handled, and other event types are ignored. An event that
             // reports EventType.Parameter must be a ParameterEventArgs, or the cast throws
             // InvalidCastException.
-            if (evt.EventType == EventType.Parameter)
+            if (evt.EventType == EventType.TYPE_PARAM)
             {
                 ParameterEventArgs eArgs = (ParameterEventArgs)evt;
 

@@ -304,7 +304,7 @@ namespace MainGUI
                 foreach (IDevice dev in devices)
                 {
                     // Tower 나 Uint는 추가할 수 없다.
-                    if (dev.DeviceType != DEVICETYPE.DEVICE_EZS_MOTION)
+                    if (dev.DeviceType != DEVICETYPE.DEVTYPE_MOTION)
                     {
                         continue;
                     }

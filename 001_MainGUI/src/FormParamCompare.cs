@@ -164,7 +164,7 @@ namespace MainGUI
         {
 			switch( evt.EventType )
 			{
-				case EventType.Notice_Param:
+				case EventType.TYPE_PARAM:
 				{
 					// Notice_Param events are cast to ParameterEventArgs.
 					ParameterEventArgs e	= (ParameterEventArgs)evt;
@@ -256,7 +256,7 @@ namespace MainGUI
 			// Only drivers get a column, so the table is sized from the driver count.
 			foreach (IDevice d in m_lstTargetDevices)
 			{
-				if (d.DeviceType == DEVICETYPE.DRIVER) { devicecount++; }
+				if (d.DeviceType == DEVICETYPE.DEVTYPE_MOTION) { devicecount++; }
 			}
 
 			// テーブル準備
@@ -268,7 +268,7 @@ namespace MainGUI
 			// other devices sit between them in the list.
 			foreach (IDevice d in m_lstTargetDevices)
 			{
-				if (d != null && d.DeviceType == DEVICETYPE.DRIVER)
+				if (d != null && d.DeviceType == DEVICETYPE.DEVTYPE_MOTION)
 				{
 					ShowParameterValue(displayindex++, d as Motion);
 				}

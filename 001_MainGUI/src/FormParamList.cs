@@ -37,7 +37,7 @@ namespace MainGUI
 			listParamTable.HighlightDefaultValue = m_option.GetOption("HighlightDefaultValue").Boolean;
 			listParamTable.HighlightChangedValue = m_option.GetOption("HighlightChangedValue").Boolean;
 
-            controlTarget.m_ViewType = VIEWTYPE.DEVICE;
+            controlTarget.m_ViewType = VIEWTYPE.VIEW_PARAMLIST;
             controlTarget.DeviceType = (DEVICETYPE)(-1);
             // The menu strip is hidden, but its items stay bound to the button handlers, and their
             // Enabled state is kept in step with the buttons.
@@ -245,7 +245,7 @@ namespace MainGUI
         {
 			switch( evt.EventType )
 			{
-				case EventType.Notice_Param:
+				case EventType.TYPE_PARAM:
 				{
 					// Only events for the current target are handled, and only the one changed
 					// parameter row is refreshed.

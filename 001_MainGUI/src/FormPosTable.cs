@@ -45,7 +45,7 @@ namespace MainGUI
                 System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).
                 SetValue(this.listViewPTItems, true, null);
 
-            controlTarget.m_ViewType = VIEWTYPE.POSTABLE;
+            controlTarget.m_ViewType = VIEWTYPE.VIEW_POSTABLE;
             menuStripPositionTable.Visible = false;
 
             // 뷰 초기화
@@ -450,7 +450,7 @@ namespace MainGUI
         {
             // Only PTITEM events for this form's device are handled, and the cast relies on such
             // events being PTItemEventArgs.
-            if ((evt.EventType == EventType.PTITEM) && (m_TargetDevice != null) && (m_TargetDevice.TargetID == evt.Target))
+            if ((evt.EventType == EventType.TYPE_PTITEM) && (m_TargetDevice != null) && (m_TargetDevice.TargetID == evt.Target))
             {
                 PTItemEventArgs e = (PTItemEventArgs)evt;
                 ModifyPTItem(e.PTNo);

@@ -7,6 +7,10 @@ namespace MainGUI
 {
     public delegate void FieldChangedHandler(object sender, FieldChangedEventArgs e);
 
+    public class FieldChangedEventArgs : EventArgs
+    {
+    }
+
     /// <summary>
     /// Contract every device screen fulfils so outside code can drive it: rebuild the device list,
     /// force a data reload, pass device events and deliver the periodic update tick.
@@ -69,6 +73,14 @@ namespace MainGUI
 
         // for analog type
         int NumValue { get; set; }
+    }
+
+    /// <summary>
+    /// A view that locks its motion commands while a drive autotunes.
+    /// </summary>
+    public interface IAutotuningStateObserver
+    {
+        void OnAutotuningStateChanged();
     }
 
     public interface IIOGateSumary

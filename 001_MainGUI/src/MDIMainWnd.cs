@@ -217,18 +217,18 @@ namespace MainGUI
                     // counts below. They never enable a device view.
                     if (!it.IsBootloader)
                     {
-                        if (it.DeviceType == DEVICETYPE.MOTION)
+                        if (it.DeviceType == DEVICETYPE.DEVTYPE_MOTION)
                         {
                             num_position++;
                             Motion item = (it as Motion);
-                            if (item.IsViewAllowed(VIEWTYPE.ALARM))             num_alarmlog++;
-                            if (item.IsViewAllowed(VIEWTYPE.PARAMETER))         num_parameter++;
-                            if (item.IsViewAllowed(VIEWTYPE.PARAMETER))         num_pr_compare++;
-                            if (item.IsViewAllowed(VIEWTYPE.IOMONITORING))      num_pos_iomon++;
-                            if (item.IsViewAllowed(VIEWTYPE.IOSETTING))         num_pos_ioset++;
-                            if (item.IsViewAllowed(VIEWTYPE.POSTEST))           num_pos_test++;
-                            if (item.IsViewAllowed(VIEWTYPE.POSREPEAT))         num_pos_repeat++;
-                            if (item.IsViewAllowed(VIEWTYPE.POSTABLE))          num_pos_table++;
+                            if (item.IsViewAllowed(VIEWTYPE.VIEW_ALARMLOG))             num_alarmlog++;
+                            if (item.IsViewAllowed(VIEWTYPE.VIEW_PARAMLIST))         num_parameter++;
+                            if (item.IsViewAllowed(VIEWTYPE.VIEW_PARAMLIST))         num_pr_compare++;
+                            if (item.IsViewAllowed(VIEWTYPE.VIEW_IOMONITOR))      num_pos_iomon++;
+                            if (item.IsViewAllowed(VIEWTYPE.VIEW_IOSETTING))         num_pos_ioset++;
+                            if (item.IsViewAllowed(VIEWTYPE.VIEW_MOTIONTEST))           num_pos_test++;
+                            if (item.IsViewAllowed(VIEWTYPE.VIEW_REPEATTEST))         num_pos_repeat++;
+                            if (item.IsViewAllowed(VIEWTYPE.VIEW_POSTABLE))          num_pos_table++;
                             if (item.ParameterLoaded || item.IOAssignMapLoaded || item.PTItemLoaded)  num_refresh++;
 
                             // Autotuning is enabled only when this count is exactly 1 and the list
@@ -243,26 +243,26 @@ namespace MainGUI
                                 if(!item.IsPOSDrive) num_motordb_edit++;
                             }
                         }
-                        else if (it.DeviceType == DEVICETYPE.SPEED)
+                        else if (it.DeviceType == DEVICETYPE.DEVTYPE_SPEED)
                         {
                             num_speed++;
                             Axis.Speed.DeviceSPD item = (it as Axis.Speed.DeviceSPD);
-                            if (item.IsViewAllowed(VIEWTYPE.ALARM))             num_alarmlog++;
-                            if (item.IsViewAllowed(VIEWTYPE.PARAMETER))         num_parameter++;
-                            if (item.IsViewAllowed(VIEWTYPE.PARAMETER))         num_pr_compare++;
-                            if (item.IsViewAllowed(VIEWTYPE.SPDTEST))           num_spd_test++;
-                            if (item.IsViewAllowed(VIEWTYPE.SPDSTATUS))         num_spd_status++;
-                            if (item.IsViewAllowed(VIEWTYPE.SPDOPERDATA))       num_spd_operdat++;
+                            if (item.IsViewAllowed(VIEWTYPE.VIEW_ALARMLOG))             num_alarmlog++;
+                            if (item.IsViewAllowed(VIEWTYPE.VIEW_PARAMLIST))         num_parameter++;
+                            if (item.IsViewAllowed(VIEWTYPE.VIEW_PARAMLIST))         num_pr_compare++;
+                            if (item.IsViewAllowed(VIEWTYPE.VIEW_SPEEDTEST))           num_spd_test++;
+                            if (item.IsViewAllowed(VIEWTYPE.VIEW_SPEEDSTATUS))         num_spd_status++;
+                            if (item.IsViewAllowed(VIEWTYPE.VIEW_SPEEDOPERDATA))       num_spd_operdat++;
                             if (item.ParameterLoaded || item.IOAssignMapLoaded) num_refresh++;
                             if (item.HasMotor) num_motordb_dl++;
                         }
-                        else if (it.DeviceType == DEVICETYPE.GATE)
+                        else if (it.DeviceType == DEVICETYPE.DEVTYPE_IOGATE)
                         {
                             num_inout++;
                             IOGate item = (it as IOGate);
-                            if ((it as IOGate).IsViewAllowed(VIEWTYPE.IOMONITOR))   num_io_summary++;
-                            if (item.IsViewAllowed(VIEWTYPE.IOMONITOR))             num_io_monitor++;
-                            if (item.IsViewAllowed(VIEWTYPE.IOGATESETTING))         num_io_setting++;
+                            if ((it as IOGate).IsViewAllowed(VIEWTYPE.VIEW_IOGATE))   num_io_summary++;
+                            if (item.IsViewAllowed(VIEWTYPE.VIEW_IOGATE))             num_io_monitor++;
+                            if (item.IsViewAllowed(VIEWTYPE.VIEW_IOGATESETTING))         num_io_setting++;
 
                             // Every non-bootloader IO gate counts toward Refresh. Motion and speed
                             // devices count only once some of their data has been loaded.
@@ -274,11 +274,11 @@ namespace MainGUI
                     if (!it.IsVirtual)
                     {
                         num_fw_update++;
-                        if (it.DeviceType == DEVICETYPE.MOTION)
+                        if (it.DeviceType == DEVICETYPE.DEVTYPE_MOTION)
                         {
                             if ((it as Motion).IsNetBaseDrive)         num_nb_update++;
                         }
-                        else if (it.DeviceType == DEVICETYPE.SPEED)
+                        else if (it.DeviceType == DEVICETYPE.DEVTYPE_SPEED)
                         {
                             if ((it as Axis.Speed.DeviceSPD).IsNetBaseDrive) num_nb_update++;
                         }
@@ -720,7 +720,7 @@ namespace MainGUI
         {
             IDevice device = null;
             if (m_formBoardList != null && !m_formBoardList.IsDisposed)
-                device = m_formBoardList.GetSelectedFirstBoard(DEVICETYPE.MOTION);
+                device = m_formBoardList.GetSelectedFirstBoard(DEVICETYPE.DEVTYPE_MOTION);
             ShowMotionTestWnd(device);
         }
         private void menuitemPosRepeatTest_Click(object sender, EventArgs e)
@@ -728,7 +728,7 @@ namespace MainGUI
             List<IDevice> deviceList = new List<IDevice>();
 
             if (m_formBoardList != null && !m_formBoardList.IsDisposed)
-                deviceList = m_formBoardList.GetSelectedBoards(DEVICETYPE.MOTION);
+                deviceList = m_formBoardList.GetSelectedBoards(DEVICETYPE.DEVTYPE_MOTION);
 
             ShowRepeatTestWnd(deviceList);
         }
@@ -736,21 +736,21 @@ namespace MainGUI
         {
             IDevice device = null;
             if (m_formBoardList != null && !m_formBoardList.IsDisposed)
-                device = m_formBoardList.GetSelectedFirstBoard(DEVICETYPE.MOTION);
+                device = m_formBoardList.GetSelectedFirstBoard(DEVICETYPE.DEVTYPE_MOTION);
             ShowIOMonitorWnd(device);
         }
         private void menuitemPosIOSetting_Click(object sender, EventArgs e)
         {
             IDevice device = null;
             if (m_formBoardList != null && !m_formBoardList.IsDisposed)
-                device = m_formBoardList.GetSelectedFirstBoard(DEVICETYPE.MOTION);
+                device = m_formBoardList.GetSelectedFirstBoard(DEVICETYPE.DEVTYPE_MOTION);
             ShowIOSettingWnd(device);
         }
         private void menuitemPosPositionTable_Click(object sender, EventArgs e)
         {
             IDevice device = null;
             if (m_formBoardList != null && !m_formBoardList.IsDisposed)
-                device = m_formBoardList.GetSelectedFirstBoard(DEVICETYPE.MOTION);
+                device = m_formBoardList.GetSelectedFirstBoard(DEVICETYPE.DEVTYPE_MOTION);
             ShowPositionTableWnd(device);
         }
         private void menuitemMultiMotionTest_Click(object sender, EventArgs e)
@@ -783,7 +783,7 @@ namespace MainGUI
         {
             IDevice device = null;
             if (m_formBoardList != null && !m_formBoardList.IsDisposed)
-                device = m_formBoardList.GetSelectedFirstBoard(DEVICETYPE.GATE);
+                device = m_formBoardList.GetSelectedFirstBoard(DEVICETYPE.DEVTYPE_IOGATE);
             ShowIOGateMonitorWnd(device);
         }
         private void menuitemScriptTest_Click(object sender, EventArgs e)
@@ -868,9 +868,9 @@ namespace MainGUI
                 {
                     // An imported device opens each view it allows, so one file can open up to
                     // three windows.
-                    if (device.IsViewAllowed(VIEWTYPE.PARAMETER)) ShowParameterListWnd(device);
-                    if (device.IsViewAllowed(VIEWTYPE.IOSETTING)) ShowIOSettingWnd(device);
-                    if (device.IsViewAllowed(VIEWTYPE.POSTABLE)) ShowPositionTableWnd(device);
+                    if (device.IsViewAllowed(VIEWTYPE.VIEW_PARAMLIST)) ShowParameterListWnd(device);
+                    if (device.IsViewAllowed(VIEWTYPE.VIEW_IOSETTING)) ShowIOSettingWnd(device);
+                    if (device.IsViewAllowed(VIEWTYPE.VIEW_POSTABLE)) ShowPositionTableWnd(device);
                 }
             }
         }
@@ -963,7 +963,7 @@ namespace MainGUI
                     // attached does nothing.
                     it.DeviceDisconnected -= NetworkDevice_OnDeviceDisconnected;
                     it.DeviceDisconnected += NetworkDevice_OnDeviceDisconnected;
-                    if (it.DeviceType == DEVICETYPE.MOTION)
+                    if (it.DeviceType == DEVICETYPE.DEVTYPE_MOTION)
                     {
                         (it as Motion).ParameterChanged -= NetworkDevice_OnParameterUpdated;
                         (it as Motion).ParameterChanged += NetworkDevice_OnParameterUpdated;
@@ -972,12 +972,12 @@ namespace MainGUI
                         (it as Motion).PTItemChanged -= NetworkDevice_OnPTItemUpdated;
                         (it as Motion).PTItemChanged += NetworkDevice_OnPTItemUpdated;
                     }
-                    else if(it.DeviceType == DEVICETYPE.GATE)
+                    else if(it.DeviceType == DEVICETYPE.DEVTYPE_IOGATE)
                     {
                         (it as IOGate).IOSettingsChanged -= NetworkDevice_OnIOSettingUpdated;
                         (it as IOGate).IOSettingsChanged += NetworkDevice_OnIOSettingUpdated;
                     }
-                    else if (it.DeviceType == DEVICETYPE.SPEED)
+                    else if (it.DeviceType == DEVICETYPE.DEVTYPE_SPEED)
                     {
                         (it as Axis.Speed.DeviceSPD).ParameterChanged -= NetworkDevice_OnParameterUpdated;
                         (it as Axis.Speed.DeviceSPD).ParameterChanged += NetworkDevice_OnParameterUpdated;
@@ -1230,7 +1230,7 @@ namespace MainGUI
                 // Non-motion devices are removed in place, which also changes the caller's list.
                 for (int i = 0; i < devicelist.Count; )
                 {
-                    if (devicelist[i].DeviceType != DEVICETYPE.MOTION)
+                    if (devicelist[i].DeviceType != DEVICETYPE.DEVTYPE_MOTION)
                         devicelist.RemoveAt(i);
                     else
                         i++;
@@ -1248,7 +1248,7 @@ namespace MainGUI
                 {
                     foreach (IDevice it in m_Network.Devices)
                     {
-                        if (it.DeviceType == DEVICETYPE.MOTION)
+                        if (it.DeviceType == DEVICETYPE.DEVTYPE_MOTION)
                         {
                             device = it;
                             break;
@@ -1562,7 +1562,7 @@ namespace MainGUI
         {
             IDevice device = null;
             if (m_formBoardList != null && !m_formBoardList.IsDisposed)
-                device = m_formBoardList.GetSelectedFirstBoard(DEVICETYPE.MOTION);
+                device = m_formBoardList.GetSelectedFirstBoard(DEVICETYPE.DEVTYPE_MOTION);
             ShowAutotuningtWnd(device);
         }
         /// <summary>
@@ -1599,7 +1599,7 @@ namespace MainGUI
         {
             IDevice device = null;
             if (m_formBoardList != null && !m_formBoardList.IsDisposed)
-                device = m_formBoardList.GetSelectedFirstBoard(DEVICETYPE.SPEED);
+                device = m_formBoardList.GetSelectedFirstBoard(DEVICETYPE.DEVTYPE_SPEED);
             ShowSpeedTestWnd(device);
         }
         public void ShowSpeedTestWnd(IDevice device)
@@ -1626,7 +1626,7 @@ namespace MainGUI
         {
             IDevice device = null;
             if (m_formBoardList != null && !m_formBoardList.IsDisposed)
-                device = m_formBoardList.GetSelectedFirstBoard(DEVICETYPE.SPEED);
+                device = m_formBoardList.GetSelectedFirstBoard(DEVICETYPE.DEVTYPE_SPEED);
             ShowSpeedStatusWnd(device);
         }
         public void ShowSpeedStatusWnd(IDevice device)
@@ -1653,7 +1653,7 @@ namespace MainGUI
         {
             IDevice device = null;
             if (m_formBoardList != null && !m_formBoardList.IsDisposed)
-                device = m_formBoardList.GetSelectedFirstBoard(DEVICETYPE.SPEED);
+                device = m_formBoardList.GetSelectedFirstBoard(DEVICETYPE.DEVTYPE_SPEED);
             ShowSpeedOperationDataWnd(device);
         }
         public void ShowSpeedOperationDataWnd(IDevice device)

@@ -4,7 +4,7 @@ using System.Windows.Forms;
 namespace MainGUI
 {
     /// <summary>
-    /// Windows Forms needs the STAThread attribute on Main; the empty body exits immediately.
+    /// Windows Forms needs the STAThread attribute on Main; Main runs the main window until it closes.
     /// </summary>
     static class Program
     {
@@ -14,6 +14,9 @@ namespace MainGUI
         [STAThread]
         static void Main()
         {
+            Application.EnableVisualStyles();
+            Application.SetCompatibleTextRenderingDefault(false);
+            Application.Run(new MDIMainWnd());
         }
     }
 }

@@ -126,7 +126,7 @@ namespace MainGUI
 
         public void UpdateDataofDevice(ITargetUpdateEvent  evt)
         {
-            if (evt.EventType == EventType.EVENT_UPDATE_DATA_ALL)
+            if (evt.EventType == EventType.TYPE_IOGATE)
             {
                 InitializeViewData();
             }

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 
 using NLog;
 using NetworkModule;
-using UTILITY;
 using MainGUI.Properties;
 
 namespace MainGUI
@@ -174,7 +173,7 @@ namespace MainGUI
         
         public void UpdateDataofDevice(ITargetUpdateEvent evt)
         {
-            if (evt.EventType == EventType.UPDATE_IO_SETTING)
+            if (evt.EventType == EventType.TYPE_IOGATE)
             {
                 InitializeViewData();
             }

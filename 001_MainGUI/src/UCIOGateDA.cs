@@ -152,7 +152,7 @@ namespace MainGUI
 
         public void UpdateDataofDevice(ITargetUpdateEvent evt)
         {
-            if (evt.EventType == EventType.PinStatus && m_TargetDevice != null
+            if (evt.EventType == EventType.TYPE_IOGATE && m_TargetDevice != null
                 && m_TargetDevice.TargetID == evt.Target)
             {
                 // Assumes every PinStatus event is an IOGatePinEventArgs. Any other type throws
@@ -200,8 +200,8 @@ namespace MainGUI
             // 0..25000, and m_nValue is clamped to match.
             switch ((IO_DA_RANGE)m_DARange)
             {
-                case IO_DA_RANGE.ST0TO10:
-                case IO_DA_RANGE.ST5TO5_00:
+                case IO_DA_RANGE.DARANGE_10_to_10:
+                case IO_DA_RANGE.DARANGE_EX_10_to_10:
                     ccRangeTextBoxNumber.SetValueRange(-25000, 25000);
                     trackBarValue.Maximum = 25000;
                     trackBarValue.Minimum = -25000;
@@ -243,31 +243,31 @@ namespace MainGUI
             // text.
             switch ((IO_DA_RANGE)m_DARange)
             {
-                case IO_DA_RANGE.ST0TO5:
-                case IO_DA_RANGE.ST5TO5_01:
+                case IO_DA_RANGE.DARANGE_0_to_5:
+                case IO_DA_RANGE.DARANGE_EX_0_to_5:
                     valueD = valueD * 5.0 / 25000.0;
                     labelConverted.Text = String.Format("{0:F2}V", valueD);
                     break;
-                case IO_DA_RANGE.ST0TO10:
-                case IO_DA_RANGE.ST5TO5_00:
+                case IO_DA_RANGE.DARANGE_10_to_10:
+                case IO_DA_RANGE.DARANGE_EX_10_to_10:
                     valueD = valueD * 10.0 / 25000.0;
                     labelConverted.Text = String.Format("{0:F2}V", valueD);
                     break;
-                case IO_DA_RANGE.ST0TO10_DIRECT:
+                case IO_DA_RANGE.DARANGE_0_to_10:
                     valueD = valueD * 10.0 / 25000.0;
                     labelConverted.Text = String.Format("{0:F2}V", valueD);
                     break;
-                case IO_DA_RANGE.ST1TO5:
+                case IO_DA_RANGE.DARANGE_1_to_5:
                     valueD = valueD * 4.0 / 25000.0 + 1.0;
                     labelConverted.Text = String.Format("{0:F2}V", valueD);
                     break;
-                case IO_DA_RANGE.STO20mA:
-                case IO_DA_RANGE.ST4TO20mA_00:
+                case IO_DA_RANGE.DARANGE_0_to_20_C:
+                case IO_DA_RANGE.DARANGE_EX_0_to_20_C:
                     valueD = valueD * 20.0 / 25000.0;
                     labelConverted.Text = String.Format("{0:F2}mA", valueD);
                     break;
-                case IO_DA_RANGE.ST0TO20mA_DIRECT:
-                case IO_DA_RANGE.ST4TO20mA_01:
+                case IO_DA_RANGE.DARANGE_4_to_20_C:
+                case IO_DA_RANGE.DARANGE_EX_4_to_20_C:
                     valueD = valueD * 16.0 / 25000.0 + 4.0;
                     labelConverted.Text = String.Format("{0:F2}mA", valueD);
                     break;

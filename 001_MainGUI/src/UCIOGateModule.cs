@@ -16,7 +16,7 @@ namespace MainGUI
         private static Logger logger = LogManager.GetCurrentClassLogger();
 
         private Assistance                  m_Assistance = Assistance.Instance;
-        private IOGATE_TYPE                 m_IO_Type = IOGATE_TYPE.IOGATE_IN_ONLY;
+        private IOGATE_TYPE                 m_IO_Type = IOGATE_TYPE.IO_INPUT;
         private IOGateDigitalIO             m_TargetDevice = null;
         private readonly List<CCIOButton>   m_lstIOs = new List<CCIOButton>();
 
@@ -61,7 +61,7 @@ namespace MainGUI
                 var pinno = (ushort)(int)btn.Tag;
                 // Only pins whose direction is out are switched. Clicking an input button does
                 // nothing.
-                if(pinno <= m_TargetDevice.IOPinNumber && m_TargetDevice.IOPinDir[pinno] == IO_DIR.IO_DIR_OUT)
+                if(pinno <= m_TargetDevice.IOPinNumber && m_TargetDevice.IOPinDir[pinno] == IO_DIR.OUT)
                 {
                     // Sends the inverse of the shown state. The button itself changes only on the
                     // next OnUpdateViewData.
@@ -99,19 +99,19 @@ namespace MainGUI
 
                 switch(m_TargetDevice.IO_Type)
                 {
-                    case IOGATE_TYPE.IOGATE_IN_ONLY:
+                    case IOGATE_TYPE.IO_INPUT:
                         labelType.Text = Properties.Resources.StringText_IOGateModule_Input;
                         break;
 
-                    case IOGATE_TYPE.IOGATE_OUT_ONLY:
+                    case IOGATE_TYPE.IO_OUTPUT:
                         labelType.Text = Properties.Resources.StringText_IOGateModule_Output;
                         break;
 
-                    case IOGATE_TYPE.IOGATE_IN_OUT:
+                    case IOGATE_TYPE.IO_INOUTPUT:
                         labelType.Text = Properties.Resources.StringText_IOGateModule_InOut;
                         break;
 
-                    case IOGATE_TYPE.IOGATE_BI_DIR:
+                    case IOGATE_TYPE.IO_BIDIRECT:
                         labelType.Text = Properties.Resources.StringText_IOGateModule_BiDir;
                         break;
 
@@ -138,7 +138,7 @@ namespace MainGUI
                 }
 
                 // Inputs are green and not clickable. Outputs are red and clickable.
-                if(m_TargetDevice.IO_Type == IOGATE_TYPE.IOGATE_IN_ONLY)
+                if(m_TargetDevice.IO_Type == IOGATE_TYPE.IO_INPUT)
                 {
                     for (int i = 0; i < m_TargetDevice.IOPinNumber; i++)
                     {
@@ -148,7 +148,7 @@ namespace MainGUI
                         m_lstIOs[i].RefreshStatus();
                     }
                 }
-                else if(m_TargetDevice.IO_Type == IOGATE_TYPE.IOGATE_OUT_ONLY)
+                else if(m_TargetDevice.IO_Type == IOGATE_TYPE.IO_OUTPUT)
                 {
                     for (int i = 0; i < m_TargetDevice.IOPinNumber; i++)
                     {
@@ -158,7 +158,7 @@ namespace MainGUI
                         m_lstIOs[i].RefreshStatus();
                     }
                 }
-                else if(m_TargetDevice.IO_Type == IOGATE_TYPE.IOGATE_IN_OUT)
+                else if(m_TargetDevice.IO_Type == IOGATE_TYPE.IO_INOUTPUT)
                 {
                     // The first half are inputs and the second half outputs, each numbered from 0.
                     // With 16 pins, buttons 0-7 read 0-7 and buttons 8-15 also read 0-7.
@@ -178,14 +178,14 @@ namespace MainGUI
                         m_lstIOs[i].RefreshStatus();
                     }
                 }
-                else if(m_TargetDevice.IO_Type == IOGATE_TYPE.IOGATE_BI_DIR)
+                else if(m_TargetDevice.IO_Type == IOGATE_TYPE.IO_BIDIRECT)
                 {
                     // Direction is taken per pin from IOPinDir.
                     for (int i = 0; i < m_TargetDevice.IOPinNumber; i++)
                     {
                         m_lstIOs[i].Text = i.ToString();
 
-                        if(m_TargetDevice.IOPinDir[i] == IO_DIR.IO_DIR_IN)
+                        if(m_TargetDevice.IOPinDir[i] == IO_DIR.IN)
                         {
                             m_lstIOs[i].IsClickable = false;
                             m_lstIOs[i].SetColor(System.Drawing.Color.Honeydew, System.Drawing.Color.LawnGreen);

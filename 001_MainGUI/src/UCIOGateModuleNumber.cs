@@ -18,7 +18,7 @@ namespace MainGUI
         private IOGate m_TargetDevice = null;   // IO Gate
         private List<Label> m_lstIOs = new List<Label>();
 
-        private IOGATE_TYPE m_IO_Type = IOGATE_TYPE.TYPEAD;
+        private IOGATE_TYPE m_IO_Type = IOGATE_TYPE.IO_ANALOG_IN;
 
         /// <summary>
         /// One entry per pin, allocated together with the labels. They hold the last shown state,
@@ -69,13 +69,13 @@ namespace MainGUI
 
                 switch (m_TargetDevice.IO_Type)
                 {
-                    case IOGATE_TYPE.TYPEAD:
+                    case IOGATE_TYPE.IO_ANALOG_IN:
                         labelType.Text = Properties.Resources.StringText_IOGateModule_AD;
                         break;
-                    case IOGATE_TYPE.TYPEDA:
+                    case IOGATE_TYPE.IO_ANALOG_OUT:
                         labelType.Text = Properties.Resources.StringText_IOGateModule_DA;
                         break;
-                    case IOGATE_TYPE.TYPECounter:
+                    case IOGATE_TYPE.IO_COUNTER:
                         labelType.Text = Properties.Resources.StringText_IOGateModule_Counter;
                         break;
                     default:
@@ -127,7 +127,7 @@ namespace MainGUI
         {
             if (m_TargetDevice != null)
             {
-                if (m_TargetDevice.IO_Type == IOGATE_TYPE.TYPEAD)
+                if (m_TargetDevice.IO_Type == IOGATE_TYPE.IO_ANALOG_IN)
                 {
                     // receive event 
                     IOGateAnalogIn ioAD = m_TargetDevice as IOGateAnalogIn;
@@ -142,7 +142,7 @@ namespace MainGUI
                         }
                     }
                 }
-                else if (m_TargetDevice.IO_Type == IOGATE_TYPE.TYPEDA)
+                else if (m_TargetDevice.IO_Type == IOGATE_TYPE.IO_ANALOG_OUT)
                 {
                     // receive event 
                     IOGateAnalogOut ioDA = m_TargetDevice as IOGateAnalogOut;
@@ -171,7 +171,7 @@ namespace MainGUI
                         }
                     }
                 }
-                else if (m_TargetDevice.IO_Type == IOGATE_TYPE.TYPECounter)
+                else if (m_TargetDevice.IO_Type == IOGATE_TYPE.IO_COUNTER)
                 {
                     // receive event 
                     IOGateCounter ioCnt = m_TargetDevice as IOGateCounter;

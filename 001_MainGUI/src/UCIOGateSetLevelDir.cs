@@ -50,9 +50,9 @@ namespace MainGUI
                 {
                     checkBoxLevel.Checked = m_TargetDevice.IOLevels[m_PinNo];
                 }
-                if (checkBoxDirection.Checked != (m_TargetDevice.IOPinDir[m_PinNo] == NetworkModule.IO_DIR.Output))
+                if (checkBoxDirection.Checked != (m_TargetDevice.IOPinDir[m_PinNo] == NetworkModule.IO_DIR.OUT))
                 {
-                    checkBoxDirection.Checked = m_TargetDevice.IOPinDir[m_PinNo] == NetworkModule.IO_DIR.Output;
+                    checkBoxDirection.Checked = m_TargetDevice.IOPinDir[m_PinNo] == NetworkModule.IO_DIR.OUT;
                 }
 
                 m_bUpdatingViewData = false;
@@ -86,7 +86,7 @@ namespace MainGUI
 
             if (m_TargetDevice != null && !m_bUpdatingViewData)
             {
-                if (!m_TargetDevice.SetIODirection(m_PinNo, checkBoxDirection.Checked ? NetworkModule.IO_DIR.Output : NetworkModule.IO_DIR.Input))
+                if (!m_TargetDevice.SetIODirection(m_PinNo, checkBoxDirection.Checked ? NetworkModule.IO_DIR.OUT : NetworkModule.IO_DIR.IN))
                 {
                     Assistance.ShowNetworkMessage(m_TargetDevice.LastErrorFunction, m_TargetDevice.LastErrorCode, false);
                 }

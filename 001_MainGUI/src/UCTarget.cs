@@ -20,6 +20,10 @@ namespace MainGUI
         private IDevice m_TargetDevice;
         private List<IDevice> m_TargetList = new List<IDevice>();
         public VIEWTYPE m_ViewType;
+        /// <summary>
+        /// Only devices of these types are listed, besides the view type's check.
+        /// </summary>
+        public DEVICETYPE DeviceType { get; set; } = DEVICETYPE.DEVTYPE_ALL;
         private bool m_PrevAvailable = true;
         private bool m_NextAvailable = true;
         private IList<IDevice> m_OrginalFullList;
@@ -152,7 +156,7 @@ namespace MainGUI
             this.m_TargetList.Clear();
             foreach (IDevice device in this.m_OrginalFullList)
             {
-                if (device.IsViewAllowed(this.m_ViewType))
+                if (device.IsViewAllowed(this.m_ViewType) && (device.DeviceType & this.DeviceType) != 0)
                 {
                     this.m_TargetList.Add(device);
                 }

@@ -43,7 +43,7 @@ namespace MainGUI.Speed
             // controlTarget
             // 
             resources.ApplyResources(this.controlTarget, "controlTarget");
-            this.controlTarget.DeviceType = NetworkModule.DEVICETYPE.ALL;
+            this.controlTarget.DeviceType = NetworkModule.DEVICETYPE.DEVTYPE_ALL;
             this.controlTarget.Name = "controlTarget";
             this.controlTarget.TargetChanged += new System.EventHandler<NetworkModule.DeviceEventArgs>(this.controlTarget_TargetChanged);
             this.controlTarget.TargetLost += new System.EventHandler<NetworkModule.DeviceEventArgs>(this.controlTarget_TargetLost);
@@ -51,7 +51,7 @@ namespace MainGUI.Speed
             // ucTarget1
             // 
             resources.ApplyResources(this.ucTarget1, "ucTarget1");
-            this.ucTarget1.DeviceType = NetworkModule.DEVICETYPE.SPEED;
+            this.ucTarget1.DeviceType = NetworkModule.DEVICETYPE.DEVTYPE_SPEED;
             this.ucTarget1.Name = "ucTarget1";
             // 
             // odDataGridView

@@ -29,8 +29,8 @@ namespace MainGUI.Speed
 		public FormOperationData()
 		{
 			InitializeComponent();
-            controlTarget.m_ViewType = VIEWTYPE.OPERATIONDATA;
-            controlTarget.DeviceType = DEVICETYPE.SPEED;
+            controlTarget.m_ViewType = VIEWTYPE.VIEW_SPEEDOPERDATA;
+            controlTarget.DeviceType = DEVICETYPE.DEVTYPE_SPEED;
 		}
 
         /// <summary>
@@ -92,7 +92,7 @@ namespace MainGUI.Speed
         {
             switch (evt.EventType)
             {
-                case EventType.OPERATIONDATA_ITEM:
+                case EventType.TYPE_ODITEM:
                     // A direct cast, so an OPERATIONDATA_ITEM event that is not an ODItemEventArgs
                     // throws here.
                     ODItemEventArgs e = (ODItemEventArgs)evt;
