@@ -9,7 +9,7 @@ using System.Data;
 using System.Windows;
 
 using NLog;
-using GlobalUtilsLib;
+
 
 namespace NetworkModule
 {
@@ -87,6 +87,8 @@ namespace NetworkModule
         public ushort PTItemCount { get { return 0; } }
         public int[] VersionNo { get { return m_versionno; } }
         public int NetbaseVersion { get { return 0; } }
+        public uint NetbaseVersion1 { get { return 0; } }
+        public uint NetbaseVersion2 { get { return 0; } }
 
         public bool IsVirtual { get { return m_bVirtual; } }
         public bool IsBootloader { get { return false; } }
@@ -320,6 +322,17 @@ namespace NetworkModule
         public bool CmdGetAxisStatus(out uint axisstatus)
         {
             axisstatus = 0;
+            return false;
+        }
+
+        public bool CmdGetAlarmType(out byte nAlarmType)
+        {
+            nAlarmType = 0;
+            return false;
+        }
+        public bool CmdGetAlarmType(out byte nAlarmType, bool bPrintLog)
+        {
+            nAlarmType = 0;
             return false;
         }
 

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using NLog;
 using NetworkModule;
+using PELRELIX;
 namespace NetworkModule
 {
 
@@ -21,7 +22,7 @@ namespace NetworkModule
 
         private readonly byte m_nPortNo;
         private byte m_iSlaveNo;
-        private uint m_Baudrate;
+        protected uint m_Baudrate;
         private int m_nLastErrorCode = 0;
 
         public const int NETWORK_TYPE = 3;
@@ -194,10 +195,10 @@ namespace NetworkModule
         }
 
         // Target ID
-        private TARGET_ID m_targetidval = (TARGET_ID)0;
-        private string m_targetid_string = "";
-        private string m_targetid_fullstring = "";
-        private string m_targetid_shortstring = "";
+        protected TARGET_ID m_targetidval = (TARGET_ID)0;
+        protected string m_targetid_string = "";
+        protected string m_targetid_fullstring = "";
+        protected string m_targetid_shortstring = "";
 
         public TARGET_ID TargetID
         {
@@ -266,6 +267,8 @@ namespace NetworkModule
         {
             get { return m_NetbaseVersion; }
         }
+        public uint NetbaseVersion1 { get { return 0; } }
+        public uint NetbaseVersion2 { get { return 0; } }
 
         private ushort m_input_pin_cnt = 0;
         private ushort m_output_pin_cnt = 0;
@@ -717,6 +720,15 @@ namespace NetworkModule
 
             int nRtn = FAS_GetAlarmType(m_nPortNo, m_iSlaveNo, ref nAlarmType);
             _LogMsg((nRtn == 0) ? LogLevel.Info : LogLevel.Error, nRtn, "FAS_GetAlarmType({0}, {1}, [{2}])", m_nPortNo, m_iSlaveNo, nAlarmType);
+            return nRtn == 0;
+        }
+        public bool CmdGetAlarmType(out byte nAlarmType, bool bPrintLog)
+        {
+            nAlarmType = 0;
+
+            int nRtn = FAS_GetAlarmType(m_nPortNo, m_iSlaveNo, ref nAlarmType);
+            if (bPrintLog || nRtn != 0)
+                _LogMsg((nRtn == 0) ? LogLevel.Info : LogLevel.Error, nRtn, "FAS_GetAlarmType({0}, {1}, [{2}])", m_nPortNo, m_iSlaveNo, nAlarmType);
             return nRtn == 0;
         }
         public bool CmdMovePause(int bPause)

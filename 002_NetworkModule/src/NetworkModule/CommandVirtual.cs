@@ -15,7 +15,7 @@ namespace NetworkModule
     /// assignments and position-table entries built from the description file, and most other
     /// commands log a debug line and return false or neutral values.
     /// </summary>
-    public class CommandVirtual : PELRELIX.ICommand
+    public class CommandVirtual : ICommand
     {
         private static Logger logger = LogManager.GetCurrentClassLogger();
 
@@ -382,6 +382,14 @@ namespace NetworkModule
         {
             get { return 0; }
         }
+        public uint NetbaseVersion1
+        {
+            get { return 0; }
+        }
+        public uint NetbaseVersion2
+        {
+            get { return 0; }
+        }
 
         public bool IsVirtual
         {
@@ -617,6 +625,17 @@ namespace NetworkModule
         public bool CmdGetAxisStatus(out uint axisstatus)
         {
             axisstatus = 0;
+            return false;
+        }
+
+        public bool CmdGetAlarmType(out byte nAlarmType)
+        {
+            nAlarmType = 0;
+            return false;
+        }
+        public bool CmdGetAlarmType(out byte nAlarmType, bool bPrintLog)
+        {
+            nAlarmType = 0;
             return false;
         }
 

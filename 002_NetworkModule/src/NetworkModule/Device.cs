@@ -25,6 +25,11 @@ namespace NetworkModule
             return target.id_value;
         }
 
+        static public explicit operator int(TARGET_ID target)
+        {
+            return (int)target.id_value;
+        }
+
         /// <summary>
         /// Subtracts in unsigned arithmetic and reinterprets the result as int, so a smaller left
         /// side gives a negative result: 1 - 2 wraps to 4294967295, which becomes -1.

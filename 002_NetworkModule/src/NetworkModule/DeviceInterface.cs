@@ -100,6 +100,8 @@ namespace NetworkModule
 
         uint NetbaseVersion2 { get; }
 
+        int NetbaseVersion { get; }
+
         /// <summary>
         /// Gets a count of input pin supported.
         /// </summary>
@@ -188,6 +190,7 @@ namespace NetworkModule
         bool CmdGetAxisStatus(out uint axisstatus);
 
         bool CmdGetAlarmType(out byte nAlarmType);
+        bool CmdGetAlarmType(out byte nAlarmType, bool bPrintLog);
 
         bool CmdClearPosition();
 

@@ -21,7 +21,7 @@ namespace NetworkModule
 
         /// <summary>
         /// Most members dereference the command without a null check, so it must be set; only
-        /// NetworkType handles null, reporting TP_NONE.
+        /// NetworkType handles null, reporting TYPE_NONE.
         /// </summary>
         protected readonly ICommand m_command;
 
@@ -79,7 +79,7 @@ namespace NetworkModule
             {
                 if (m_command == null)
                 {
-                    return (int)NETWORK_TYPE.TP_NONE;
+                    return (int)INTERFACE_TYPE.TYPE_NONE;
                 }
                 return m_command.NetworkType;
             }

@@ -169,7 +169,7 @@ namespace NetworkModule
                 ret = m_command.CmdReadADAllValue(0, out adbuffer);
                 if (ret)
                 {
-                    int max = Math.Min(8, this.m_iPinNumber);
+                    int max = Math.Min(8, (int)this.m_iPinNumber);
                     for (int i = 0; i < max; i++)
                     {
                         m_ADValue[i] = adbuffer.Channel[i];

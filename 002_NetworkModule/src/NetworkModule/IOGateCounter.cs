@@ -10,7 +10,7 @@ using NLog.Config;
 using OfficeOpenXml;
 using Jint;
 
-using NetworkModule.Extensions.XML;
+
 
 namespace NetworkModule
 {

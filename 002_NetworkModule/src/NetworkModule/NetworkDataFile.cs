@@ -89,6 +89,19 @@ namespace NetworkModule
         public static string KEYWORD_SECTION_PT_SHORT = "PosTable";
         #endregion
 
+        #region 모션 모델 파일의 Operation Data 부분
+
+        /// <summary>
+        /// 파일 Operation Data 부분의 설정 섹션 키워드
+        /// </summary>
+        public static string KEYWORD_SECTION_OD = "Operation Data";
+
+        /// <summary>
+        /// OD 파일형식에서의 Operation Data 부분의 설정 섹션 키워드
+        /// </summary>
+        public static string KEYWORD_SECTION_OD_SHORT = "OpData";
+        #endregion
+
         #region 모션 모델 파일의 DigitalIOLine 부분
 
         /// <summary>
@@ -180,6 +193,10 @@ namespace NetworkModule
         /// 디지털 입출력포트가 설정되어 있는지 여부
         /// </summary>
         public bool bDIOExist;
+        /// <summary>
+        /// Operation Data가 설정되어 있는지 여부
+        /// </summary>
+        public bool IsOperationDataExist { get; set; }
         /// <summary>
         /// 모션의 모델명
         /// </summary>
@@ -403,6 +420,29 @@ namespace NetworkModule
         public virtual void SetPTValue(ushort wItemNo, PTITEM ptitem)
         {
             
+        }
+
+        /// <summary>
+        /// 인스턴스 데이터 값에 지정된 Operation Data 항목의 값을 가져옴
+        /// </summary>
+        public virtual bool GetODValue(Axis.Speed.OperationDataItem item)
+        {
+            return false;
+        }
+
+        /// <summary>
+        /// 지정된 Operation Data 항목의 값을 지정
+        /// </summary>
+        public virtual void SetODValue(Axis.Speed.OperationDataItem item)
+        {
+        }
+
+        /// <summary>
+        /// 인스턴스 데이터에 설정된 Operation Data 정보 저장
+        /// </summary>
+        public virtual bool WriteOperationDataInfo(Axis.Speed.OperationDataManager odmgr)
+        {
+            return false;
         }
 
         /// <summary>

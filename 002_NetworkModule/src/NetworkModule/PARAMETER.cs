@@ -70,6 +70,10 @@ namespace NetworkModule
             if (pnode != null)
                 this.max = Int32.Parse(pnode.InnerText);
 
+            // A "readonly" attribute that parses as true marks a value the drive only reports.
+            bool bReadonly;
+            this.Readonly = bool.TryParse(node.Attributes["readonly"]?.Value, out bReadonly) && bReadonly;
+
             this.defaultval = 0;
             pnode = node.SelectSingleNode("Default");
             if (pnode != null)
@@ -148,6 +152,8 @@ namespace NetworkModule
 
         public Int32 Default { get { return this.defaultval; } }
 
+        public bool Readonly { get; private set; }
+
         public Int32 Value { get { return this.value; } }
 
         public bool Changed { get { return this.changed; } }
@@ -196,9 +202,9 @@ namespace NetworkModule
             return sVal;
         }
 
-        public IList<int> GetAlternativeComments()
+        public int[] GetAlternativeComments()
         {
-            return this.lstAltCommentValues.AsReadOnly();
+            return this.lstAltCommentValues.ToArray();
         }
 
         public void OverrideComments(int value, string sComment)

@@ -26,6 +26,21 @@ namespace NetworkModule
         VIEW_MOTORPARAMETER,
     }
 
+    /// <summary>
+    /// The network a command reaches its target over, as ICommand.NetworkType numbers it.
+    /// </summary>
+    public enum INTERFACE_TYPE { TYPE_NONE = 0, TYPE_SERIAL, TYPE_ETHERNET, TYPE_MODBUS, TYPE_FILE, TYPE_VIRTUAL }
+
+    /// <summary>
+    /// ICommand.ProtocolVer values; PROTOCOL2 drives report 64 inputs.
+    /// </summary>
+    public enum PROTOCOL_VER { PROTOCOL1 = 1, PROTOCOL2 = 2 }
+
+    /// <summary>
+    /// The option of IDevice.ReadStatus: a timer poll, or a check that the link still answers.
+    /// </summary>
+    public enum READSTATUS_OPTION { READSTATUS_NORMAL = 0, READSTATUS_CHECK_COMM }
+
     public enum STATUS_UPDATE_FUNC { STATUSUPDATE_GETALLSTATUS = 0, STATUSUPDATE_GETALLSTATUS_V8, STATUSUPDATE_GETALLABSSTATUS_V8, STATUSUPDATE_GETALLSTATUS_EX }
     public enum STATUSEX_TYPE
     {
