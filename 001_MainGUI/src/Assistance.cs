@@ -445,7 +445,7 @@ namespace MainGUI
 
                     // Only the low 8 bits of item.No are sent. A parameter number of 300 would go
                     // out as 44.
-                    if (lstMotions[k].Command.CmdGetROMParameter((uint)(byte)item.No, ref nRomValue) == false)
+                    if (lstMotions[k].Command.CmdGetROMParameter((uint)(byte)item.No, out nRomValue) == false)
                     {
                         MessageBoxErrorShow(lstMotions[k].TargetIDShortString + " ROM parameter Load Failed");
                         e.Cancel = true;

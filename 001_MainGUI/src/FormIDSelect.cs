@@ -121,7 +121,7 @@ namespace MainGUI
                         // RS485 offers slave numbers 0 to 15. Modbus below offers 0 to 31.
                         for (byte targetNo = 0; targetNo < 16; ++targetNo)
                         {
-                            int targetID = CommandPlusR.ToTargetID(portNo, targetNo);
+                            TARGET_ID targetID = CommandPlusR.ToTargetID(portNo, targetNo);
                             if (m_Network.FindDevice(targetID) == null)
                             {
                                 comboBoxSlaveNo.Items.Add(targetNo.ToString());
@@ -138,7 +138,7 @@ namespace MainGUI
 
                         for (byte targetNo = 0; targetNo < 32; ++targetNo)
                         {
-                            int targetID = CommandModbus.ToTargetID(portNo, targetNo);
+                            TARGET_ID targetID = CommandModbus.ToTargetID(portNo, targetNo);
                             if (m_Network.FindDevice(targetID) == null)
                             {
                                 comboBoxSlaveNo.Items.Add(targetNo.ToString());

@@ -79,7 +79,7 @@ namespace MainGUI
             if (m_TargetDevice != null)
             {
                 // Only the first logic with a matching iNo is used.
-                List<IOLOGICS> lstIOLogic = !m_bOutput ? m_TargetDevice.InputLogics : m_TargetDevice.OutputLogics;
+                IList<IOLOGICS> lstIOLogic = !m_bOutput ? m_TargetDevice.InputLogics : m_TargetDevice.OutputLogics;
                 foreach (IOLOGICS ioLogic in lstIOLogic)
                 {
                     if (ioLogic.iNo == m_iLogicNo)

@@ -40,7 +40,7 @@ namespace MainGUI
         {
             // The direction comes from the status cached at the last refresh; the device is not
             // read here. The other enable buttons follow the same rule.
-            if ((this.m_uCounterStatus & (uint)IOGateCounter.COUNTER_STATUS.CHANNEL_ON) != 0)
+            if ((this.m_uCounterStatus & (uint)IOGateCounter.CNTSTATUS_CH1_ENABLED) != 0)
             {
                 this.m_TargetDevice.SetChannelEnable(this.m_iPinNo, false);
             }
@@ -52,7 +52,7 @@ namespace MainGUI
 
         private void buttonLTCAEnable_Click(object sender, EventArgs e)
         {
-            if ((this.m_uCounterStatus & (uint)IOGateCounter.COUNTER_STATUS.LATCHA_ON) != 0)
+            if ((this.m_uCounterStatus & (uint)IOGateCounter.CNTSTATUS_CH1_LTCA_EN) != 0)
             {
                 this.m_TargetDevice.SetLatchAEnable(this.m_iPinNo, false);
             }
@@ -69,7 +69,7 @@ namespace MainGUI
 
         private void buttonLTCBEnable_Click(object sender, EventArgs e)
         {
-            if ((this.m_uCounterStatus & (uint)IOGateCounter.COUNTER_STATUS.LATCHB_ON) != 0)
+            if ((this.m_uCounterStatus & (uint)IOGateCounter.CNTSTATUS_CH1_LTCB_EN) != 0)
             {
                 this.m_TargetDevice.SetLatchBEnable(this.m_iPinNo, false);
             }
@@ -86,7 +86,7 @@ namespace MainGUI
 
         private void buttonZLTCEnable_Click(object sender, EventArgs e)
         {
-            if ((this.m_uCounterStatus & (uint)IOGateCounter.COUNTER_STATUS.ZLATCH_ON) != 0)
+            if ((this.m_uCounterStatus & (uint)IOGateCounter.CNTSTATUS_CH1_ZLTC_EN) != 0)
             {
                 this.m_TargetDevice.SetZLatchEnable(this.m_iPinNo, false);
             }
@@ -197,23 +197,23 @@ namespace MainGUI
                 if (this.m_uCounterStatus != uCnt_stat)
                 {
                     this.m_uCounterStatus = uCnt_stat;
-                    pictureBoxChEnable.Image = (uCnt_stat & (uint)IOGateCounter.COUNTER_STATUS.CHANNEL_ON) != 0 ? Resources.bullet_red : Resources.bullet_white;
-                    pictureBoxLTCAEnable.Image = (uCnt_stat & (uint)IOGateCounter.COUNTER_STATUS.LATCHA_ON) != 0 ? Resources.bullet_red : Resources.bullet_white;
-                    pictureBoxLTCBEnable.Image = (uCnt_stat & (uint)IOGateCounter.COUNTER_STATUS.LATCHB_ON) != 0 ? Resources.bullet_red : Resources.bullet_white;
-                    pictureBoxZLTCEnable.Image = (uCnt_stat & (uint)IOGateCounter.COUNTER_STATUS.ZLATCH_ON) != 0 ? Resources.bullet_red : Resources.bullet_white;
-                    pictureBoxLTCALatched.Image = (uCnt_stat & (uint)IOGateCounter.COUNTER_STATUS.LATCHA_LATCHED) != 0 ? Resources.bullet_red : Resources.bullet_white;
-                    pictureBoxLTCBLatched.Image = (uCnt_stat & (uint)IOGateCounter.COUNTER_STATUS.LATCHB_LATCHED) != 0 ? Resources.bullet_red : Resources.bullet_white;
-                    pictureBoxZLTCLatched.Image = (uCnt_stat & (uint)IOGateCounter.COUNTER_STATUS.ZLATCH_LATCHED) != 0 ? Resources.bullet_red : Resources.bullet_white;
-                    pictureBoxReset.Image = (uCnt_stat & (uint)IOGateCounter.COUNTER_STATUS.COUNTERRESET) != 0 ? Resources.bullet_red : Resources.bullet_white;
-                    pictureBoxTrigger.Image = (uCnt_stat & (uint)IOGateCounter.COUNTER_STATUS.TRIGGERSTATUS) != 0 ? Resources.bullet_red : Resources.bullet_white;
-                    pictureBoxCP.Image = (uCnt_stat & (uint)IOGateCounter.COUNTER_STATUS.CMPSTATUS) != 0 ? Resources.bullet_red : Resources.bullet_white;
+                    pictureBoxChEnable.Image = (uCnt_stat & (uint)IOGateCounter.CNTSTATUS_CH1_ENABLED) != 0 ? Resources.bullet_red : Resources.bullet_white;
+                    pictureBoxLTCAEnable.Image = (uCnt_stat & (uint)IOGateCounter.CNTSTATUS_CH1_LTCA_EN) != 0 ? Resources.bullet_red : Resources.bullet_white;
+                    pictureBoxLTCBEnable.Image = (uCnt_stat & (uint)IOGateCounter.CNTSTATUS_CH1_LTCB_EN) != 0 ? Resources.bullet_red : Resources.bullet_white;
+                    pictureBoxZLTCEnable.Image = (uCnt_stat & (uint)IOGateCounter.CNTSTATUS_CH1_ZLTC_EN) != 0 ? Resources.bullet_red : Resources.bullet_white;
+                    pictureBoxLTCALatched.Image = (uCnt_stat & (uint)IOGateCounter.CNTSTATUS_CH1_LTCA_LATCHED) != 0 ? Resources.bullet_red : Resources.bullet_white;
+                    pictureBoxLTCBLatched.Image = (uCnt_stat & (uint)IOGateCounter.CNTSTATUS_CH1_LTCB_LATCHED) != 0 ? Resources.bullet_red : Resources.bullet_white;
+                    pictureBoxZLTCLatched.Image = (uCnt_stat & (uint)IOGateCounter.CNTSTATUS_CH1_ZLTC_LATCHED) != 0 ? Resources.bullet_red : Resources.bullet_white;
+                    pictureBoxReset.Image = (uCnt_stat & (uint)IOGateCounter.CNTSTATUS_CH1_RESET) != 0 ? Resources.bullet_red : Resources.bullet_white;
+                    pictureBoxTrigger.Image = (uCnt_stat & (uint)IOGateCounter.CNTSTATUS_CH1_TRIGGER) != 0 ? Resources.bullet_red : Resources.bullet_white;
+                    pictureBoxCP.Image = (uCnt_stat & (uint)IOGateCounter.CNTSTATUS_CH1_COMPARISON) != 0 ? Resources.bullet_red : Resources.bullet_white;
 
                     // A caption names what the next click does, so "DIS" shows while the bit is
                     // on.
-                    buttonChEnable.Text = (uCnt_stat & (uint)IOGateCounter.COUNTER_STATUS.CHANNEL_ON) != 0 ? "DIS" : "EN";
-                    buttonLTCAEnable.Text = (uCnt_stat & (uint)IOGateCounter.COUNTER_STATUS.LATCHA_ON) != 0 ? "DIS" : "EN";
-                    buttonLTCBEnable.Text = (uCnt_stat & (uint)IOGateCounter.COUNTER_STATUS.LATCHB_ON) != 0 ? "DIS" : "EN";
-                    buttonZLTCEnable.Text = (uCnt_stat & (uint)IOGateCounter.COUNTER_STATUS.ZLATCH_ON) != 0 ? "DIS" : "EN";
+                    buttonChEnable.Text = (uCnt_stat & (uint)IOGateCounter.CNTSTATUS_CH1_ENABLED) != 0 ? "DIS" : "EN";
+                    buttonLTCAEnable.Text = (uCnt_stat & (uint)IOGateCounter.CNTSTATUS_CH1_LTCA_EN) != 0 ? "DIS" : "EN";
+                    buttonLTCBEnable.Text = (uCnt_stat & (uint)IOGateCounter.CNTSTATUS_CH1_LTCB_EN) != 0 ? "DIS" : "EN";
+                    buttonZLTCEnable.Text = (uCnt_stat & (uint)IOGateCounter.CNTSTATUS_CH1_ZLTC_EN) != 0 ? "DIS" : "EN";
                 }
 
                 // The value arrays are indexed by m_iPinNo directly and must hold at least
