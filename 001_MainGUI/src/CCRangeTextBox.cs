@@ -54,6 +54,7 @@ namespace MainGUI
                 m_bSetting = true;
                 Text = value.ToString();
                 m_bSetting = false;
+                m_bEdited = false;
             }
         }
 
