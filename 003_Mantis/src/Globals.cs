@@ -260,6 +260,7 @@ namespace Mantis
         public const int TOURN_TYPE_PARTICIPATION = 4;
         public const int TOURN_TYPE_PARTICIPATION_GOALS = 5;
         public const int TOURN_TYPE_GRAND_MELEE = 6;
+        public enum TournType : int { GrandMelee = TOURN_TYPE_GRAND_MELEE }
         public const int TOURN_TYPE_OPEN_DUELING = 7;
 
         public const int TOURN_FORMAT_UNDETERMINED = -1;

@@ -17,7 +17,6 @@ using System.Resources;
 using System.Text;
 using System.Windows.Forms;
 using System.Net.Sockets;
-using SocketModule;
 
 namespace Mantis
 {

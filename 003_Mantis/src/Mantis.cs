@@ -15,8 +15,6 @@ using System.ComponentModel;
 using System.Resources;
 using System.Windows.Forms;
 using Microsoft.Win32;
-using NetworkUCL;
-using cleanOEM;
 using System.Data;
 
 namespace Mantis

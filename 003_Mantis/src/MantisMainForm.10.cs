@@ -13,7 +13,7 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Data;
-using PriraTor.Networking.Communication;
+using static PriraTor.Networking.Communication;
 using System.Drawing.Drawing2D;
 using System.Threading;
 using System.Resources;
@@ -632,7 +632,7 @@ namespace Mantis
 				//Find the faction, and setup the faction selection
 				if (Globals.CurTournament.IsTeamEvent)
 				{
-					Team objTeam = Globals.CurTournament.GetTeamByPlayer(enrollee.ude);
+					TeamClass objTeam = Globals.CurTournament.GetTeamByPlayer(enrollee.ude);
 					strFaction = objTeam.Faction;
 				}
 				else
@@ -836,7 +836,7 @@ namespace Mantis
 
 			try
 			{
-				if ((Globals.ShowStandings == DisplayStandings.Pairings) && (Globals.CurTournament != null))
+				if ((Globals.ShowStandings == Globals.DisplayType.Pairings) && (Globals.CurTournament != null))
 				{
 					foreach (Matchup m in Globals.CurTournament.pairings.matchList)
 					{
@@ -871,7 +871,7 @@ namespace Mantis
 		{
 			try
 			{
-				if ((Globals.ShowStandings == DisplayStandings.Pairings) && (Globals.CurTournament != null))
+				if ((Globals.ShowStandings == Globals.DisplayType.Pairings) && (Globals.CurTournament != null))
 				{
 					for (int i = 0; i < dsPairings.Tables["Pairings"].Rows.Count; i++) //must be foreach changed to for
 					{
@@ -1006,6 +1006,14 @@ namespace Mantis
 		#endregion
 
 		#region Quick Print
+
+		/// <summary>
+		/// Copy counts for PrintPairings: a quick print is one set.
+		/// </summary>
+		private class PageMode
+		{
+			public const int Quick = 1;
+		}
 
 		private void menuQuickPrintPairings_Click(object sender, System.EventArgs e)
 		{

@@ -22,14 +22,7 @@ namespace Mantis
 	using System.Runtime.InteropServices;
 	using System.Collections.Generic;
 
-	using NetworkModule;
-	using PairingModule;
-	using PlayerReports_Base;
-	using MantisPlugin;
-	using PlayerCall;
-	using AutoUpdate;
 
-	using Mantis.Codes.ReportPlugins;
 
     /// <summary>
     /// Mantis Main Form.
@@ -95,6 +88,30 @@ namespace Mantis
 			UpdateTimerStatusBar();
 
             TimerPage.ResumeLayout();
+		}
+
+		/// <summary>
+		/// Adds a timer for the tournament chosen in cbxTimerTournaments, set to its game's round
+		/// length, and starts the shared tick. The new timer's id is one above the highest in use.
+		/// </summary>
+		private void mantisButtonTimerAdd_Click(object sender, System.EventArgs e)
+		{
+			Tournament tourn = (Tournament)cbxTimerTournaments.SelectedItem;
+			if(tourn == null)
+				return;
+
+			int intTimerId = 1;
+			foreach(TimerData timer in aTimers)
+				intTimerId = Math.Max(intTimerId, timer.TimerID + 1);
+
+			TimerData data = new TimerData(intTimerId, tourn.Game);
+			data.TournamentID = tourn.TournamentGuid;
+			data.TournamentName = tourn.TournamentName;
+			data.spanTimeRemaining = new TimeSpan(0, data.Options.RoundLength, 0);
+			AddTimerControls(data);
+			aTimers.Add(data);
+			RedrawTimers();
+			timerTournamentTimers.Start();
 		}
 
 		private void mantisButtonTimerTourn1_Click(object sender, System.EventArgs e)

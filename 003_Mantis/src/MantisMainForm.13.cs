@@ -17,7 +17,6 @@ using System.Data;
 using System.Data.OleDb;
 using System.Windows.Forms;
 using System.IO;
-using MantisTabControl;
 
 namespace Mantis
 {
@@ -178,7 +177,7 @@ namespace Mantis
 			// showing; other views pick up the change the next time they are built.
 			if(frmAssigned.ShowDialog(this) == DialogResult.OK)
 			{
-				if(Globals.ShowStandings == Globals.DisplayType.RoundPairings)
+				if(Globals.ShowStandings == Globals.DisplayType.Pairings)
 					LoadPairing();
 			}
 		}

@@ -19,10 +19,6 @@ namespace Mantis {
 
     using System.Net.Mail;
 
-    using MantisTabControl;
-    using Network;
-    using DataFactory;
-    using Swiss;
 
     using AxSHDocVw;
     

@@ -23,16 +23,10 @@ using System.Windows.Forms;
 using System.Globalization;
 using System.Web;
 
-using mantisDA;
 using System.Reflection;
-using PriraTor.Networking.Communication;
+using static PriraTor.Networking.Communication;
 using System.Threading;
 
-using PriraTor.Networking.Messages;
-using PriraTor.Networking.Messages.Commands.Serverbound;
-using PriraTor.Networking.Messages.Commands.Clientbound;
-using PriraTor.Networking.Messages.Notifications.Serverbound;
-using PriraTor.Networking.Messages.Notifications.Clientbound;
 
 namespace Mantis
 {

@@ -16,10 +16,8 @@ using System.Data;
 using System.Drawing;
 using System.Drawing.Printing;
 using DBTools;
-using NetworkModule;
 using System.Timers;
 using System.Text;
-using MantisTabControl;
 
 namespace Mantis
 {

@@ -6,7 +6,8 @@
  * reopens, hides or views closed tournaments. State is shared through Globals.CurTournament and
  * Globals.ShowStandings. Handlers that change data usually reload the grid, then call
  * ResizePairingsColumns and EnableControls so the columns and buttons match the new state. Every
- * SQL statement is built as text, with values passed through SqlText.
+ * SQL statement is built as text, with values passed through SqlText, except the save of the
+ * player detail fields, which passes its values as parameters.
  */
 #region
 
@@ -22,7 +23,7 @@ using System.Threading;
 using System.Web;
 using System.Windows.Forms;
 using DBTools;
-using PriraTor.Networking.Communication;
+using static PriraTor.Networking.Communication;
 using SHDocVw;
 using Image=System.Drawing.Image;
 
@@ -685,6 +686,41 @@ namespace Mantis
                 chkIsLocal.Checked = true;
             // The record set is closed on both paths, whether or not a row was found.
             Globals.DBT.CloseRecordSet();
+        }
+
+        /// Saves the Player Information page back to the player's row. A birth date is kept only
+        /// when day, month and year are all chosen.
+        private void btnAddNewPlayer_Click(object sender, EventArgs e)
+        {
+            string playerID = txtAddPlayerID.Text.Trim();
+            if (playerID == "")
+                return;
+
+            string birthdate = "";
+            int day = Utility.ConvertToInt(ddld.SelectedValue);
+            int month = Utility.ConvertToInt(ddlm.SelectedValue);
+            int year = Utility.ConvertToInt(ddly.SelectedValue);
+            if (day > 0 && month > 0 && year > 0)
+                birthdate = String.Format("{0}/{1}/{2}", month, day, year);
+
+            string gender = rbMale.Checked ? "M" : (rbFemale.Checked ? "F" : "");
+
+            OleDbConnection objConn = new OleDbConnection(Globals.GetDBConnectionString());
+            OleDbCommand cmd = new OleDbCommand("UPDATE Player SET NameFirst = ?, NameLast = ?, Address1 = ?, City = ?, State = ?, Zip = ?, country = ?, "
+                + "birthdate = ?, phone = ?, phone2 = ?, email = ?, email2 = ?, gender = ?, IsLocal = ? WHERE PlayerID = ?", objConn);
+            foreach (object value in new object[] { txtAddFirstName.Text, txtAddLastName.Text, txtAddAddress.Text, txtAddCity.Text,
+                txtAddState.Text, txtAddZip.Text, txtAddCountry.Text, birthdate, txtAddPrimaryPhone.Text, txtAddSecondaryPhone.Text,
+                txtAddPrimaryEmail.Text, txtAddSecondaryEmail.Text, gender, chkIsLocal.Checked ? 1 : 0, playerID })
+                cmd.Parameters.AddWithValue("?", value);
+            try
+            {
+                objConn.Open();
+                cmd.ExecuteNonQuery();
+            }
+            finally
+            {
+                objConn.Close();
+            }
         }
 
         /// Enables/disables controls on the Add tab

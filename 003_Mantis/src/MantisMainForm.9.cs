@@ -21,11 +21,10 @@ namespace Mantis
     using System.Text;
     using System.Threading;
     using System.Windows.Forms;
-    using MantisTabControl;
     using DBTools;
     using TcpIpLib;
     using PriraTor.Networking;
-    using Utility;
+    using static Utility;
     using Drawing2D = System.Drawing.Drawing2D;
     #endregion
 
@@ -590,7 +589,6 @@ namespace Mantis
         /// Each of these methods re-invokes itself on the list's UI thread when called from another
         /// thread. The delegate types match the method signatures for that Invoke.
         /// </summary>
-        public delegate void Multithread_RemovePlayerFromCheckedList(simplePlayerInfo player);
         public void RemovePlayerFromCheckedList(simplePlayerInfo player)
         {
             if (CheckedEnrolledPlayers.InvokeRequired)
@@ -601,7 +599,6 @@ namespace Mantis
             CheckedEnrolledPlayers.Items.Remove(player);
         }
 
-        public delegate void Multithread_SetCheckedPlayerState(simplePlayerInfo player, CheckState state);
         /// <summary>
         /// Sets the check state of the player's row, found by ude, and does nothing when the player
         /// is not listed.
@@ -624,7 +621,6 @@ namespace Mantis
             }
         }
 
-        public delegate int MultiThread_AddToCheckedPlayerList(simplePlayerInfo player, CheckState state);
         /// <summary>
         /// Inserts the player in name order and sets its check state, returning the row index. Any
         /// existing entry for the player is removed first, so the list never holds the same player
@@ -755,7 +751,6 @@ namespace Mantis
                 cboTournamentList.Items.Remove(deleteTourn);
         }
 
-        public delegate int Multithread_SelectTournament(string tourn_guid);
         /// <summary>
         /// Selects the combo entry whose guid equals tourn_guid and returns its index, or -1 when
         /// there is none. Unlike the two methods above, this comparison is case-sensitive. Off the

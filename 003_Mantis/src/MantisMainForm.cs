@@ -48,7 +48,6 @@ namespace Mantis
 		private int seatno;
 		private PrintSlipsOptions printQueue;
 		private PrintPlayerListOptions printPlayerLists = new PrintPlayerListOptions();
-		private Seatings seatPlayers;
 		private VerControl vercont;
 
 		/// <summary>

@@ -5,6 +5,11 @@ using System.IO;
 
 namespace Mantis
 {
+	#region Commands
+	public enum Commands { PlayerUpdate, PenaltyRequest, PenaltyUpdate, MaxCommand }
+	public enum SubCommands { Add, Delete, Update, MaxCommand }
+	#endregion
+
 	#region Base Packet
 	[Serializable]
 	public class GenericCommandPacket

@@ -17,7 +17,6 @@ using System.Windows.Forms;
 using System.Resources;
 using System.Reflection;
 using DBTools;
-using Timers;
 
 namespace Mantis 
 {

@@ -19,6 +19,15 @@ namespace Mantis
 		public string	penalty_note;
 		public DateTime penalty_date;
 
+		public Penalty()
+		{
+		}
+
+		public Penalty(Penalty source)
+		{
+			Copy(source);
+		}
+
 		public void Copy(Penalty source)
 		{
 			penalty_id		= source.penalty_id;

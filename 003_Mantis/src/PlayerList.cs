@@ -1545,6 +1545,47 @@ namespace Mantis
 			return CreateDraftPods(min_pod_size, 8);
 		} // Create Draft Pods
 
+		// CreateDraftPods - spreads the active players, in list order, over the fewest pods
+		// of at most max_pod_size; pod sizes differ by one at most, the first pods taking the
+		// extra players, and seats run from 1 in list order. Dropped players go to pod 50000.
+		// Returns the pod count, or 0 (nothing changed) when the pods would fall below
+		// min_pod_size: with 6 and 8, 20 players make pods of 7, 7 and 6, and 9 players none.
+		public int CreateDraftPods(int min_pod_size, int max_pod_size)
+		{
+			ArrayList active = new ArrayList();
+			foreach(PlayerClass p in playerList)
+			{
+				if(!p.DropFlag)
+					active.Add(p);
+			}
+
+			int pods = (active.Count + max_pod_size - 1) / max_pod_size;
+			if(pods == 0 || active.Count < pods * min_pod_size)
+				return 0;
+
+			foreach(PlayerClass p in playerList)
+			{
+				if(p.DropFlag)
+				{
+					p.DraftPod = 50000;
+					p.DraftSeat = 0;
+				}
+			}
+
+			int index = 0;
+			for(int pod = 1; pod <= pods; pod++)
+			{
+				int size = active.Count / pods + (pod <= active.Count % pods ? 1 : 0);
+				for(int seat = 1; seat <= size; seat++, index++)
+				{
+					PlayerClass p = (PlayerClass)active[index];
+					p.DraftPod = pod;
+					p.DraftSeat = seat;
+				}
+			}
+			return pods;
+		}
+
 
 		// Add Player into PlayerList
 

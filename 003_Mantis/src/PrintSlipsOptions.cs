@@ -16,9 +16,7 @@ using System.Drawing.Drawing2D;
 using System.Drawing.Printing;
 using System.Windows.Forms;
 
-using NetworkModule;
 
-using DataAccess;
 
 namespace Mantis
 {

@@ -5,6 +5,8 @@ using System.Globalization;
 
 namespace Mantis
 {
+	public delegate void DownloadedPlayersAddedCallback(string output);
+
 	public class ProcessPlayerDataThread
 	{
 		WebReference1.datasetResponse data;

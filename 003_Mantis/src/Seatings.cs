@@ -309,7 +309,7 @@ namespace Mantis
 
 			foreach (PlayerClass player in players.playerList) 
 			{
-				TournamentClass mo_tournament;
+				Tournament mo_tournament;
 				mo_tournament = Globals.CurTournament;
 
 				// The table shown is the stored table plus the tournament offset; for example,

@@ -96,6 +96,19 @@ namespace Mantis
 			this.UIStartButton.Text = start ? strStop : strStart;
 			return true;
 		}
+
+		/// <summary>
+		/// Starts the count again from the minutes set in the row's up/down, and shows the full
+		/// span on the countdown label and the progress bar.
+		/// </summary>
+		public void ResetTimer()
+		{
+			spanTimeRemaining = new TimeSpan(0, (int)((NumericUpDown)UINumericUpDown).Value, 0);
+			UITimeSpan.Text = ReadableTimeSpan;
+			ProgressBar bar = (ProgressBar)UIProgressbar;
+			bar.Maximum = Math.Max(0, (int)spanTimeRemaining.TotalMinutes);
+			bar.Value = bar.Maximum;
+		}
 	}
 
 	/// <summary>

@@ -4,6 +4,8 @@ using System.Text;
 
 namespace Mantis
 {
+    public enum TournamentTypeClass { Swiss = Globals.TOURN_TYPE_SWISS }
+
     public class Tournament
     {
         #region Class Variables / Declaration

@@ -57,10 +57,10 @@ namespace Mantis
 		/// before the first glyph is included in the width. Null or empty text returns 0 without
 		/// touching graphics.
 		/// </summary>
-		public static double MeasureDisplayStringWidth(Graphics graphics, string text, Font font)
+		public static float MeasureDisplayStringWidth(Graphics graphics, string text, Font font)
 		{
 			if (text == null || text.Length == 0) {
-				return 0d;
+				return 0f;
 			}
 			StringFormat format = new StringFormat();
 			// The layout box is 1000 by 1000 and the default StringFormat wraps, so text wider
