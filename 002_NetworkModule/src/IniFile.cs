@@ -2,6 +2,7 @@ using System.Text;
 using System.Runtime.InteropServices;
 using System.IO;
 using System.Reflection;
+using static IniProfile;   // managed profile functions (stubs/IniProfile.cs) in place of kernel32's
 
 /// <summary>
 /// Ini file read and write class.
@@ -12,17 +13,6 @@ public class IniFile
     /// Stays empty when the parameterless constructor is used.
     /// </summary>
     private string _filepath = "";
-
-    [DllImport("kernel32", EntryPoint = "WritePrivateProfileString")]
-    private static extern long WritePrivateProfileString(string section,
-        string key, string val, string filePath);
-    [DllImport("kernel32", EntryPoint = "GetPrivateProfileString")]
-    private static extern int GetPrivateProfileString(string section,
-             string key, string def, StringBuilder retVal,
-        int size, string filePath);
-
-    [DllImport("kernel32", EntryPoint="GetPrivateProfileSection")]
-    private static extern int GetPrivateProfileSection(string section, StringBuilder retVal, int size, string filePath); 
 
     public IniFile()
     {

@@ -29,6 +29,7 @@ namespace PELRELIX
         public byte Port, Slave;          // serial address (RS485 / Modbus), port 0 = none
         public IPAddress IP;               // Ethernet address on this machine, null = none
         public ushort DriveType;
+        public int Protocol = 1;
         public string Version = "";
         public int[] VersionNo = new int[4];
         public ushort MotorType;
@@ -127,6 +128,12 @@ namespace PELRELIX
         public int lPosition, lTriggerPos, lPushPosition;
         public uint dwStartSpd, dwMoveSpd, dwPushSpeed;
 
+        /// <summary>An empty row: no command (65535) and no branches.</summary>
+        public ItemNode()
+        {
+            wCommand = wBranch = wCond_branch0 = wCond_branch1 = wCond_branch2 = wBranchAfterLoop = wLoopCountCLR = 0xFFFF;
+        }
+
         public void CopyFrom(ItemNode o)
         {
             foreach (var f in typeof(ItemNode).GetFields())
@@ -152,12 +159,13 @@ namespace PELRELIX
         public ushort nDriveType, nMotorType, nInPinNo, nOutPinNo, nPTNum;
         public string sMotorInfo = "";
         public byte nFirmwareType;
+        public int nProtocol;
     }
 
     /// <summary>
     /// The set of boards, read once from the settings file. The file holds one [section] per board:
     /// Kind=motion|speed|io-digital|io-analogin|io-analogout|io-counter, Serial=port,slave,
-    /// IP=127.0.0.x, Type=drive type number, Version=version text "Name(V1.2.3.4)", Motor=number,name,
+    /// IP=127.0.0.x, Type=drive type number, Protocol=protocol version (1), Version=version text "Name(V1.2.3.4)", Motor=number,name,
     /// InPins, OutPins, PTNum.
     /// </summary>
     public static class SimBoards
@@ -171,7 +179,10 @@ namespace PELRELIX
             {
                 string env = Environment.GetEnvironmentVariable("DEVICELIBS_BOARDS");
                 if (!string.IsNullOrEmpty(env)) return env;
-                return Path.Combine(Path.GetDirectoryName(typeof(SimBoards).Assembly.Location), "DeviceBoards.ini");
+                // beside this assembly where it was built to, even when a test runner runs a shadow copy
+                string dir = Path.GetDirectoryName(new Uri(typeof(SimBoards).Assembly.CodeBase).LocalPath);
+                string file = Path.Combine(dir, "DeviceBoards.ini");
+                return File.Exists(file) ? file : Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DeviceBoards.ini");
             }
         }
 
@@ -244,6 +255,7 @@ namespace PELRELIX
             }
             if (k.TryGetValue("IP", out v)) b.IP = IPAddress.Parse(v);
             if (k.TryGetValue("Type", out v)) b.DriveType = ushort.Parse(v);
+            if (k.TryGetValue("Protocol", out v)) b.Protocol = int.Parse(v);
             if (k.TryGetValue("Version", out v))
             {
                 b.Version = v;
@@ -270,6 +282,65 @@ namespace PELRELIX
                 b.EthGateway = BitConverter.ToUInt32(new byte[] { 127, 0, 0, 1 }, 0);
             }
             return b;
+        }
+    }
+}
+
+namespace PELRELIX
+{
+    using System.Net.Sockets;
+    using System.Threading;
+
+    /// <summary>
+    /// Lets each board with an IP address answer at it as a board on the network does: a TCP
+    /// listener that accepts (and closes) connections, and a UDP socket that answers a frame
+    /// [170, length, sync, axis, frame type, data...] with the same header and the board's drive
+    /// type as data. A port already taken (another process serves it) is left alone.
+    /// </summary>
+    public static class SimNetwork
+    {
+        private static bool s_started;
+
+        public static void Start(int tcpPort, int udpPort)
+        {
+            lock (typeof(SimNetwork))
+            {
+                if (s_started) return;
+                s_started = true;
+            }
+            foreach (SimBoard b in SimBoards.All)
+            {
+                if (b.IP == null) continue;
+                SimBoard board = b;
+                try
+                {
+                    var tcp = new TcpListener(board.IP, tcpPort);
+                    tcp.Start();
+                    Run(() => { while (true) tcp.AcceptTcpClient().Close(); });
+                }
+                catch (SocketException) { }
+                try
+                {
+                    var udp = new UdpClient(new IPEndPoint(board.IP, udpPort));
+                    Run(() =>
+                    {
+                        while (true)
+                        {
+                            IPEndPoint from = new IPEndPoint(IPAddress.Any, 0);
+                            byte[] req = udp.Receive(ref from);
+                            if (req.Length < 5 || req[0] != 170) continue;
+                            byte[] reply = { 170, 5, req[2], req[3], req[4], (byte)board.DriveType, (byte)(board.DriveType >> 8) };
+                            udp.Send(reply, reply.Length, from);
+                        }
+                    });
+                }
+                catch (SocketException) { }
+            }
+        }
+
+        private static void Run(ThreadStart loop)
+        {
+            new Thread(() => { try { loop(); } catch (Exception) { } }) { IsBackground = true, Name = "SimNetwork" }.Start();
         }
     }
 }

@@ -184,7 +184,7 @@ namespace PELRELIX
                 i.nDriveType = b.DriveType; i.sVersion = b.Version;
                 i.nVersionNo0 = b.VersionNo[0]; i.nVersionNo1 = b.VersionNo[1]; i.nVersionNo2 = b.VersionNo[2]; i.nVersionNo3 = b.VersionNo[3];
                 i.nMotorType = b.MotorType; i.sMotorInfo = b.MotorName;
-                i.nInPinNo = b.InPins; i.nOutPinNo = b.OutPins; i.nPTNum = b.PTNum; i.nFirmwareType = b.FirmwareType;
+                i.nInPinNo = b.InPins; i.nOutPinNo = b.OutPins; i.nPTNum = b.PTNum; i.nFirmwareType = b.FirmwareType; i.nProtocol = b.Protocol;
             });
             return nRtn;
         }
@@ -951,8 +951,14 @@ namespace PELRELIX
     /// <summary>Stand-in for the Ethernet library.</summary>
     public class EziMOTIONPlusELib : EziMOTIONLibBase
     {
-        public const int TCP_PORT_NO_GUI = 2001;
-        public const int UDP_PORT_NO_GUI = 3001;
+        // The GUI's ports; reading either starts the boards' answering sockets (SimNetwork).
+        public static readonly int TCP_PORT_NO_GUI = 2001;
+        public static readonly int UDP_PORT_NO_GUI = 3001;
+
+        static EziMOTIONPlusELib()
+        {
+            SimNetwork.Start(TCP_PORT_NO_GUI, UDP_PORT_NO_GUI);
+        }
 
         public class ITEM_NODE : ItemNode { }
         public class DRIVE_INFO : DriveInfo { }

@@ -23,6 +23,22 @@ namespace NetworkModule
         public abstract new int NetworkType { get; }
         public abstract new string NetworkName { get; }
 
+        private int m_nProtocolVer = 1;
+        /// <summary>
+        /// The board's protocol version, known once RequestSlaveInfo has succeeded.
+        /// </summary>
+        public new int ProtocolVer { get { return m_nProtocolVer; } }
+
+        public new bool RequestSlaveInfo()
+        {
+            if (!base.RequestSlaveInfo())
+                return false;
+            DRIVE_INFO info = new DRIVE_INFO();
+            if (FAS_GetSlaveInfoEx(PortNo, SlaveNo, ref info) == 0)
+                m_nProtocolVer = info.nProtocol;
+            return true;
+        }
+
         /// <summary>Logs a library result the way CommandModbus does and tells success.</summary>
         protected bool Result(int nRtn, string funcmsg, params object[] args)
         {

@@ -918,6 +918,11 @@ namespace NetworkModule
                 m_bNetBaseDrive = true;
                 m_bMotorIncluded = true;
             }
+            else if (sDriveType.Equals("SPEED"))
+            {
+                // a speed drive (Axis.Speed.DeviceSPD) keeps its parameters, I/O and alarms here
+                m_bMotorIncluded = true;
+            }
             else
             {
                 return false;

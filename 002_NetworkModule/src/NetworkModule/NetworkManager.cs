@@ -121,6 +121,10 @@ namespace NetworkModule
             {
                 device = new IOGateCounter(cmd);
             }
+            else if (descfile.DriveType.Equals("SPEED"))
+            {
+                device = new Axis.Speed.DeviceSPD(cmd);
+            }
             else
             {
                 logger.Fatal("Unknown DriveType : Drive Type {0} ({1})", descfile.DriveType, descfile.sFileName);
