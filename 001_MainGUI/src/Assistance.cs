@@ -109,7 +109,7 @@ namespace MainGUI
                 else if (Devicetemp.DeviceType == DEVICETYPE.DEVTYPE_IOGATE)
                 {
                     IOGate iogate = Devicetemp as IOGate;
-                    // iogate is used without a null check, so a device that reports DEVICETYPE.IO
+                    // iogate is used without a null check, so a device that reports DEVICETYPE.DEVTYPE_IOGATE
                     // must be an IOGate.
                     if (iogate.IOSettingsLoaded)
                         OnIOGateSettingsLoading(Devicetemp);
@@ -801,7 +801,7 @@ namespace MainGUI
             if (device == null)
                 return;
 
-            // Plain load with no prompt and no result check. Only MOTION and SERVODRIVER are
+            // Plain load with no prompt and no result check. Only MOTION and SPEED are
             // handled; other types return silently.
             if (device.DeviceType == DEVICETYPE.DEVTYPE_MOTION)
             {
@@ -1661,7 +1661,7 @@ namespace MainGUI
             if (device.DeviceType == DEVICETYPE.DEVTYPE_MOTION)
             {
                 // MOTION devices throw NotSupportedException. Types other than MOTION and
-                // SERVODRIVER do nothing.
+                // SPEED do nothing.
                 throw new NotSupportedException();
             }
             else if (device.DeviceType == DEVICETYPE.DEVTYPE_SPEED)
@@ -1706,7 +1706,7 @@ namespace MainGUI
             }
             else if (device.DeviceType == DEVICETYPE.DEVTYPE_SPEED)
             {
-                // A SERVODRIVER device must be a DeviceSPD, because the cast result is used
+                // A SPEED device must be a DeviceSPD, because the cast result is used
                 // without a null check.
                 NetworkModule.Axis.Speed.DeviceSPD motion = device as NetworkModule.Axis.Speed.DeviceSPD;
                 string strPath = ShowODItemFileDialog(true);

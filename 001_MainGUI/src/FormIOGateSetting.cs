@@ -195,7 +195,7 @@ namespace MainGUI
 				else
 				{
 
-					// Every type not named above, such as LEVEL, gets the plain level control.
+					// Every type not named above, such as IO_INOUTPUT, gets the plain level control.
 					for (UInt16 i = 0; i < m_TargetDevice.IOPinNumber; i++)
 					{
 						UCIOGateSetLevel item = new UCIOGateSetLevel(i);

@@ -85,10 +85,10 @@ namespace MainGUI
 			var network_list = m_Network.Devices;
 			
 			// With the option off, tiles follow the order of m_Network.Devices. With it on, the
-			// list is scanned once per type, in the order LEVEL, WET, Load_Sensor, LEVEL_CAN, AD,
-			// DA, COUNT. For example, a list [AD, LEVEL, DA] gives tiles AD, LEVEL, DA unsorted
-			// and LEVEL, AD, DA sorted. An IO gateway of any other type gets a tile only in the
-			// unsorted branch.
+			// list is scanned once per type, in the order IO_INOUTPUT, IO_INPUT, IO_OUTPUT,
+			// IO_BIDIRECT, IO_ANALOG_IN, IO_ANALOG_OUT, IO_COUNTER. For example, a list
+			// [IO_ANALOG_IN, IO_INOUTPUT, IO_ANALOG_OUT] keeps that order unsorted and gives
+			// IO_INOUTPUT, IO_ANALOG_IN, IO_ANALOG_OUT sorted.
 			if (!m_option.GetOption("Ezi-IO Summary Sorting").Boolean)
 			{
 				foreach (var item in network_list)

@@ -58,7 +58,7 @@ namespace MainGUI
         /// </summary>
         public FormMotion()
         {
-            // Must run first: InitializeComponent sets controlTarget.DeviceType to DEVICE_ERROR,
+            // Must run first: InitializeComponent sets controlTarget.DeviceType to DEVTYPE_NONE,
             // so the view type and device type below are assigned after it to replace that value.
             InitializeComponent();
 
@@ -335,7 +335,7 @@ namespace MainGUI
         public void UpdateDataofDevice(ITargetUpdateEvent evt)
         {
             // Only parameter events are handled, and other event types are ignored. An event that
-            // reports EventType.Parameter must be a ParameterEventArgs, or the cast throws
+            // reports EventType.TYPE_PARAM must be a ParameterEventArgs, or the cast throws
             // InvalidCastException.
             if (evt.EventType == EventType.TYPE_PARAM)
             {

@@ -237,9 +237,9 @@ namespace MainGUI
             // update DA value
             double valueD = (double)Value;
 
-            // Scales the count to the physical unit. With 12500, ST0TO5 gives 2.50V, ST0TO10 gives
-            // 5.00V, ST1TO5 gives 3.00V, STO20mA gives 10.00mA and ST4TO20mA_01 gives 12.00mA.
-            // With -25000, ST5TO5_00 gives -10.00V. A range not listed leaves the previous label
+            // Scales the count to the physical unit. With 12500, DARANGE_0_to_5 gives 2.50V, DARANGE_10_to_10 gives
+            // 5.00V, DARANGE_1_to_5 gives 3.00V, DARANGE_0_to_20_C gives 10.00mA and DARANGE_EX_4_to_20_C gives 12.00mA.
+            // With -25000, DARANGE_EX_10_to_10 gives -10.00V. A range not listed leaves the previous label
             // text.
             switch ((IO_DA_RANGE)m_DARange)
             {
