@@ -109,14 +109,6 @@ namespace PELRELIX
         }
 
         public bool ServoOn { get { return (AxisStatus & AX_SERVOON) != 0; } }
-
-        public void RaiseAlarm(byte type)
-        {
-            AlarmType = type;
-            AlarmLog.Add(type);
-            Velocity = 0;
-            AxisStatus &= ~AX_SERVOON;
-        }
     }
 
     /// <summary>All fields of one position-table row; each library's ITEM_NODE derives from it.</summary>
@@ -166,7 +158,7 @@ namespace PELRELIX
     /// The set of boards, read once from the settings file. The file holds one [section] per board:
     /// Kind=motion|speed|io-digital|io-analogin|io-analogout|io-counter, Serial=port,slave,
     /// IP=127.0.0.x, Type=drive type number, Protocol=protocol version (1), Version=version text "Name(V1.2.3.4)", Motor=number,name,
-    /// InPins, OutPins, PTNum.
+    /// InPins, OutPins, PTNum, AlarmLog=codes of the alarm history (e.g. 1,5).
     /// </summary>
     public static class SimBoards
     {
@@ -275,6 +267,8 @@ namespace PELRELIX
             if (k.TryGetValue("InPins", out v)) b.InPins = ushort.Parse(v);
             if (k.TryGetValue("OutPins", out v)) b.OutPins = ushort.Parse(v);
             if (k.TryGetValue("PTNum", out v)) { b.PTNum = ushort.Parse(v); b.ResizeTable(); }
+            if (k.TryGetValue("AlarmLog", out v))
+                foreach (string code in v.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries)) b.AlarmLog.Add(byte.Parse(code.Trim()));
             if (b.IP != null)
             {
                 b.EthIP = BitConverter.ToUInt32(b.IP.GetAddressBytes(), 0);

@@ -175,6 +175,17 @@ namespace PELRELIX
             return Do(nPortNo, iSlaveNo, b => { action(b); return 0; });
         }
 
+        /// <summary>As Do, for a command that only a board of the given kind knows.</summary>
+        protected static int Do(byte nPortNo, byte iSlaveNo, SimBoardKind kind, Func<SimBoard, int> action)
+        {
+            return Do(nPortNo, iSlaveNo, b => b.Kind == kind ? action(b) : (int)RETURN_CODE.FMP_FRAMETYPEERROR);
+        }
+
+        protected static int Do(byte nPortNo, byte iSlaveNo, SimBoardKind kind, Action<SimBoard> action)
+        {
+            return Do(nPortNo, iSlaveNo, kind, b => { action(b); return 0; });
+        }
+
         // ---- information ----
         public static int FAS_GetSlaveInfoEx<T>(byte nPortNo, byte iSlaveNo, ref T info) where T : DriveInfo
         {
@@ -735,7 +746,7 @@ namespace PELRELIX
         public static int FAS_ReadADValue(byte nPortNo, byte iSlaveNo, byte channel, ref short value)
         {
             short v = 0;
-            int nRtn = Do(nPortNo, iSlaveNo, b => { v = b.ADValue[channel & 15]; });
+            int nRtn = Do(nPortNo, iSlaveNo, SimBoardKind.IOAnalogIn, b => { v = b.ADValue[channel & 15]; });
             if (nRtn == 0) value = v;
             return nRtn;
         }
@@ -743,14 +754,14 @@ namespace PELRELIX
         public static int FAS_ReadADAllValue<T>(byte nPortNo, byte iSlaveNo, byte offset, ref T buffer) where T : AdBuffer
         {
             T buf = buffer;
-            return Do(nPortNo, iSlaveNo, b => { for (int i = 0; i < 8 && offset + i < 16; i++) buf.Channel[i] = b.ADValue[offset + i]; });
+            return Do(nPortNo, iSlaveNo, SimBoardKind.IOAnalogIn, b => { for (int i = 0; i < 8 && offset + i < 16; i++) buf.Channel[i] = b.ADValue[offset + i]; });
         }
 
         /// <summary>Converted values are the raw counts scaled to +-10 V.</summary>
         public static int FAS_GetAllADResult<T>(byte nPortNo, byte iSlaveNo, ref T result) where T : AdResult
         {
             T r = result;
-            return Do(nPortNo, iSlaveNo, b =>
+            return Do(nPortNo, iSlaveNo, SimBoardKind.IOAnalogIn, b =>
             {
                 for (int i = 0; i < 16; i++) { r.Range[i] = (char)b.ADRange[i]; r.RawData[i] = b.ADValue[i]; r.Converted[i] = b.ADValue[i] * 10f / 32767f; }
             });
@@ -759,12 +770,12 @@ namespace PELRELIX
         public static int FAS_GetADResult(byte nPortNo, byte iSlaveNo, byte channel, ref float result)
         {
             float v = 0;
-            int nRtn = Do(nPortNo, iSlaveNo, b => { v = b.ADValue[channel & 15] * 10f / 32767f; });
+            int nRtn = Do(nPortNo, iSlaveNo, SimBoardKind.IOAnalogIn, b => { v = b.ADValue[channel & 15] * 10f / 32767f; });
             if (nRtn == 0) result = v;
             return nRtn;
         }
 
-        public static int FAS_SetADRange(byte nPortNo, byte iSlaveNo, byte channel, byte range) { return Do(nPortNo, iSlaveNo, b => { b.ADRange[channel & 15] = range; }); }
+        public static int FAS_SetADRange(byte nPortNo, byte iSlaveNo, byte channel, byte range) { return Do(nPortNo, iSlaveNo, SimBoardKind.IOAnalogIn, b => { b.ADRange[channel & 15] = range; }); }
 
         public static int FAS_SetDACConfig(byte nPortNo, byte iSlaveNo, byte channel, int type, int value, ref int recv) { return SetConfig(nPortNo, iSlaveNo, b => b.DACConfig, channel, type, value, ref recv); }
         public static int FAS_GetDACConfig(byte nPortNo, byte iSlaveNo, byte channel, int type, ref int value) { return GetConfig(nPortNo, iSlaveNo, b => b.DACConfig, channel, type, ref value); }
@@ -773,13 +784,13 @@ namespace PELRELIX
 
         public static int FAS_SetDACValue(byte nPortNo, byte iSlaveNo, byte channel, int bEnable, int value)
         {
-            return Do(nPortNo, iSlaveNo, b => { b.DACEnable[channel & 15] = bEnable != 0; b.DACValue[channel & 15] = value; });
+            return Do(nPortNo, iSlaveNo, SimBoardKind.IOAnalogOut, b => { b.DACEnable[channel & 15] = bEnable != 0; b.DACValue[channel & 15] = value; });
         }
 
         public static int FAS_GetDACValue(byte nPortNo, byte iSlaveNo, byte channel, ref int bEnable, ref int value)
         {
             int e = 0, v = 0;
-            int nRtn = Do(nPortNo, iSlaveNo, b => { e = b.DACEnable[channel & 15] ? 1 : 0; v = b.DACValue[channel & 15]; });
+            int nRtn = Do(nPortNo, iSlaveNo, SimBoardKind.IOAnalogOut, b => { e = b.DACEnable[channel & 15] ? 1 : 0; v = b.DACValue[channel & 15]; });
             if (nRtn == 0) { bEnable = e; value = v; }
             return nRtn;
         }
@@ -790,7 +801,7 @@ namespace PELRELIX
         /// </summary>
         public static int FAS_CounterCommand(byte nPortNo, byte iSlaveNo, byte channel, int cmd, int data)
         {
-            return Do(nPortNo, iSlaveNo, b =>
+            return Do(nPortNo, iSlaveNo, SimBoardKind.IOCounter, b =>
             {
                 if (channel > 3 || cmd > 6) return (int)RETURN_CODE.FMP_DATAERROR;
                 if (cmd < 4)
@@ -807,7 +818,7 @@ namespace PELRELIX
         public static int FAS_GetCounterValue(byte nPortNo, byte iSlaveNo, byte channel, int type, ref int value)
         {
             int v = 0;
-            int nRtn = Do(nPortNo, iSlaveNo, b => { if (channel > 3 || type > 3) return (int)RETURN_CODE.FMP_DATAERROR; v = b.Counter[channel, type]; return 0; });
+            int nRtn = Do(nPortNo, iSlaveNo, SimBoardKind.IOCounter, b => { if (channel > 3 || type > 3) return (int)RETURN_CODE.FMP_DATAERROR; v = b.Counter[channel, type]; return 0; });
             if (nRtn == 0) value = v;
             return nRtn;
         }
@@ -815,14 +826,14 @@ namespace PELRELIX
         public static int FAS_GetCounterStatus(byte nPortNo, byte iSlaveNo, ref uint dwStatus)
         {
             uint v = 0;
-            int nRtn = Do(nPortNo, iSlaveNo, b => { v = b.CounterStatus; });
+            int nRtn = Do(nPortNo, iSlaveNo, SimBoardKind.IOCounter, b => { v = b.CounterStatus; });
             if (nRtn == 0) dwStatus = v;
             return nRtn;
         }
 
         public static int FAS_SetCounterTrigger(byte nPortNo, byte iSlaveNo, byte channel, int bStartTrigger, int lStartPos, uint dwPeriod, uint dwPulseTime, uint dwTriggerCnt)
         {
-            return Do(nPortNo, iSlaveNo, b => { if (bStartTrigger != 0) b.CounterStatus |= 1u << channel; else b.CounterStatus &= ~(1u << channel); });
+            return Do(nPortNo, iSlaveNo, SimBoardKind.IOCounter, b => { if (bStartTrigger != 0) b.CounterStatus |= 1u << channel; else b.CounterStatus &= ~(1u << channel); });
         }
 
         public static int FAS_SetCounterConfig(byte nPortNo, byte iSlaveNo, byte channel, int type, int value, ref int recv) { return SetConfig(nPortNo, iSlaveNo, b => b.CounterConfig, channel, type, value, ref recv); }
@@ -834,20 +845,20 @@ namespace PELRELIX
         public static int FAS_SPEEDGetStatus(byte nPortNo, byte iSlaveNo, ref uint dwInput, ref uint dwOutput, ref uint dwNET)
         {
             uint i = 0, o = 0, n = 0;
-            int nRtn = Do(nPortNo, iSlaveNo, b => { i = b.Input; o = b.SpeedOutput; n = b.AxisStatus; });
+            int nRtn = Do(nPortNo, iSlaveNo, SimBoardKind.Speed, b => { i = b.Input; o = b.SpeedOutput; n = b.AxisStatus; });
             if (nRtn == 0) { dwInput = i; dwOutput = o; dwNET = n; }
             return nRtn;
         }
 
         public static int FAS_SPEEDSetOutput(byte nPortNo, byte iSlaveNo, uint dwIOSETMask, uint dwIOCLRMask)
         {
-            return Do(nPortNo, iSlaveNo, b => { b.SpeedOutput = (b.SpeedOutput | dwIOSETMask) & ~dwIOCLRMask; });
+            return Do(nPortNo, iSlaveNo, SimBoardKind.Speed, b => { b.SpeedOutput = (b.SpeedOutput | dwIOSETMask) & ~dwIOCLRMask; });
         }
 
         public static int FAS_SPEEDGetSpeed(byte nPortNo, byte iSlaveNo, ref int nSpeed)
         {
             int v = 0;
-            int nRtn = Do(nPortNo, iSlaveNo, b => { v = b.Velocity; });
+            int nRtn = Do(nPortNo, iSlaveNo, SimBoardKind.Speed, b => { v = b.Velocity; });
             if (nRtn == 0) nSpeed = v;
             return nRtn;
         }
@@ -855,7 +866,7 @@ namespace PELRELIX
         public static int FAS_SPEEDGetOperationNo(byte nPortNo, byte iSlaveNo, ref byte nOpNo)
         {
             byte v = 0;
-            int nRtn = Do(nPortNo, iSlaveNo, b => { v = b.OpNo; });
+            int nRtn = Do(nPortNo, iSlaveNo, SimBoardKind.Speed, b => { v = b.OpNo; });
             if (nRtn == 0) nOpNo = v;
             return nRtn;
         }
@@ -863,7 +874,7 @@ namespace PELRELIX
         /// <summary>Runs the drive at a speed (0 stops it); bForward 0 turns backward.</summary>
         public static int FAS_SPEEDMoveVelocity(byte nPortNo, byte iSlaveNo, ushort uSpeed, int bForward, ushort uAccTime, ushort uDecTime, ushort uTorqueLimit)
         {
-            return Do(nPortNo, iSlaveNo, b =>
+            return Do(nPortNo, iSlaveNo, SimBoardKind.Speed, b =>
             {
                 b.Velocity = (bForward != 0 ? 1 : -1) * uSpeed;
                 b.AxisStatus = (b.AxisStatus & ~SimBoard.AX_EMGSTOP) | SimBoard.AX_SERVOON;
@@ -872,7 +883,7 @@ namespace PELRELIX
 
         public static int FAS_SPEEDSetOperationData(byte nPortNo, byte iSlaveNo, byte nOpNo, ushort uSpeed, ushort uAccTime, ushort uDecTime, ushort uTorqueLimit)
         {
-            return Do(nPortNo, iSlaveNo, b =>
+            return Do(nPortNo, iSlaveNo, SimBoardKind.Speed, b =>
             {
                 if (nOpNo >= 16) return (int)RETURN_CODE.FMP_DATAERROR;
                 b.OpData[nOpNo, 0] = uSpeed; b.OpData[nOpNo, 1] = uAccTime; b.OpData[nOpNo, 2] = uDecTime; b.OpData[nOpNo, 3] = uTorqueLimit;
@@ -883,7 +894,7 @@ namespace PELRELIX
         public static int FAS_SPEEDGetOperationData(byte nPortNo, byte iSlaveNo, byte nOpNo, ref ushort uSpeed, ref ushort uAccTime, ref ushort uDecTime, ref ushort uTorqueLimit)
         {
             ushort[] v = new ushort[4];
-            int nRtn = Do(nPortNo, iSlaveNo, b =>
+            int nRtn = Do(nPortNo, iSlaveNo, SimBoardKind.Speed, b =>
             {
                 if (nOpNo >= 16) return (int)RETURN_CODE.FMP_DATAERROR;
                 for (int i = 0; i < 4; i++) v[i] = b.OpData[nOpNo, i];
@@ -895,7 +906,7 @@ namespace PELRELIX
 
         public static int FAS_SPEEDRunOperationData(byte nPortNo, byte iSlaveNo, byte nOpNo, int bForward)
         {
-            return Do(nPortNo, iSlaveNo, b =>
+            return Do(nPortNo, iSlaveNo, SimBoardKind.Speed, b =>
             {
                 if (nOpNo >= 16) return (int)RETURN_CODE.FMP_DATAERROR;
                 b.OpNo = nOpNo;
@@ -904,8 +915,8 @@ namespace PELRELIX
             });
         }
 
-        public static int FAS_SPEEDLoadOperationData(byte nPortNo, byte iSlaveNo) { return Do(nPortNo, iSlaveNo, b => { Array.Copy(b.OpDataRom, b.OpData, b.OpData.Length); }); }
-        public static int FAS_SPEEDSaveOperationData(byte nPortNo, byte iSlaveNo) { return Do(nPortNo, iSlaveNo, b => { Array.Copy(b.OpData, b.OpDataRom, b.OpData.Length); }); }
+        public static int FAS_SPEEDLoadOperationData(byte nPortNo, byte iSlaveNo) { return Do(nPortNo, iSlaveNo, SimBoardKind.Speed, b => { Array.Copy(b.OpDataRom, b.OpData, b.OpData.Length); }); }
+        public static int FAS_SPEEDSaveOperationData(byte nPortNo, byte iSlaveNo) { return Do(nPortNo, iSlaveNo, SimBoardKind.Speed, b => { Array.Copy(b.OpData, b.OpDataRom, b.OpData.Length); }); }
 
         /// <summary>Alarm history entry: code, with the speed at the time; index past the end fails.</summary>
         public static int FAS_SPEEDGetAlarmLog(byte nPortNo, byte iSlaveNo, byte nIndex, ref uint dwAlarmCode, ref uint dwTime, ref uint dwCmdSpd, ref uint dwActSpd, ref uint dwLoad, ref uint dwTemp, ref uint dwVDC)
