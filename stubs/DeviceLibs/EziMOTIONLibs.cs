@@ -152,11 +152,16 @@ namespace PELRELIX
             {
                 board = null;
                 if (nPortNo >= ETHERNET_HANDLE_BASE)
-                    return s_ethernet.TryGetValue(nPortNo, out board) ? 0 : (int)RETURN_CODE.FMC_DISCONNECTED;
-                if (!s_openPorts.Contains(nPortNo)) return (int)RETURN_CODE.FMM_NOT_OPEN;
-                board = SimBoards.Find(nPortNo, iSlaveNo);
-                if (board == null || !s_attached.Contains(board)) { board = null; return (int)RETURN_CODE.FMM_INVALID_SLAVE_NUM; }
-                board.Tick();
+                {
+                    if (!s_ethernet.TryGetValue(nPortNo, out board)) return (int)RETURN_CODE.FMC_DISCONNECTED;
+                }
+                else
+                {
+                    if (!s_openPorts.Contains(nPortNo)) return (int)RETURN_CODE.FMM_NOT_OPEN;
+                    board = SimBoards.Find(nPortNo, iSlaveNo);
+                    if (board == null || !s_attached.Contains(board)) { board = null; return (int)RETURN_CODE.FMM_INVALID_SLAVE_NUM; }
+                }
+                lock (board) board.Tick();
                 return 0;
             }
         }

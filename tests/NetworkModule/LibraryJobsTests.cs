@@ -8,7 +8,7 @@ using Xunit;
 namespace Tests.NetworkModule
 {
     /// <summary>
-    /// The library's file jobs on a motion drive reached over RS485 (the stand-in board at port 1,
+    /// The library's file jobs on a motion drive reached over RS485 (the stand-in board Motion2 at port 3,
     /// slave 1 of stubs/DeviceLibs/DeviceBoards.ini): parameters to a text file and back, the
     /// position table to a text and an Excel file and back.
     /// </summary>
@@ -39,7 +39,7 @@ namespace Tests.NetworkModule
             m_desc = new DescFileNode();
             Assert.True(m_desc.ReadFile(descpath));
 
-            m_cmd = CommandPlusR.Attach(1, 115200, 1);
+            m_cmd = CommandPlusR.Attach(3, 115200, 1);
             Assert.NotNull(m_cmd);
             Assert.True(m_cmd.RequestSlaveInfo());
             m_motion = NewMotion(m_cmd);
