@@ -852,7 +852,11 @@ namespace Mantis
                     sPath = System.IO.Path.Combine(GetPath(Globals.CONST.PathObject.CommonAppDirectory), "Archive");
                     break;
                 case Globals.CONST.PathObject.ProgramFiles:
-                    sPath = System.IO.Path.GetFullPath(System.Environment.GetFolderPath(System.Environment.SpecialFolder.ProgramFiles));
+                    // Mono on Linux has no Program Files folder and gives "", which GetFullPath
+                    // refuses; the path then stays "".
+                    sPath = System.Environment.GetFolderPath(System.Environment.SpecialFolder.ProgramFiles);
+                    if (sPath != "")
+                        sPath = System.IO.Path.GetFullPath(sPath);
                     break;
             }
 

@@ -1674,11 +1674,6 @@ namespace Mantis
             this.dgListPairings.SelectionForeColor = System.Drawing.Color.Black;
             this.dgListPairings.Size = new System.Drawing.Size(408, 264);
             this.dgListPairings.TabIndex = 6;
-            this.dgListPairings.TableStyles.AddRange(new System.Windows.Forms.DataGridTableStyle[] {
-            this.dgtsListPainings,
-            this.dgtsStandings,
-            this.dgtsGoalsCompleted,
-            this.dgtsGrandMelee});
             this.dgListPairings.TabStop = false;
             this.dgListPairings.MouseDown += new System.Windows.Forms.MouseEventHandler(this.dgListPairings_MouseDown);
             this.dgListPairings.SizeChanged += new System.EventHandler(this.dgListPairings_SizeChanged);
@@ -1872,6 +1867,13 @@ namespace Mantis
             this.dgtsGrandMelee.RowHeadersVisible = false;
             this.dgtsGrandMelee.SelectionBackColor = System.Drawing.Color.LightGray;
             this.dgtsGrandMelee.SelectionForeColor = System.Drawing.Color.Black;
+            // The styles are added once their mapping names are set: Mono refuses a second style
+            // with the same (empty) mapping name.
+            this.dgListPairings.TableStyles.AddRange(new System.Windows.Forms.DataGridTableStyle[] {
+            this.dgtsListPainings,
+            this.dgtsStandings,
+            this.dgtsGoalsCompleted,
+            this.dgtsGrandMelee});
             // 
             // dgcsPoints
             // 
