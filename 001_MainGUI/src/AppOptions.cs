@@ -88,6 +88,14 @@ public class AppOptions
 	}
 
 	/// <summary>
+	/// 등록된 옵션 이름들 (the options dialog lists the configurable ones)
+	/// </summary>
+	public ICollection<string> Names
+	{
+		get { return dictOptions.Keys; }
+	}
+
+	/// <summary>
 	/// 옵션 개별 조회 함수
 	/// </summary>
 	/// <param name="name">option name</param>

@@ -46,16 +46,6 @@ namespace MainGUI
         public FormConnectModbus() : base("Connect (Modbus)") { }
     }
 
-    public class FormOptions : DialogShell
-    {
-        public FormOptions() : base("Options") { }
-    }
-
-    public class FormAbout : DialogShell
-    {
-        public FormAbout() : base("About " + Application.ProductName) { }
-    }
-
     public class FormPTItemTabEdit : DialogShell
     {
         public FormPTItemTabEdit() : base("Position Table Item") { }

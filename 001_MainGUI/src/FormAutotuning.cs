@@ -115,11 +115,25 @@ namespace MainGUI
             // returns false, the window stays open.
             if (_alleriaAutotuning != null)
                 e.Cancel = !_alleriaAutotuning.CanClose(e.CloseReason);
+            if (!e.Cancel)
+                SetAutotuning(false);
         }
 
         private void FormAutotuning_Load(object sender, EventArgs e)
         {
+            SetAutotuning(true);
             _alleriaAutotuning.Start();
+        }
+
+        /// <summary>
+        /// The drive counts as autotuning while this window is open; the motion views that
+        /// observe it lock their commands and say why.
+        /// </summary>
+        private void SetAutotuning(bool isAutotuning)
+        {
+            _targetDevice.IsAutotuning = isAutotuning;
+            foreach (Form form in Application.OpenForms)
+                (form as IAutotuningStateObserver)?.OnAutotuningStateChanged();
         }
 
         /// <summary>

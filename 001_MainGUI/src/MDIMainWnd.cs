@@ -828,6 +828,11 @@ namespace MainGUI
             FormOptions optionDialog = new FormOptions();
             optionDialog.ShowDialog();
             UpdateAllWnd();
+            // The dialog also sets the language, so the language menu's marks follow it.
+            string language = m_option.GetOption("Localization").String;
+            menuitemEnglish.Checked = language.Equals("English");
+            menuitemKorean.Checked = language.Equals("Korean");
+            menuitemSystemDefault.Checked = !menuitemEnglish.Checked && !menuitemKorean.Checked;
         }
 
         private void menuitemSystemDefault_Click(object sender, EventArgs e)

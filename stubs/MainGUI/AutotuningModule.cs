@@ -2,14 +2,29 @@
 // repo; WPF does not run under Mono). Written from FormAutotuning's calls: the control that the
 // form hosts in its ElementHost, its view model with the request events the form answers, and the
 // event argument types. Nothing here drives a tuning run.
+// Also a stand-in for ElementHost (WPF's WindowsFormsIntegration, absent from Mono): in place of
+// the hosted WPF panel it shows a line saying that the panel can't show here.
 using System;
 using System.Globalization;
 using System.Windows.Forms;
 using System.Windows.Threading;
 
+namespace System.Windows.Forms.Integration
+{
+    public class ElementHost : Control
+    {
+        public object Child { get; set; }
+
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            TextRenderer.DrawText(e.Graphics, "The autotuning panel is a WPF control and can't show under Mono.", Font, ClientRectangle, ForeColor);
+        }
+    }
+}
+
 namespace AutotuningModule
 {
-    public class Autotuning : System.Windows.Controls.UserControl
+    public class Autotuning
     {
         public AutotuningViewModel ViewModel { get; } = new AutotuningViewModel();
 
