@@ -187,6 +187,8 @@ INSERT INTO State (StateName, CountryName) VALUES ('Saskatchewan', 'Canada');
 INSERT INTO State (StateName, CountryName) VALUES ('Yukon', 'Canada');
 
 INSERT INTO DocCategory (CategoryID, CategoryDesc) VALUES ('1', 'Rules');
+-- The Documents tab selects the first document of the first category in the user's language (Documents/en/...).
+INSERT INTO Document (ID, DocumentName, DocLanguage, DocumentDesc, Filename, CategoryID) VALUES (1, 'Rules', 'en', 'Rules', 'rules.html', '1');
 
 -- Penalty types 4 and 5 are the disqualifications the penalty form checks for.
 INSERT INTO infraction_type (infraction_type_id, name) VALUES (1, 'infraction_type_procedure');
