@@ -18,7 +18,7 @@ namespace Mantis
 			Label lblVersion = new Label();
 			lblVersion.Location = new Point(16, 16);
 			lblVersion.Size = new Size(288, 40);
-			lblVersion.Text = String.Format("{0}\n{1}", objGlobal.GetString("main_win_title"), Application.ProductVersion);
+			lblVersion.Text = String.Format("{0}\n{1}", objGlobal.GetString("main_win_title"), Globals.ThreeDigitVersion);
 
 			Button btnClose = new Button();
 			btnClose.Location = new Point(224, 64);
