@@ -221,6 +221,8 @@ namespace MainGUI
             // Only the folder itself is searched, not its subfolders.
             string[] resultFPT = System.IO.Directory.GetFiles(strPath, "*.fpt");
             string[] resultFIT = System.IO.Directory.GetFiles(strPath, "*.fit");
+            // In name order, as Windows lists them, whatever order the file system gives.
+            Array.Sort(resultFPT);
 
             string strModelIndex = strPath.Substring(strPath.Length - 2, 2);
 

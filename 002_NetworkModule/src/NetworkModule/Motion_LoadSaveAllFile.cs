@@ -327,7 +327,7 @@ namespace NetworkModule
             {
                 // The three files share one stem: ALL_<TargetIDShortString>.fpt under the root,
                 // then .fit and .txt made by Replace.
-                string paramfilename = m_strAllDataRoot + "\\ALL_" + lstMotions[SubDevicenIndex].TargetIDShortString + ".fpt";
+                string paramfilename = System.IO.Path.Combine(m_strAllDataRoot, "ALL_" + lstMotions[SubDevicenIndex].TargetIDShortString + ".fpt");
                 AllDataSave_Param(lstMotions[SubDevicenIndex], SubDevicenIndex, lstMotions.Count, paramfilename, ref bw, ref e, ref fPercent);
                 string iofilename = paramfilename.Replace(".fpt", ".fit");
                 AllDataSave_InOutput(lstMotions[SubDevicenIndex], SubDevicenIndex, lstMotions.Count, iofilename, ref bw, ref e, ref fPercent);
