@@ -64,11 +64,4 @@ namespace MainGUI
 
         public ListView ColumnListView { get; } = new ListView { CheckBoxes = true, View = View.List, Dock = DockStyle.Top, Height = 190 };
     }
-
-    public class FormTriggerSetting : DialogShell
-    {
-        public FormTriggerSetting() : base("Trigger Setting") { }
-
-        public TRIGGER_CONFIG Config { get; set; }
-    }
 }

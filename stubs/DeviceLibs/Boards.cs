@@ -50,7 +50,7 @@ namespace PELRELIX
         public readonly List<byte> AlarmLog = new List<byte>();
         public readonly List<byte> WarningLog = new List<byte>();
         public readonly uint[] InMap = new uint[32], OutMap = new uint[32], InMapRom = new uint[32], OutMapRom = new uint[32];
-        public readonly byte[] InLevel = new byte[32], OutLevel = new byte[32];
+        public readonly byte[] InLevel = new byte[32], OutLevel = new byte[32], InLevelRom = new byte[32], OutLevelRom = new byte[32];
         public byte PushStatus, TriggerStatus;
         private DateTime m_lastTick = DateTime.Now;
 

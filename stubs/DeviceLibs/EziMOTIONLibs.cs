@@ -279,9 +279,15 @@ namespace PELRELIX
             return Do(nPortNo, iSlaveNo, b => { b.Param[iParamNo] = lValue; });
         }
 
+        /// <summary>Saves the parameters and the I/O assign maps with their levels to ROM.</summary>
         public static int FAS_SaveAllParameters(byte nPortNo, byte iSlaveNo)
         {
-            return Do(nPortNo, iSlaveNo, b => { Array.Copy(b.Param, b.RomParam, b.Param.Length); });
+            return Do(nPortNo, iSlaveNo, b =>
+            {
+                Array.Copy(b.Param, b.RomParam, b.Param.Length);
+                Array.Copy(b.InMap, b.InMapRom, 32); Array.Copy(b.OutMap, b.OutMapRom, 32);
+                Array.Copy(b.InLevel, b.InLevelRom, 32); Array.Copy(b.OutLevel, b.OutLevelRom, 32);
+            });
         }
 
         public static int FAS_Drive2GetParam(byte nPortNo, byte iSlaveNo, ushort addr, ref int lValue)
@@ -546,7 +552,11 @@ namespace PELRELIX
 
         public static int FAS_IOAssignMapReadROM(byte nPortNo, byte iSlaveNo)
         {
-            return Do(nPortNo, iSlaveNo, b => { Array.Copy(b.InMapRom, b.InMap, 32); Array.Copy(b.OutMapRom, b.OutMap, 32); });
+            return Do(nPortNo, iSlaveNo, b =>
+            {
+                Array.Copy(b.InMapRom, b.InMap, 32); Array.Copy(b.OutMapRom, b.OutMap, 32);
+                Array.Copy(b.InLevelRom, b.InLevel, 32); Array.Copy(b.OutLevelRom, b.OutLevel, 32);
+            });
         }
 
         // ---- position table ----
