@@ -59,6 +59,7 @@ namespace PELRELIX
         public ushort InputFilter;
         public readonly uint[] LatchCount = new uint[32];
         public readonly uint[] TriggerCount = new uint[32];
+        public readonly TriggerInfo[] Trigger = new TriggerInfo[32];   // each output's trigger as last set
         // analog in / out
         public readonly short[] ADValue = new short[16];
         public readonly byte[] ADRange = new byte[16];

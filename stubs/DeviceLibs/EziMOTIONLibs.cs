@@ -678,7 +678,11 @@ namespace PELRELIX
 
         public static int FAS_SetTrigger<T>(byte nPortNo, byte iSlaveNo, byte uOutputNo, T trigger) where T : TriggerInfo
         {
-            return Do(nPortNo, iSlaveNo, b => { b.TriggerCount[uOutputNo & 31] = trigger.wCount; });
+            return Do(nPortNo, iSlaveNo, b =>
+            {
+                b.Trigger[uOutputNo & 31] = new TriggerInfo { wPeriod = trigger.wPeriod, wOnTime = trigger.wOnTime, wCount = trigger.wCount };
+                b.TriggerCount[uOutputNo & 31] = trigger.wCount;
+            });
         }
 
         public static int FAS_SetRunStop(byte nPortNo, byte iSlaveNo, uint uRunMask, uint uStopMask)
@@ -812,7 +816,8 @@ namespace PELRELIX
 
         /// <summary>
         /// Counter commands: 0-3 enable the channel or its latches (data nonzero) in the status
-        /// word, 4 clears all of the channel's values, 5 its count, 6 its latches.
+        /// word (channel 2's bits 16 above channel 1's), 4 clears all of the channel's values, 5 its
+        /// count, 6 the latch that data names (1 A, 2 B, 3 Z).
         /// </summary>
         public static int FAS_CounterCommand(byte nPortNo, byte iSlaveNo, byte channel, int cmd, int data)
         {
@@ -821,11 +826,11 @@ namespace PELRELIX
                 if (channel > 3 || cmd > 6) return (int)RETURN_CODE.FMP_DATAERROR;
                 if (cmd < 4)
                 {
-                    uint bit = 1u << (channel * 4 + cmd);
+                    uint bit = 1u << (channel * 16 + cmd);
                     b.CounterStatus = data != 0 ? b.CounterStatus | bit : b.CounterStatus & ~bit;
                 }
                 for (int i = 0; i < 4; i++)
-                    if (cmd == 4 || (cmd == 5 && i == 0) || (cmd == 6 && i > 0)) b.Counter[channel, i] = 0;
+                    if (cmd == 4 || (cmd == 5 && i == 0) || (cmd == 6 && i == data)) b.Counter[channel, i] = 0;
                 return 0;
             });
         }
@@ -848,7 +853,8 @@ namespace PELRELIX
 
         public static int FAS_SetCounterTrigger(byte nPortNo, byte iSlaveNo, byte channel, int bStartTrigger, int lStartPos, uint dwPeriod, uint dwPulseTime, uint dwTriggerCnt)
         {
-            return Do(nPortNo, iSlaveNo, SimBoardKind.IOCounter, b => { if (bStartTrigger != 0) b.CounterStatus |= 1u << channel; else b.CounterStatus &= ~(1u << channel); });
+            uint bit = 0x100u << (channel * 16);
+            return Do(nPortNo, iSlaveNo, SimBoardKind.IOCounter, b => { if (bStartTrigger != 0) b.CounterStatus |= bit; else b.CounterStatus &= ~bit; });
         }
 
         public static int FAS_SetCounterConfig(byte nPortNo, byte iSlaveNo, byte channel, int type, int value, ref int recv) { return SetConfig(nPortNo, iSlaveNo, b => b.CounterConfig, channel, type, value, ref recv); }

@@ -164,14 +164,15 @@ namespace NetworkModule
             }
             else if (m_IO_Type == IOGATE_TYPE.IO_OUTPUT)
             {
-                // Output modules ignore the returned latch word, so m_uLatch keeps its previous
-                // value.
+                // The second word of the output read is the outputs' trigger run status; output
+                // modules have no latch, so m_uLatch keeps its previous value.
                 uint resStatus = 0;
                 uint resLatch = 0;
                 bRetStatus = m_command.CmdIOGateGetOutput(ref resStatus, ref resLatch);
                 if (bRetStatus)
                 {
                     m_uIOValue = resStatus;
+                    m_uTrigger = resLatch;
                 }
             }
             else if (m_IO_Type == IOGATE_TYPE.IO_INOUTPUT || m_IO_Type == IOGATE_TYPE.IO_BIDIRECT)
@@ -189,6 +190,7 @@ namespace NetworkModule
                 bRetStatus = m_command.CmdIOGateGetOutput(ref outputstatus, ref doutvalue);
                 if (bRetStatus)
                 {
+                    m_uTrigger = doutvalue;
                     // Merges both reads per pin: output pins (mask bit 1) take their bit from the
                     // output word, input pins from the input word. For example, a 16-pin IO_MIX
                     // with mask 0xFF00, input 0x00A5 and output 0x3C00 gives 0x3CA5.
