@@ -6,7 +6,7 @@ namespace MainGUI
 {
     /// <summary>
     /// Common part of the device views that are still shells (FormRepeat, FormTeaching,
-    /// FormFuncTest, FormSpeedMotion, FormSpeedStatus): an empty MDI child that keeps the device
+    /// FormFuncTest): an empty MDI child that keeps the device
     /// it is given and takes part in MDIMainWnd's view list. The issue that names each view
     /// gives it its content.
     /// </summary>
@@ -73,15 +73,5 @@ namespace MainGUI
     public class FormFuncTest : DeviceFormShell
     {
         public FormFuncTest() : base("Function Test") { }
-    }
-
-    public class FormSpeedMotion : DeviceFormShell
-    {
-        public FormSpeedMotion() : base("Speed Test") { }
-    }
-
-    public class FormSpeedStatus : DeviceFormShell
-    {
-        public FormSpeedStatus() : base("Speed Status") { }
     }
 }
