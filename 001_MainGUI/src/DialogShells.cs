@@ -6,8 +6,7 @@ namespace MainGUI
 {
     /// <summary>
     /// Dialogs that menus open and that are still shells: a titled dialog with a Close button.
-    /// The connect dialogs get their content in the connect issue, the others in the issue of
-    /// the screen that opens them.
+    /// Each gets its content in the issue of the screen that opens it.
     /// </summary>
     public class DialogShell : Form
     {
@@ -24,26 +23,6 @@ namespace MainGUI
             Controls.Add(buttonClose);
             CancelButton = buttonClose;
         }
-    }
-
-    public class FormConnectAll : DialogShell
-    {
-        public FormConnectAll() : base("Connect") { }
-    }
-
-    public class FormConnectPR : DialogShell
-    {
-        public FormConnectPR() : base("Connect (RS-485)") { }
-    }
-
-    public class FormConnectPE : DialogShell
-    {
-        public FormConnectPE() : base("Connect (Ethernet)") { }
-    }
-
-    public class FormConnectModbus : DialogShell
-    {
-        public FormConnectModbus() : base("Connect (Modbus)") { }
     }
 
     public class FormPTItemTabEdit : DialogShell

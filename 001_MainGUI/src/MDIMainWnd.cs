@@ -607,6 +607,8 @@ namespace MainGUI
         private void MDIMainWnd_FormClosed(object sender, FormClosedEventArgs e)
         {
             WriteConnectionHistory();
+            // The manager outlives this window: a closed window no longer follows its list.
+            m_Network.DeviceListUpdated -= NetworkManager_OnDeviceListUpdated;
             NetworkManager.Close();
         }
 
