@@ -797,8 +797,13 @@ namespace Mantis
                 //Where are work files between runs computer-instance-wise
                 case Globals.CONST.PathObject.CommonAppDirectory:
                     // The common application data folder plus two fixed subfolders; most other
-                    // entries are built on top of this one by recursion.
-                    sPath = System.IO.Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.CommonApplicationData), "PriraTor");
+                    // entries are built on top of this one by recursion. Mono on Linux gives
+                    // /usr/share for it, where only root may create folders, so there the user's
+                    // own application data folder (~/.local/share) takes its place.
+                    sPath = System.Environment.GetFolderPath(System.IO.Path.DirectorySeparatorChar == '/'
+                        ? System.Environment.SpecialFolder.LocalApplicationData
+                        : System.Environment.SpecialFolder.CommonApplicationData);
+                    sPath = System.IO.Path.Combine(sPath, "PriraTor");
                     sPath = System.IO.Path.Combine(sPath, "Mantis");
                     break;
                 case Globals.CONST.PathObject.MantisDatabase:
