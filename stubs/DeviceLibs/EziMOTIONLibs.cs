@@ -608,6 +608,12 @@ namespace PELRELIX
             });
         }
 
+        /// <summary>One flag per row of section nSection (rows 64*nSection on): the row holds a command.</summary>
+        public static int FAS_PosTableIsDataExistEx(byte nPortNo, byte iSlaveNo, uint nSection, bool[] bExist)
+        {
+            return Do(nPortNo, iSlaveNo, b => { for (long i = 0, row = 64 * nSection; i < bExist.Length; i++, row++) bExist[i] = row < b.PT.Length && b.PT[row].wCommand != 0xFFFF; });
+        }
+
         public static int FAS_PosTableReadROM(byte nPortNo, byte iSlaveNo)
         {
             return Do(nPortNo, iSlaveNo, b => { for (int i = 0; i < b.PT.Length; i++) b.PT[i].CopyFrom(b.PTRom[i]); });

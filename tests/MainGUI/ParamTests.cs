@@ -67,9 +67,7 @@ namespace Tests.MainGUI
             Directory.CreateDirectory(m_dir);
             Catalog.Add();
 
-            // main windows of earlier tests are gone but still listen to the manager
-            typeof(NetworkManager).GetField("DeviceListUpdated", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(m_network, null);
-            m_network.DisconnectAll(true);
+            DisconnectAll();
             Assert.True(m_network.ConnectRs485Device(5, 115200, 1));
             Assert.True(m_network.ConnectRs485Device(5, 115200, 2));
             m_motion1 = (Motion)m_network.Devices[0];
@@ -78,8 +76,15 @@ namespace Tests.MainGUI
 
         public void Dispose()
         {
-            m_network.DisconnectAll(true);
+            DisconnectAll();
             Directory.Delete(m_dir, true);
+        }
+
+        private void DisconnectAll()
+        {
+            // main windows made by the tests are gone but still listen to the manager
+            typeof(NetworkManager).GetField("DeviceListUpdated", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(m_network, null);
+            m_network.DisconnectAll(true);
         }
 
         private static T Field<T>(object owner, string name) =>
@@ -204,6 +209,46 @@ namespace Tests.MainGUI
                 Assert.True(m_motion1.LoadAlarmLogs());
                 Assert.Empty(m_motion1.AlarmLogs);
                 form.Dispose();
+            });
+        }
+
+        /// <summary>
+        /// Drive Manage menu on all boards: save to ROM, set to default, load from ROM brings the
+        /// saved values back without an error box.
+        /// </summary>
+        [Fact]
+        public void AllBoardsLoadFromRomWhatTheySavedThere()
+        {
+            Sta.Run(() =>
+            {
+                var main = new MDIMainWnd();
+                Action<string> menu = name => Invoke(main, typeof(MDIMainWnd), name, null, EventArgs.Empty);
+                m_motion1.LoadParametersWork(null, null);
+                m_motion2.LoadParametersWork(null, null);
+                Assert.True(m_motion1.SetParameter(0, 555));
+                Assert.True(m_motion2.SetParameter(0, 666));
+                bool boxShown = false;
+                var timer = new Timer { Interval = 200 };
+                timer.Tick += (s, e) =>
+                {
+                    foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name.Contains("MessageBox")).ToList())
+                    {
+                        boxShown = true;
+                        box.Close();
+                    }
+                };
+
+                timer.Start();
+                menu("menuitemAllSaveROM_Click");
+                menu("menuitemAllSetToDefault_Click");
+                Assert.Equal(100, BoardParameter(m_motion1, 0));
+                menu("menuitemAllLoadROM_Click");
+                timer.Stop();
+
+                Assert.False(boxShown);
+                Assert.Equal(555, BoardParameter(m_motion1, 0));
+                Assert.Equal(666, BoardParameter(m_motion2, 0));
+                main.Dispose();
             });
         }
 

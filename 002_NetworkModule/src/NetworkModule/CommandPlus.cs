@@ -72,6 +72,14 @@ namespace NetworkModule
         {
             return Result(FAS_ResetAlarmLogs(PortNo, SlaveNo, true), "FAS_ResetWarningLogs({0}, {1})", PortNo, SlaveNo);
         }
+        /// <summary>
+        /// Which rows of a section of 64 position-table rows hold data.
+        /// </summary>
+        public new bool CmdPosTableIsDataExistEx(uint section, out bool[] bitarray)
+        {
+            bitarray = new bool[64];
+            return Result(FAS_PosTableIsDataExistEx(PortNo, SlaveNo, section, bitarray), "FAS_PosTableIsDataExistEx({0}, {1}, {2})", PortNo, SlaveNo, section);
+        }
 
         public new bool CmdSetIOInput(uint dwIOSETMask, uint dwIOCLRMask)
         {
