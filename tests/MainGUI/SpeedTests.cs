@@ -13,7 +13,7 @@ using Xunit;
 namespace Tests.MainGUI
 {
     /// <summary>
-    /// The speed drive's windows over the stand-in board SpeedTest1 (port 7 of
+    /// The speed drive's windows over the stand-in board SpeedTest1 (port 12 of
     /// stubs/DeviceLibs/DeviceBoards.ini, a port no other test uses), described by the program's own
     /// model_desc/Speed file (type 120) and connected through its NetworkManager.
     /// </summary>
@@ -45,7 +45,7 @@ namespace Tests.MainGUI
             // main windows of earlier tests are gone but still listen to the manager
             typeof(NetworkManager).GetField("DeviceListUpdated", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(m_network, null);
             m_network.DisconnectAll(true);
-            Assert.True(m_network.ConnectRs485Device(7, 115200, 1));
+            Assert.True(m_network.ConnectRs485Device(12, 115200, 1));
             m_speed = (DeviceSPD)m_network.Devices.Single();
         }
 
@@ -200,6 +200,40 @@ namespace Tests.MainGUI
 
                 Assert.Equal(700, BoardODSpeed(2));
                 Assert.Equal("700", grid.Rows[2].Cells[0].Value.ToString());
+                form.Dispose();
+            });
+        }
+        [Fact]
+        public void ParameterEditedInTheListReachesTheSpeedDrive()
+        {
+            Sta.Run(() =>
+            {
+                var form = new FormParamList();
+                form.Show();
+                form.Device = m_speed;
+                var list = Field<CCEditableListView>(form, "listParamTable");
+                Assert.Equal("Max Speed", list.Items[1].SubItems[1].Text);
+
+                typeof(FormParamList).GetMethod("listParamTable_ValueChanged", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Invoke(form, new object[] { list, new ValueChangedEventArgs(1, 1, 3500) });
+
+                int value;
+                Assert.True(m_speed.Command.CmdGetParameter(1, out value));
+                Assert.Equal(3500, value);
+                Assert.Equal("3500", list.Items[1].SubItems[5].Text);
+                form.Dispose();
+            });
+        }
+
+        [Fact]
+        public void AlarmLogShowsTheSpeedDrivesHistory()
+        {
+            Sta.Run(() =>
+            {
+                var form = new FormAlarmLog();
+                form.Show();
+                form.Device = m_speed;
+                Assert.Equal(new[] { "Over Load [3]" }, Field<ListView>(form, "listAlarmLogs").Items.Cast<ListViewItem>().Select(i => i.SubItems[1].Text));
                 form.Dispose();
             });
         }
