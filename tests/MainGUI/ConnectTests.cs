@@ -50,16 +50,18 @@ namespace Tests.MainGUI
             Assert.All(Added(), d => Assert.Equal(1, d.NetworkType));
         }
 
+        /// <summary>Modbus reaches motion drives alone: the speed drive at slave 2 has no Modbus description.</summary>
         [Fact]
-        public void ModbusPageConnectsOverModbus()
+        public void ModbusPageConnectsTheMotionDriveOfItsRange()
         {
             Sta.Run(() =>
             {
                 using (var page = new FormConnectModbus())
-                    Assert.Equal(2, page.ConnectRange(1, 115200, 1, 3));
+                    Assert.Equal(1, page.ConnectRange(1, 115200, 1, 3));
             });
-            Assert.Equal(new[] { "DeviceSPD", "Motion" }, AddedTypes());
-            Assert.All(Added(), d => Assert.Equal(3, d.NetworkType));
+            IDevice device = Assert.Single(Added());
+            Assert.IsType<Motion>(device);
+            Assert.Equal(3, device.NetworkType);
         }
 
         /// <summary>Runs FormIPRange's scan over a range typed into it and returns what it lists.</summary>
@@ -138,7 +140,7 @@ namespace Tests.MainGUI
                 {
                     var network = (ComboBox)dlg.Controls.Find("comboBoxNetwork", true)[0];
                     var model = (ComboBox)dlg.Controls.Find("comboBoxModel", true)[0];
-                    network.SelectedIndex = 3;  // Modbus
+                    network.SelectedIndex = 2;  // Plus-E
                     model.SelectedIndex = model.Items.IndexOf("Speed Drive");
                     ((UCConnectVirtual)dlg.Controls.Find("ucConnectVirtual", true)[0]).Connect();
                     result = dlg.DialogResult;
