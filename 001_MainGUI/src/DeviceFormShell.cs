@@ -5,8 +5,7 @@ using NetworkModule;
 namespace MainGUI
 {
     /// <summary>
-    /// Common part of the device views that are still shells (FormRepeat, FormTeaching,
-    /// FormFuncTest): an empty MDI child that keeps the device
+    /// Common part of the device views that are still shells (FormTeaching): an empty MDI child that keeps the device
     /// it is given and takes part in MDIMainWnd's view list. The issue that names each view
     /// gives it its content.
     /// </summary>
@@ -53,25 +52,10 @@ namespace MainGUI
         }
     }
 
-    public class FormRepeat : DeviceFormShell
-    {
-        public FormRepeat() : base("Repeat Test") { }
-
-        public TARGET_ID TargetID
-        {
-            get { return Device != null ? Device.TargetID : default(TARGET_ID); }
-        }
-    }
-
     public class FormTeaching : DeviceFormShell
     {
         public FormTeaching() : base("Teaching") { }
 
         public UInt16 PTItemNo { get; set; }
-    }
-
-    public class FormFuncTest : DeviceFormShell
-    {
-        public FormFuncTest() : base("Function Test") { }
     }
 }

@@ -22,7 +22,7 @@ namespace PELRELIX
     {
         // Axis status bits of the simulated motion drive.
         public const uint AX_ERRORALL = 0x00000001, AX_EMGSTOP = 0x00000040, AX_ORIGINRETOK = 0x00020000,
-                          AX_SERVOON = 0x00100000, AX_MOTIONING = 0x08000000;
+                          AX_SERVOON = 0x00100000, AX_MOTIONING = 0x08000000, AX_INPOSITION = 0x00080000, AX_PTSTOPPED = 0x00400000;
 
         public string Name = "";
         public SimBoardKind Kind;
@@ -105,7 +105,9 @@ namespace PELRELIX
                 CmdPos += (int)(Velocity * dt);
                 ActPos = CmdPos;
             }
-            AxisStatus = (AxisStatus & ~AX_MOTIONING) | (Velocity != 0 ? AX_MOTIONING : 0);
+            // moves end at once, so no table runs; a stopped axis with the servo on is in position
+            AxisStatus = (AxisStatus & ~(AX_MOTIONING | AX_INPOSITION)) | AX_PTSTOPPED
+                | (Velocity != 0 ? AX_MOTIONING : ServoOn ? AX_INPOSITION : 0);
             if (AlarmType != 0) AxisStatus |= AX_ERRORALL; else AxisStatus &= ~AX_ERRORALL;
         }
 

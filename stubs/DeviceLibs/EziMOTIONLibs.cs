@@ -624,18 +624,34 @@ namespace PELRELIX
             return Do(nPortNo, iSlaveNo, b => { for (int i = 0; i < b.PT.Length; i++) b.PTRom[i].CopyFrom(b.PT[i]); });
         }
 
-        /// <summary>Runs one row: moves to its position (absolute) and shows its number.</summary>
-        public static int FAS_PosTableRunItem(byte nPortNo, byte iSlaveNo, ushort wItemNo)
-        {
-            SimBoard s = null;
-            int nRtn = Do(nPortNo, iSlaveNo, b => { s = b; return Item(b, wItemNo); });
-            if (nRtn != 0) return nRtn;
-            nRtn = Move(nPortNo, iSlaveNo, b => b.PT[wItemNo].lPosition);
-            if (nRtn == 0) lock (s) s.PTNo = wItemNo;
-            return nRtn;
-        }
+        /// <summary>
+        /// Runs the table from a row: each row moves to its position (absolute), then the run goes on
+        /// to the row its jump number names, until a row without a jump or command (or as many steps
+        /// as the table has rows). The number of the last row run shows.
+        /// </summary>
+        public static int FAS_PosTableRunItem(byte nPortNo, byte iSlaveNo, ushort wItemNo) { return RunTable(nPortNo, iSlaveNo, wItemNo, true); }
 
-        public static int FAS_PosTableSingleRunItem(byte nPortNo, byte iSlaveNo, int bNextMove, ushort wItemNo) { return FAS_PosTableRunItem(nPortNo, iSlaveNo, wItemNo); }
+        /// <summary>Runs one row only.</summary>
+        public static int FAS_PosTableSingleRunItem(byte nPortNo, byte iSlaveNo, int bNextMove, ushort wItemNo) { return RunTable(nPortNo, iSlaveNo, wItemNo, false); }
+
+        private static int RunTable(byte nPortNo, byte iSlaveNo, ushort wItemNo, bool follow)
+        {
+            return Do(nPortNo, iSlaveNo, b =>
+            {
+                if (Item(b, wItemNo) != 0) return Item(b, wItemNo);
+                if (!b.ServoOn) return (int)RETURN_CODE.FMP_RUNFAIL;
+                ushort no = wItemNo;
+                for (int step = 0; step < b.PT.Length && no < b.PT.Length && b.PT[no].wCommand != 0xFFFF; step++)
+                {
+                    b.Velocity = 0;
+                    b.CmdPos = b.ActPos = b.PT[no].lPosition;
+                    b.PTNo = no;
+                    if (!follow) break;
+                    no = b.PT[no].wBranch;
+                }
+                return 0;
+            });
+        }
 
         // ---- firmware ----
         public static int FAS_EraseFLASH(byte nPortNo, byte iSlaveNo) { return Do(nPortNo, iSlaveNo, b => { }); }
