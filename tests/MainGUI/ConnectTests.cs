@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Net;
 using System.Windows.Forms;
@@ -150,6 +151,45 @@ namespace Tests.MainGUI
             IDevice device = Assert.Single(Added());
             Assert.True(device.IsVirtual);
             Assert.IsType<global::NetworkModule.Axis.Speed.DeviceSPD>(device);
+        }
+
+        /// <summary>
+        /// Closing the main window writes its boards to the connection history (options in a
+        /// fresh folder); with RecoverLastSession on, the next start connects them again.
+        /// </summary>
+        [Fact]
+        public void HistoryWrittenOnCloseIsRecoveredAtNextStart()
+        {
+            Sta.Run(() =>
+            {
+                string basePath = AppOptions.BasePath;
+                AppOptions.BasePath = Path.Combine(Path.GetTempPath(), "options-" + Guid.NewGuid().ToString("N"));
+                try
+                {
+                    var main = new MDIMainWnd();
+                    Assert.True(m_Network.ConnectRs485Device(2, 115200, 1));
+                    Assert.True(m_Network.ConnectEthernetDevice(true, IPAddress.Parse("127.0.0.14")));
+                    main.Show();
+                    main.Close();
+                    string[] history = AppOptions.Instance.GetOption("ConnectionHistory").String.Split('\n');
+                    Assert.Contains("RS485,2,115200,1", history);
+                    Assert.Contains("ETHERNET,127,0,0,14", history);
+
+                    foreach (IDevice device in Added())
+                        m_Network.Disconnect(device.TargetID, true);
+                    AppOptions.Instance.GetOption("RecoverLastSession").Boolean = true;
+                    AppOptions.Instance.Save();
+                    main = new MDIMainWnd();
+                    main.Show();
+                    main.Close();
+                }
+                finally
+                {
+                    Directory.Delete(AppOptions.BasePath, true);
+                    AppOptions.BasePath = basePath;
+                }
+            });
+            Assert.Equal(new[] { "IOGateAnalogIn", "IOGateDigitalIO" }, AddedTypes());
         }
 
         [Theory]
