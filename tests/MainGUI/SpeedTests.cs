@@ -77,7 +77,7 @@ namespace Tests.MainGUI
 
         /// <summary>
         /// Answers the dialogs that open: a file dialog gets the path typed and its Save/Open button
-        /// clicked, a message box its OK.
+        /// clicked, a message box its OK or Yes.
         /// </summary>
         static Timer AnswerDialogs(string path)
         {
@@ -90,7 +90,7 @@ namespace Tests.MainGUI
                     ComboBox name = controls.OfType<ComboBox>().FirstOrDefault(c => c.DropDownStyle == ComboBoxStyle.DropDown);
                     if (name != null)
                         name.Text = path;
-                    controls.OfType<Button>().FirstOrDefault(b => new[] { "&Save", "Save", "&Open", "Open", "OK" }.Contains(b.Text))?.PerformClick();
+                    controls.OfType<Button>().FirstOrDefault(b => new[] { "&Save", "Save", "&Open", "Open", "OK", "Yes" }.Contains(b.Text))?.PerformClick();
                 }
             };
             timer.Start();
@@ -181,6 +181,27 @@ namespace Tests.MainGUI
                     Field<Button>(form, "opFileLoadButton").PerformClick();
                 Assert.Equal(1234, BoardODSpeed(3));
                 Assert.Equal("1234", grid.Rows[3].Cells[0].Value.ToString());
+                form.Dispose();
+            });
+        }
+
+        [Fact]
+        public void OperationDataSavedToRomComesBackFromIt()
+        {
+            Sta.Run(() =>
+            {
+                var form = new FormOperationData();
+                form.Show();
+                form.Device = m_speed;
+                var grid = Field<DataGridView>(form, "odDataGridView");
+                grid.Rows[5].Cells[0].Value = "2500";
+                Field<Button>(form, "opRomSaveButton").PerformClick();
+                grid.Rows[5].Cells[0].Value = "10";
+
+                using (AnswerDialogs(null))
+                    Field<Button>(form, "opRomLoadButton").PerformClick();
+                Assert.Equal(2500, BoardODSpeed(5));
+                Assert.Equal("2500", grid.Rows[5].Cells[0].Value.ToString());
                 form.Dispose();
             });
         }
