@@ -82,7 +82,7 @@ namespace Tests.MainGUI
         public static T Field<T>(object owner, string name) =>
             (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
 
-        /// <summary>Runs the action while a timer closes each message box that opens; returns the texts they showed.</summary>
+        /// <summary>Runs the action while a timer answers Yes to (or closes) each message box that opens; returns the texts they showed.</summary>
         public static string[] WithMessageBoxes(Action action)
         {
             var texts = new System.Collections.Generic.List<string>();
@@ -92,7 +92,8 @@ namespace Tests.MainGUI
                 foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name.Contains("MessageBox")).ToList())
                 {
                     texts.Add(box.Text + ": " + box.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(box));
-                    box.Close();
+                    Button yes = box.Controls.OfType<Button>().FirstOrDefault(c => c.Text.Replace("&", "") == "Yes");
+                    if (yes != null) yes.PerformClick(); else box.Close();
                 }
             };
             timer.Start();
