@@ -486,8 +486,20 @@ namespace Mantis
             MessageBox.Show(message, Text);
         }
 
+        /// <summary>
+        /// Unpacks the MantisPacket that came over the network and passes each penalty in it to
+        /// the request or update handler that its command names.
+        /// </summary>
         private void Networking_Data_Object_Received(object sender, Communication.DataObjectEventArgs e)
         {
+            foreach (object o in MantisPacket.ByteArrayToCommand(e.Data).Packets)
+            {
+                PenaltyPacket p = o as PenaltyPacket;
+                if (p != null && p.command == Commands.PenaltyRequest)
+                    Networking_Penalty_Request(p);
+                else if (p != null && p.command == Commands.PenaltyUpdate)
+                    Networking_Penalty_Update(p);
+            }
         }
 
         /// <summary>

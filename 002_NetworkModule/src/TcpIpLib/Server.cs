@@ -182,9 +182,10 @@ namespace TcpIpLib
 			{
 				try
 				{
-					// Binds to all local interfaces on the given port; listening itself begins
-					// only when ListenFunc calls Start on the listener.
+					// Binds to all local interfaces on the given port and listens; a port that is
+					// taken throws here, to the caller, rather than on the worker thread.
 					socketListener = new TcpListener(IPAddress.Any, mintTCPPortNumber);
+					socketListener.Start();
 						
 					// Init the event object to signaled.
 					this.evtStart = new AutoResetEvent(false);
@@ -256,8 +257,6 @@ namespace TcpIpLib
 			// and will maybe dereference the lock objects, dereferencing won't matter
 			// because this thread will continue to run
 			evtStart.Set();
-
-			socketListener.Start();
 
 			try
 			{
