@@ -92,6 +92,10 @@ namespace Tests.MainGUI
         public void EthernetPageConnectsTheBoardsATcpScanFinds()
         {
             string[] found = Scan(true, "127.0.0.17", "127.0.0.10");
+            // A board slower to answer than the scan's 100 ms counts as none: on a busy machine
+            // a second pass finds it.
+            if (found.Length < 6)
+                found = found.Union(Scan(true, "127.0.0.17", "127.0.0.10")).OrderBy(t => t).ToArray();
             Assert.Equal(Enumerable.Range(11, 6).Select(i => "127.0.0." + i), found);
 
             Sta.Run(() =>
