@@ -23,6 +23,36 @@ namespace Tests.NetworkModule
             Assert.Equal(count, network.Devices.Count);
         }
 
+        /// <summary>
+        /// A board disconnected but kept in the list reconnects; a new slave number (FormIDSelect's
+        /// job) moves it, and then back.
+        /// </summary>
+        [Fact]
+        public void KeptBoardReconnectsAndTakesANewSlaveNo()
+        {
+            NetworkManager network = NetworkManager.Instance;
+            TARGET_ID id = CommandModbus.ToTargetID(2, 3), moved = CommandModbus.ToTargetID(2, 7);
+            Assert.True(network.ConnectRs485Device(2, 115200, 3));
+            try
+            {
+                network.Disconnect(id, false);
+                Assert.False(network.FindDevice(id).IsConnected);
+                Assert.True(network.Reconnect(id));
+                IDevice device = network.FindDevice(id);
+                Assert.True(device.IsConnected);
+
+                Assert.True(network.ChangeTargetID(device, moved));
+                Assert.Same(device, network.FindDevice(moved));
+                Assert.False(network.ConnectRs485Device(2, 115200, 3));
+                Assert.True(network.ChangeTargetID(device, id));
+            }
+            finally
+            {
+                network.Disconnect(id, true);
+                network.Disconnect(moved, true);
+            }
+        }
+
         [Fact]
         public void TargetIdHoldsPortAndSlaveOrTheAddressBytes()
         {
