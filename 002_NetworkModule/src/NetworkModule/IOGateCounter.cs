@@ -290,7 +290,7 @@ namespace NetworkModule
 		public override void LoadIOSettingsFromROMWork(object sender, DoWorkEventArgs e)
 		{
 			//load IO Setting values from the ROM
-			if (!m_command.CmdLoadADConfig())
+			if (!m_command.CmdLoadCounterConfig())
 			{
 				if (e != null)
 					e.Result = false;
