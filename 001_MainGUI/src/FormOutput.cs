@@ -47,7 +47,10 @@ namespace MainGUI
             MemoryTarget target = LogManager.Configuration?.FindTargetByName<MemoryTarget>("memory");
             if (target == null)
                 return;
-            string[] logs = target.Logs.ToArray();
+            string[] logs;
+            // The log list grows on other threads while it is copied; a copy that fails is tried again on the next tick.
+            try { logs = target.Logs.ToArray(); }
+            catch (ArgumentException) { return; }
             if (logs.Length < m_nShown)
                 m_nShown = 0;
             if (logs.Length == m_nShown)
