@@ -990,6 +990,8 @@ namespace Mantis
 
 						    event_player_download_complete.Reset();
 						    Globals.player_download_canceled = false;
+						    // the first request differs from what was last received, so it can start
+						    most_recent_player_requested = start_date;
 
 						    // start off to the races.
 						    if (CanStartNewDownload())
