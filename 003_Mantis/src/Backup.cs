@@ -61,7 +61,8 @@ namespace Mantis
 		public bool Restore(bool CreateFlag)
 		{
 			ds = new DataSet();
-			ds.ReadXml(filename, XmlReadMode.ReadSchema);
+			// A backup holds no inline schema: Auto infers it (Mono's ReadSchema reads nothing then)
+			ds.ReadXml(filename, XmlReadMode.Auto);
 
 			version = new System.Version(ds.Tables["Mantis"].Rows[0]["version"].ToString());
 

@@ -1,0 +1,166 @@
+/*
+ * Backup and restore of a tournament (Backup, Restore): a backup file written from one database and
+ * restored into a fresh one, and a file in the backup folder that is no backup.
+ */
+namespace MantisTests
+{
+	using System;
+	using System.IO;
+	using System.Linq;
+	using System.Reflection;
+	using System.Windows.Forms;
+	using DBTools;
+	using Mantis;
+	using Tests.MainGUI;
+	using Xunit;
+
+	[Collection("Mantis database")]
+	public class BackupTests : IDisposable
+	{
+		readonly string folder = Path.Combine(Path.GetTempPath(), "backup_" + Guid.NewGuid().ToString("N"));
+		DBAccess db;
+
+		public BackupTests()
+		{
+			Directory.CreateDirectory(folder);
+			Open("a.mdb");
+			Globals.PID = new PIDclass();
+		}
+
+		public void Dispose()
+		{
+			db.close_connection();
+			Directory.Delete(folder, true);
+		}
+
+		void Open(string name)
+		{
+			if (db != null)
+				db.close_connection();
+			db = new DBAccess();
+			db.open_connection(Globals.GetDBConnectionString(Path.Combine(folder, name), ""));
+			Globals.DBT = db;
+		}
+
+		string[] Rows(string sql, params string[] fields)
+		{
+			var rows = new System.Collections.Generic.List<string>();
+			for (bool more = db.load_records(sql) > 0; more; more = db.next_record())
+				rows.Add(string.Join("|", fields.Select(f => { object v = null; db.read_field(f, ref v, ""); return Convert.ToString(v); })));
+			db.CloseRecordSet();
+			return rows.ToArray();
+		}
+
+		internal static void Tournament(DBAccess db)
+		{
+			db.process_SQL("INSERT INTO Tournament (TournamentID, TournamentName, TournamentGuid, OpenFlag, ActiveRound, Status, TournamentDate, TournamentTypeID, StartTable) VALUES ('3', 'Fall Cup', '6f1c2a9e-0b7d-4c1e-9a55-2d3e4f5a6b7c', True, 1, 0, '10/3/2026', 1, 1)");
+			string[] names = { "Ann Lee", "Bob Kay", "Cy Dunn", "Di Moss" };
+			for (int i = 0; i < 4; i++)
+			{
+				string id = "10000000" + (i + 1);
+				db.process_SQL("INSERT INTO Player (PlayerID, NameFirst, NameLast, IsLocal) VALUES ('" + id + "', '" + names[i].Split(' ')[0] + "', '" + names[i].Split(' ')[1] + "', 1)");
+				db.process_SQL("INSERT INTO TournamentPlayer (TournamentID, PlayerID, DropRound, GrandMeleePoints) VALUES ('3', '" + id + "', 0, 0)");
+			}
+			foreach (string m in new[] { "'100000001', '100000002', 1, 1, 2, 0, 3", "'100000002', '100000001', 1, 1, 0, 2, 0", "'100000003', '100000004', 1, 2, 1, 2, 0", "'100000004', '100000003', 1, 2, 2, 1, 3" })
+				db.process_SQL("INSERT INTO TournamentMatch (Tournament, PlayerID, OpponentID, MatchNo, TableNo, GamesWon, GamesLost, MatchPts) VALUES ('3', " + m + ")");
+		}
+
+		[Fact]
+		public void BackupRestoredIntoAFreshDatabaseGivesTheSameTournament()
+		{
+			Tournament(db);
+			string file = Path.Combine(folder, "Fall Cup.mb2");
+			string[] players = Rows("SELECT PlayerID, DropRound FROM TournamentPlayer ORDER BY PlayerID", "PlayerID", "DropRound");
+			string[] matches = Rows("SELECT * FROM TournamentMatch ORDER BY TableNo, PlayerID", "PlayerID", "OpponentID", "MatchNo", "TableNo", "GamesWon", "GamesLost", "MatchPts");
+			string[] shown = null;
+			Sta.Run(() => shown = MotionBoards.WithMessageBoxes(() =>
+			{
+				Globals.CurTournament = new Tournament("3");
+				Globals.CurTournament.Load();
+				new Backup(file).CreateBackup();
+			}));
+			Assert.Single(shown);
+
+			Open("b.mdb");
+			Assert.True(new Backup(file).Restore(true));
+
+			string id = Rows("SELECT TournamentID FROM Tournament WHERE TournamentGuid = '6f1c2a9e-0b7d-4c1e-9a55-2d3e4f5a6b7c'", "TournamentID").Single();
+			Assert.Equal(new[] { "Fall Cup|1|10/3/2026" }, Rows("SELECT * FROM Tournament", "TournamentName", "ActiveRound", "TournamentDate"));
+			Assert.Equal(players, Rows("SELECT PlayerID, DropRound FROM TournamentPlayer WHERE TournamentID = '" + id + "' ORDER BY PlayerID", "PlayerID", "DropRound"));
+			Assert.Equal(matches, Rows("SELECT * FROM TournamentMatch WHERE Tournament = '" + id + "' ORDER BY TableNo, PlayerID", "PlayerID", "OpponentID", "MatchNo", "TableNo", "GamesWon", "GamesLost", "MatchPts"));
+			Assert.Equal(new[] { "Ann|Lee" }, Rows("SELECT NameFirst, NameLast FROM Player WHERE PlayerID = '100000001'", "NameFirst", "NameLast"));
+		}
+			/// <summary>Opens the restore dialog on the test folder, picks the row of this file (if given) and clicks Restore; OK is answered to each message box. Gives the list and the messages.</summary>
+		string[] RestoreDialog(string pick, out string[] listed)
+		{
+			var texts = new System.Collections.Generic.List<string>();
+			string[] rows = null;
+			Sta.Run(() =>
+			{
+				Timer timer = new Timer { Interval = 200 };
+				timer.Tick += (s, e) =>
+				{
+					foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name.Contains("MessageBox")).ToList())
+					{
+						texts.Add(box.Text);
+						Button ok = box.Controls.OfType<Button>().FirstOrDefault(c => c.Text.Replace("&", "") == "OK");
+						if (ok != null) ok.PerformClick(); else box.Close();
+					}
+				};
+				timer.Start();
+				using (Restore restore = new Restore())
+				{
+					typeof(Restore).GetField("strDirectoryPath", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(restore, folder);
+					restore.Show();
+					// the box ticked lists the current tournament's backups alone, untick it to list all
+					((CheckBox)restore.Controls.Find("cbxShowAll", true)[0]).Checked = false;
+					ListView list = (ListView)restore.Controls.Find("lsvFileList", true)[0];
+					rows = list.Items.Cast<ListViewItem>().Select(i => i.SubItems[4].Text).ToArray();
+					if (pick != null)
+					{
+						list.Items.Cast<ListViewItem>().Single(i => i.SubItems[4].Text == pick).Selected = true;
+						MotionBoards.Click(restore, "btnRestore_Click");
+					}
+					restore.Close();
+				}
+				timer.Stop();
+			});
+			listed = rows;
+			return texts.ToArray();
+		}
+
+		[Fact]
+		public void RestoringOverTheSameTournamentReplacesItsResults()
+		{
+			Tournament(db);
+			string file = Path.Combine(folder, "Fall Cup.mb2");
+			Sta.Run(() => MotionBoards.WithMessageBoxes(() =>
+			{
+				Globals.CurTournament = new Tournament("3");
+				Globals.CurTournament.Load();
+				new Backup(file).CreateBackup();
+			}));
+			db.process_SQL("UPDATE TournamentMatch SET GamesWon = 0, GamesLost = 0, MatchPts = 0");
+
+			string[] listed;
+			string[] shown = RestoreDialog("Fall Cup.mb2", out listed);
+
+			Assert.Equal(new[] { "Fall Cup.mb2" }, listed);
+			Assert.Equal(2, shown.Length);
+			Assert.Equal(new[] { "3" }, Rows("SELECT TournamentID FROM Tournament", "TournamentID"));
+			Assert.Equal(new[] { "2|3", "0|0", "1|0", "2|3" }, Rows("SELECT GamesWon, MatchPts FROM TournamentMatch ORDER BY TableNo, PlayerID", "GamesWon", "MatchPts"));
+		}
+
+		[Fact]
+		public void AFileThatIsNoBackupIsRefused()
+		{
+			File.WriteAllText(Path.Combine(folder, "notes.mbk"), "Round 1 at ten\r\n");
+
+			string[] listed;
+			string[] shown = RestoreDialog(null, out listed);
+
+			Assert.Empty(listed);
+			Assert.Single(shown);
+		}
+	}
+}
