@@ -6,8 +6,8 @@
  * A small HTTP server on loopback. It answers each SOAP call the program makes in the document/literal
  * wrapped form that Reference.cs's attributes declare: the request and response namespace below, the
  * <Method>Response element holding <Method>Result, stringResponse/datasetResponse as their public fields,
- * DataSets as schema plus diffgram. Its data are small tab-separated files in its folder (the first line
- * names the columns); what is posted (locations, sanctions, tournament results) is written there too.
+ * DataSets as schema plus diffgram. Its data are small tab-separated files in its folder (lines starting
+ * with # say what they hold, the first other line names the columns); what is posted (locations, sanctions, tournament results) is written there too.
  * It signs in only the user that service.txt names, and never offers a program update.
  *
  * Start: mono stubs/UplinkService/bin/Debug/net48/UplinkService.exe [data folder, default UplinkData beside it]
@@ -19,6 +19,7 @@ namespace UplinkService
 	using System.Data;
 	using System.Globalization;
 	using System.IO;
+	using System.IO.Compression;
 	using System.Linq;
 	using System.Net;
 	using System.Text;
@@ -87,9 +88,14 @@ namespace UplinkService
 				{
 					if (c.Request.HttpMethod == "GET")
 					{
-						// a file handed out by address (the document package)
-						body = File.ReadAllBytes(Path.Combine(folder, "download", Path.GetFileName(c.Request.Url.AbsolutePath)));
-						c.Response.ContentType = "application/octet-stream";
+						// the document package handed out by address: download/<name>.zip holds the files of download/<name>
+						string files = Path.Combine(folder, "download", Path.GetFileNameWithoutExtension(c.Request.Url.AbsolutePath));
+						MemoryStream zip = new MemoryStream();
+						using (ZipArchive archive = new ZipArchive(zip, ZipArchiveMode.Create, true))
+							foreach (string file in Directory.GetFiles(files))
+								archive.CreateEntryFromFile(file, Path.GetFileName(file));
+						body = zip.ToArray();
+						c.Response.ContentType = "application/zip";
 					}
 					else
 					{
@@ -187,7 +193,11 @@ namespace UplinkService
 						Append("judges.txt", sid, Arg(td, "head_judge_ude_num"), "1");
 					return new Reply(0, "Tournament sanctioned: " + sid, sid);
 				case "WS_GetTOSanctionedTourns":
-					DataSet sanctions = Data(Table("sanctions.txt", "tournaments"), Table("judges.txt", "judges"));
+					// sanctioned tournaments whose results have not come in yet
+					DataTable tournaments = Table("sanctions.txt", "tournaments");
+					foreach (DataRow row in tournaments.Rows.Cast<DataRow>().Where(r => File.Exists(Path.Combine(folder, "results", r[0] + ".xml"))).ToArray())
+						tournaments.Rows.Remove(row);
+					DataSet sanctions = Data(tournaments, Table("judges.txt", "judges"));
 					return new Reply(0, sanctions.Tables[0].Rows.Count + " sanctioned tournaments downloaded.", sanctions);
 				case "GetLocationID":
 				case "WS_GetLocationID":
@@ -284,7 +294,7 @@ namespace UplinkService
 		/// <summary>A tab-separated file of the folder as a table of text columns named by its first line.</summary>
 		DataTable Table(string file, string name)
 		{
-			string[] lines = File.ReadAllLines(Path.Combine(folder, file)).Where(l => l != "").ToArray();
+			string[] lines = File.ReadAllLines(Path.Combine(folder, file)).Where(l => l != "" && !l.StartsWith("#")).ToArray();
 			DataTable table = new DataTable(name);
 			foreach (string column in lines[0].Split('\t'))
 				table.Columns.Add(column);
