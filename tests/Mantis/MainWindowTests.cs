@@ -17,6 +17,12 @@ namespace MantisTests
 	[Collection("Mantis database")]
 	public class MainWindowTests
 	{
+		static void ForgetLanguage()
+		{
+			using (RegistryKey key = Registry.CurrentUser.CreateSubKey("SOFTWARE\\PRIRATOR\\Mantis\\Config"))
+				key.DeleteValue("Language", false);
+		}
+
 		[Fact]
 		public void FirstStartAsksForTheLanguageAndListsTournamentsAndPlayers()
 		{
@@ -29,8 +35,7 @@ namespace MantisTests
 				File.Move(file, kept);
 			try
 			{
-				using (RegistryKey key = Registry.CurrentUser.CreateSubKey("SOFTWARE\\PRIRATOR\\Mantis\\Config"))
-					key.DeleteValue("Language", false);
+				ForgetLanguage();
 				DBAccess db = new DBAccess();
 				db.open_connection(Globals.GetDBConnectionString(file, ""));
 				db.process_SQL("INSERT INTO Tournament (TournamentID, TournamentName, OpenFlag) VALUES ('7', 'Spring Cup', True)");
@@ -70,6 +75,8 @@ namespace MantisTests
 			{
 				if (language != null)
 					Registry.SetValue(config, "Language", language);
+				else
+					ForgetLanguage();
 				File.Delete(file);
 				if (File.Exists(kept))
 					File.Move(kept, file);
