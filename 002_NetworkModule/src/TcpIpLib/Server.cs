@@ -241,8 +241,10 @@ namespace TcpIpLib
 			}
 
 			// Each remaining client is sent a shutdown packet before its socket is closed and its
-			// Disconnect event raised.
-			this.CloseAllClients();
+			// Disconnect event raised. The table is locked meanwhile, so a client's receive thread
+			// that sees the close waits in ClientClose and then finds its ID gone.
+			lock(this.tcpServerClientColl)
+				this.CloseAllClients();
 		}
 
 		/// <summary>
@@ -408,6 +410,7 @@ namespace TcpIpLib
 		{
 			// Called from a client's receive thread when it ends. An ID already removed, for
 			// example by CloseAllClients, is ignored.
+			lock(tcpServerClientColl)
 			if(tcpServerClientColl.ContainsKey(iClientId))
 			{
 				TcpIpServerClient client = (TcpIpServerClient)tcpServerClientColl[iClientId];
