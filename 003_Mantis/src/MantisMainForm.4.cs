@@ -45,6 +45,9 @@ namespace Mantis
         static void Main()
         {
             #region Mantis Globalize
+            // The data folder holds the database that LangSelect reads the languages from; where
+            // no installer has made it, the first start does.
+            System.IO.Directory.CreateDirectory(Globals.GetPath(Globals.CONST.PathObject.CommonAppDirectory));
             // Localized strings come from the mantislang resources embedded in this assembly, and
             // the manager is handed to Globalize before any form is built.
             ResourceManager objResManager = new ResourceManager(
