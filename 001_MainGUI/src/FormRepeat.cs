@@ -16,7 +16,7 @@ namespace MainGUI
         private readonly RepeatThread m_repeat = new RepeatThread();
 
         private readonly CCRangeTextBox[] textBoxPositions = new CCRangeTextBox[Motion.RepeatMotion.MAX_POSITION_COUNT];
-        private readonly NumericUpDown numericPosCount = new NumericUpDown { Minimum = 2, Maximum = Motion.RepeatMotion.MAX_POSITION_COUNT, Value = 2, Left = 110, Top = 12, Width = 90 };
+        private readonly NumericUpDown numericPosCount = new NumericUpDown { Minimum = 2, Maximum = Motion.RepeatMotion.MAX_POSITION_COUNT, Value = 2, Left = 130, Top = 12, Width = 90 };
         private readonly CCRangeTextBox textBoxSpeed = new CCRangeTextBox();
         private readonly CCRangeTextBox textBoxDelay = new CCRangeTextBox();
         private readonly CCRangeTextBox textBoxCount = new CCRangeTextBox();
@@ -33,7 +33,7 @@ namespace MainGUI
             FormBorderStyle = FormBorderStyle.FixedSingle;
             MaximizeBox = false;
 
-            Controls.Add(new Label { Text = "Positions", Left = 10, Top = 15, Width = 95 });
+            Controls.Add(new Label { Text = "Positions", Left = 10, Top = 15, Width = 115 });
             Controls.Add(numericPosCount);
             for (int i = 0; i < textBoxPositions.Length; i++)
                 textBoxPositions[i] = AddField("Position " + (i + 1), 42 + 25 * i, new CCRangeTextBox());
@@ -51,8 +51,8 @@ namespace MainGUI
 
         private CCRangeTextBox AddField(string name, int top, CCRangeTextBox box)
         {
-            Controls.Add(new Label { Text = name, Left = 10, Top = top + 3, Width = 95 });
-            box.SetBounds(110, top, 90, 20);
+            Controls.Add(new Label { Text = name, Left = 10, Top = top + 3, Width = 115 });
+            box.SetBounds(130, top, 90, 20);
             box.TextAlign = HorizontalAlignment.Right;
             Controls.Add(box);
             return box;

@@ -120,7 +120,7 @@ namespace Tests.MainGUI
         }
 
         [Fact]
-        public void ServoOnThenAbsoluteMoveEndsAtTarget()
+        public void ServoOnThenAbsoluteMoveEndsAtTargetAndOriginSearchReturns()
         {
             Sta.Run(() =>
             {
@@ -135,6 +135,10 @@ namespace Tests.MainGUI
                 Assert.True(Motion.ReadStatus(0));
                 Assert.Equal(7000, Motion.ActualPos);
                 Assert.Equal(7000, Motion.CommandPos);
+
+                MotionBoards.Click(MotionBoards.Field<UCMoveOrigin>(form, "controlMoveOrigin"), "buttonOrigin_Click");
+                Assert.True(Motion.ReadStatus(0));
+                Assert.Equal(0, Motion.ActualPos);
                 form.Dispose();
             });
         }
