@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.ComponentModel;
 using System.Drawing;
 using System.IO;
 using System.Linq;
@@ -100,14 +99,17 @@ namespace Tests.MainGUI
             return value;
         }
 
-        /// <summary>Answers each message box that opens with the button of this text.</summary>
-        private static Timer Answer(string button)
+        /// <summary>Answers each message box that opens with the button of this text and notes its title.</summary>
+        private static Timer Answer(string button, List<string> titles = null)
         {
             var timer = new Timer { Interval = 200 };
             timer.Tick += (s, e) =>
             {
                 foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name.Contains("MessageBox")).ToList())
-                    box.Controls.OfType<Button>().FirstOrDefault(b => b.Text == button)?.PerformClick();
+                {
+                    titles?.Add(box.Text);
+                    box.Controls.OfType<Button>().First(b => b.Text == button).PerformClick();
+                }
             };
             timer.Start();
             return timer;
@@ -227,25 +229,17 @@ namespace Tests.MainGUI
                 m_motion2.LoadParametersWork(null, null);
                 Assert.True(m_motion1.SetParameter(0, 555));
                 Assert.True(m_motion2.SetParameter(0, 666));
-                bool boxShown = false;
-                var timer = new Timer { Interval = 200 };
-                timer.Tick += (s, e) =>
+                var boxes = new List<string>();
+
+                using (Answer("OK", boxes))
                 {
-                    foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name.Contains("MessageBox")).ToList())
-                    {
-                        boxShown = true;
-                        box.Close();
-                    }
-                };
+                    menu("menuitemAllSaveROM_Click");
+                    menu("menuitemAllSetToDefault_Click");
+                    Assert.Equal(100, BoardParameter(m_motion1, 0));
+                    menu("menuitemAllLoadROM_Click");
+                }
 
-                timer.Start();
-                menu("menuitemAllSaveROM_Click");
-                menu("menuitemAllSetToDefault_Click");
-                Assert.Equal(100, BoardParameter(m_motion1, 0));
-                menu("menuitemAllLoadROM_Click");
-                timer.Stop();
-
-                Assert.False(boxShown);
+                Assert.Empty(boxes);
                 Assert.Equal(555, BoardParameter(m_motion1, 0));
                 Assert.Equal(666, BoardParameter(m_motion2, 0));
                 main.Dispose();
