@@ -105,6 +105,33 @@ namespace Tests.MainGUI
             });
         }
 
+        /// <summary>A column unchecked in the columns dialog is hidden (width 0); the checked ones stay.</summary>
+        [Fact]
+        public void ColumnsDialogHidesAnUncheckedColumn()
+        {
+            Sta.Run(() =>
+            {
+                FormPosTable form = ShowTable();
+                var timer = new Timer { Interval = 200 };
+                timer.Tick += (s, e) =>
+                {
+                    FormShowPTColumn dialog = Application.OpenForms.OfType<FormShowPTColumn>().FirstOrDefault();
+                    if (dialog == null)
+                        return;
+                    timer.Stop();
+                    dialog.ColumnListView.Items.Cast<ListViewItem>().Single(i => i.Text == "High Spd").Checked = false;
+                    dialog.AcceptButton.PerformClick();
+                };
+                timer.Start();
+                MotionBoards.Click(form, "menuitemShowColumns_Click");
+
+                ColumnHeader[] columns = List(form).Columns.Cast<ColumnHeader>().ToArray();
+                Assert.Equal(0, columns.Single(c => c.Text == "High Spd").Width);
+                Assert.NotEqual(0, columns.Single(c => c.Text == "Position").Width);
+                form.Dispose();
+            });
+        }
+
         [Fact]
         public void CutAndPastedRowsMoveOnTheBoard()
         {
