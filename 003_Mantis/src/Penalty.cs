@@ -19,8 +19,12 @@ namespace Mantis
 		public string	penalty_note;
 		public DateTime penalty_date;
 
+		/// <summary>
+		/// A new penalty: penalty_id -1 makes Save insert it and Delete leave the table alone.
+		/// </summary>
 		public Penalty()
 		{
+			penalty_id = -1;
 		}
 
 		public Penalty(Penalty source)
