@@ -39,7 +39,14 @@ namespace Tests.MainGUI
                 catch (Exception e) { error = e; }
                 finally { done.Set(); }
             });
-            Assert.True(done.Wait(TimeSpan.FromSeconds(60)), "UI thread did not finish");
+            if (!done.Wait(TimeSpan.FromSeconds(60)))
+            {
+                // a window left open (a message box, say) holds the shared thread: close them all so that the next test runs
+                foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+                    try { form.BeginInvoke((Action)form.Close); } catch (Exception) { }
+                done.Wait(TimeSpan.FromSeconds(10));
+                Assert.Fail("UI thread did not finish");
+            }
             if (error != null)
                 throw new Exception("UI thread failed", error);
         }
@@ -56,6 +63,10 @@ namespace Tests.MainGUI
         {
             Sta.Run(() =>
             {
+                // an options folder of its own: other tests' closed windows leave a session to recover in theirs
+                Assert.NotNull(AppOptions.Instance);
+                string basePath = AppOptions.BasePath;
+                AppOptions.BasePath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "starttest_" + Guid.NewGuid().ToString("N"));
                 bool connectShown = false, boardListShown = false, outputShowsLog = false;
                 var main = new MDIMainWnd();
                 var timer = new System.Windows.Forms.Timer { Interval = 300 };
@@ -88,6 +99,7 @@ namespace Tests.MainGUI
                 };
                 timer.Start();
                 Application.Run(main);
+                AppOptions.BasePath = basePath;
 
                 Assert.True(connectShown, "connect dialog");
                 Assert.True(boardListShown, "board list");
