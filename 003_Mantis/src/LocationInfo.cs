@@ -247,17 +247,6 @@ namespace Mantis
 		}
 		public override string ToString()
 		{
-			// This rewrites the name property itself, so later reads and saves see the padded or
-			// cut value. For example, an 11-character name becomes 23 characters with trailing
-			// spaces.
-			if ( name.Length > 22 )
-			{
-				name = Left(name, 23);
-			}
-			else
-			{
-				name = name.PadRight(23);
-			}
 			// Each column is cut or padded to exactly 20 characters and separated by tabs, so a
 			// 30-character address shows its first 20 characters.
 			return string.Format("{0} \t {1} \t {2}", name.Length>20?name.Substring(0, 20):name.PadRight(20), address.Length>20?address.Substring(0, 20):address.PadRight(20), city.Length>20?city.Substring(0,20):city.PadRight(20));
