@@ -1,0 +1,164 @@
+/*
+ * Rounds of a Swiss tournament in the main window: pairing, results by table number, standings,
+ * the next round; and the entries the program refuses.
+ */
+namespace MantisTests
+{
+	using System;
+	using System.IO;
+	using System.Linq;
+	using System.Windows.Forms;
+	using DBTools;
+	using Mantis;
+	using Microsoft.Win32;
+	using Tests.MainGUI;
+	using Xunit;
+
+	[Collection("Mantis database")]
+	public class RoundTests
+	{
+		/// <summary>Runs the job on the main window opened on a fresh database holding tournament 7 with these players (ids ATMP0000n).</summary>
+		static string[] InMainWindow(int players, Action<MantisMainForm> job)
+		{
+			string file = Globals.GetPath(Globals.CONST.PathObject.MantisDatabase);
+			string kept = file + ".round_kept";
+			Directory.CreateDirectory(Path.GetDirectoryName(file));
+			if (File.Exists(file))
+				File.Move(file, kept);
+			if (Registry.GetValue("HKEY_CURRENT_USER\\SOFTWARE\\PRIRATOR\\Mantis\\Config", "Language", null) == null)
+				Registry.SetValue("HKEY_CURRENT_USER\\SOFTWARE\\PRIRATOR\\Mantis\\Config", "Language", "0409");
+			try
+			{
+				DBAccess db = new DBAccess();
+				db.open_connection(Globals.GetDBConnectionString(file, ""));
+				db.process_SQL("INSERT INTO Tournament (TournamentID, TournamentName, OpenFlag, ActiveRound, Status, TournamentTypeID) VALUES ('7', 'Cup', True, 0, 0, 1)");
+				for (int i = 1; i <= players; i++)
+				{
+					db.process_SQL("INSERT INTO Player (PlayerID, NameFirst, NameLast, IsLocal) VALUES ('ATMP0000" + i + "', 'P', 'L" + i + "', 1)");
+					db.process_SQL("INSERT INTO TournamentPlayer (TournamentID, PlayerID, DropRound, AssignedSeat) VALUES ('7', 'ATMP0000" + i + "', 0, -1)");
+				}
+				db.close_connection();
+				string[] shown = null;
+				Sta.Run(() => shown = MotionBoards.WithMessageBoxes(() =>
+				{
+					Globals.CurTournament = null;
+					MantisMainForm main = new MantisMainForm();
+					main.Show();
+					Application.DoEvents();
+					ComboBox list = MotionBoards.Field<ComboBox>(main, "cboTournamentList");
+					list.SelectedItem = list.Items.OfType<Tournament>().Single();
+					try { job(main); }
+					finally { main.Close(); main.Dispose(); Application.DoEvents(); }
+				}));
+				return shown;
+			}
+			finally
+			{
+				File.Delete(file);
+				if (File.Exists(kept))
+					File.Move(kept, file);
+			}
+		}
+
+		/// <summary>Types the table number and the result code into the table box, as the user does.</summary>
+		static void Type(MantisMainForm main, string text)
+		{
+			TextBox box = MotionBoards.Field<TextBox>(main, "txtTableNo");
+			box.Text = text;
+			box.SelectionStart = text.Length;
+			Raise(main, "txtTableNo_KeyUp", box, new KeyEventArgs(Keys.OemMinus));
+		}
+
+		static void Raise(object form, string handler, object sender, EventArgs e) =>
+			form.GetType().GetMethod(handler, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(form, new[] { sender, e });
+
+		static string[] Pairs(Tournament t) =>
+			t.pairings.matchList.Cast<Matchup>().Select(m => m.player1.ID + "-" + m.player2.ID).ToArray();
+
+		static void AssertEachOnce(string[] pairs, int players)
+		{
+			string[] seated = pairs.SelectMany(p => p.Split('-')).ToArray();
+			Assert.Equal(Enumerable.Range(1, players).Select(i => "ATMP0000" + i), seated.Where(id => id != "BYE").OrderBy(id => id));
+			Assert.Equal(players % 2, seated.Count(id => id == "BYE"));
+		}
+
+		[Fact]
+		public void RoundsPairEveryPlayerOnceAndResultsMakeTheStandings()
+		{
+			string[] round1 = null, round2 = null, standings = null;
+			InMainWindow(5, main =>
+			{
+				MotionBoards.Click(main, "btnPair_Click");
+				Tournament t = Globals.CurTournament;
+				round1 = Pairs(t);
+				foreach (Matchup m in t.pairings.matchList.Cast<Matchup>().ToList())
+					Type(main, m.DisplayTable + "-");
+				MotionBoards.Click(main, "btnStandings_Click");
+				System.Data.DataTable shown = ((System.Data.DataSet)MotionBoards.Field<DataGrid>(main, "dgListPairings").DataSource).Tables["Standings"];
+				standings = shown.Rows.Cast<System.Data.DataRow>().Select(r => r["PlayerName"] + "=" + r["MW"]).ToArray();
+				MotionBoards.Click(main, "btnPair_Click");
+				round2 = Pairs(t);
+			});
+
+			AssertEachOnce(round1, 5);
+			AssertEachOnce(round2, 5);
+			Assert.Empty(round2.Intersect(round1));
+			// Player 1 of each table won (the bye is a win): they lead on one match win.
+			string[] winners = round1.Select(p => p.Split('-')[0]).ToArray();
+			Assert.Equal(winners.Select(id => "L" + id.Last() + ", P=1").OrderBy(n => n), standings.Take(3).OrderBy(n => n));
+			Assert.All(standings.Skip(3), row => Assert.EndsWith("=0", row));
+		}
+
+		[Fact]
+		public void ADroppedPlayerIsNotPairedAgain()
+		{
+			string dropped = null;
+			string[] round2 = null;
+			InMainWindow(4, main =>
+			{
+				MotionBoards.Click(main, "btnPair_Click");
+				Tournament t = Globals.CurTournament;
+				Matchup first = (Matchup)t.pairings.matchList[0];
+				dropped = first.player1.ID;
+				Type(main, first.DisplayTable);
+				CheckBox drop = MotionBoards.Field<CheckBox>(main, "chkDrop1");
+				drop.Checked = true;
+				Raise(main, "dropPlayer_Check", drop, EventArgs.Empty);
+				MotionBoards.Click(main, "btnPair_Click");
+				Assert.Equal(1, t.ActiveRound);
+				foreach (Matchup m in t.pairings.matchList.Cast<Matchup>().ToList())
+					Type(main, m.DisplayTable + "-");
+				MotionBoards.Click(main, "btnPair_Click");
+				round2 = Pairs(t);
+			});
+
+			Assert.Equal(2, round2.Length);
+			Assert.DoesNotContain(dropped, string.Join("-", round2));
+			Assert.Single(round2, p => p.EndsWith("-BYE"));
+		}
+
+		[Fact]
+		public void AResultForATableWithNoMatchAndARoundWithNoPlayerLeftAreRefused()
+		{
+			InMainWindow(2, main =>
+			{
+				MotionBoards.Click(main, "btnPair_Click");
+				Tournament t = Globals.CurTournament;
+				Type(main, "9-");
+				Assert.Equal(1, t.outstandingMatches);
+				Matchup only = (Matchup)t.pairings.matchList[0];
+				Type(main, only.DisplayTable + "-");
+				foreach (string name in new[] { "chkDrop1", "chkDrop2" })
+				{
+					Type(main, only.DisplayTable);
+					CheckBox drop = MotionBoards.Field<CheckBox>(main, name);
+					drop.Checked = true;
+					Raise(main, "dropPlayer_Check", drop, EventArgs.Empty);
+				}
+				MotionBoards.Click(main, "btnPair_Click");
+				Assert.Equal(1, t.ActiveRound);
+				Assert.Equal(new[] { only.player1.ID + "-" + only.player2.ID }, Pairs(t));
+			});
+		}
+	}
+}
