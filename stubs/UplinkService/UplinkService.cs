@@ -185,9 +185,9 @@ namespace UplinkService
 				case "WS_SanctionTournament":
 					XmlElement td = Part(call, "td");
 					string sid = NextId("sanctions.txt", 1000000000);
-					DataRow[] game = Table("games.txt", "g").Select("upload_id = '" + Arg(td, "game_id") + "'");
+					DataRow game = Table("games.txt", "g").Rows.Cast<DataRow>().FirstOrDefault(r => r["upload_id"].ToString() == Arg(td, "game_id"));
 					Append("sanctions.txt", sid, Arg(td, "to_ude_num"), Arg(td, "tournament_name"), Arg(td, "location_id"),
-						game.Length > 0 ? game[0]["mantis_code"].ToString() : "", Arg(td, "format_id"), Arg(td, "date_held"),
+						game == null ? "" : game["mantis_code"].ToString(), Arg(td, "format_id"), Arg(td, "date_held"),
 						Arg(td, "start_time"), Arg(td, "premiere_level") ?? "1", Arg(td, "weight") ?? "1");
 					if (Arg(td, "head_judge_ude_num") != "0")
 						Append("judges.txt", sid, Arg(td, "head_judge_ude_num"), "1");
@@ -210,7 +210,7 @@ namespace UplinkService
 				case "WS_GetTOsLocations":
 					DataTable locations = Table("locations.txt", "ds");
 					if (method == "WS_GetTOsLocations")
-						foreach (DataRow row in locations.Select("to_id <> '" + settings["user"] + "'"))
+						foreach (DataRow row in locations.Rows.Cast<DataRow>().Where(r => r["to_id"].ToString() != settings["user"]).ToArray())
 							locations.Rows.Remove(row);
 					return new Reply(0, locations.Rows.Count + " locations downloaded.", Data(locations));
 				case "WS_GetPlayerData":
