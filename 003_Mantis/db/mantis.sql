@@ -57,6 +57,9 @@ CREATE TABLE penalty (penalty_id INTEGER PRIMARY KEY, tournament_id INT, active_
 
 -- The data file version that the version check compares with Globals.VERSION_*.
 INSERT INTO Config (KeyID, KeyValue) VALUES ('Version', '3.0.30');
+-- Dates (yyyymmdd) from which the uplink asks for players and sanctioned tournaments; each download moves them on.
+INSERT INTO Controls (ID, Val) VALUES ('UplinkDate', 20000101);
+INSERT INTO Controls (ID, Val) VALUES ('SanctionTournUplinkDate', 20000101);
 
 INSERT INTO Languages (LanguageID, HexValue, Culture, Lang, Active) VALUES (1, '0409', 'en-US', 'English', 1);
 
