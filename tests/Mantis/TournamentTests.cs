@@ -17,8 +17,9 @@ namespace MantisTests
 	[Collection("Mantis database")]
 	public class TournamentTests
 	{
-		/// <summary>Runs the job on the main window opened on a fresh database (moved aside and back).</summary>
-		internal static string[] InMainWindow(Action<MantisMainForm> job, Action<Form> dialogs = null)
+		/// <summary>Runs the job on the main window opened on a fresh database (moved aside and back) holding the
+		/// seed rows, its first open tournament selected; a timer answers the dialogs that open.</summary>
+		internal static string[] InMainWindow(Action<MantisMainForm> job, Action<Form> dialogs = null, params string[] seed)
 		{
 			string file = Globals.GetPath(Globals.CONST.PathObject.MantisDatabase);
 			string kept = file + ".tournament_kept";
@@ -29,6 +30,11 @@ namespace MantisTests
 				Registry.SetValue("HKEY_CURRENT_USER\\SOFTWARE\\PRIRATOR\\Mantis\\Config", "Language", "0409");
 			try
 			{
+				DBAccess db = new DBAccess();
+				db.open_connection(Globals.GetDBConnectionString(file, ""));
+				foreach (string sql in seed)
+					db.process_SQL(sql);
+				db.close_connection();
 				string[] shown = null;
 				Sta.Run(() =>
 				{
@@ -47,11 +53,14 @@ namespace MantisTests
 					{
 						shown = MotionBoards.WithMessageBoxes(() =>
 						{
+							Globals.CurTournament = null;
 							MantisMainForm main = new MantisMainForm();
 							main.Show();
 							Application.DoEvents();
+							ComboBox list = MotionBoards.Field<ComboBox>(main, "cboTournamentList");
+							list.SelectedItem = list.Items.OfType<Tournament>().FirstOrDefault() ?? list.SelectedItem;
 							try { job(main); }
-							finally { main.Close(); }
+							finally { main.Close(); main.Dispose(); Application.DoEvents(); }
 						});
 					}
 					finally { timer.Stop(); }
@@ -66,7 +75,7 @@ namespace MantisTests
 			}
 		}
 
-		static T F<T>(Form f, string name) => (T)(object)f.Controls.Find(name, true)[0];
+		internal static T F<T>(Form f, string name) => (T)(object)f.Controls.Find(name, true)[0];
 
 		[Fact]
 		public void NewTournamentWithLocationAndJudgesIsListedAndCurrent()
