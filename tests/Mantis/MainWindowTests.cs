@@ -41,6 +41,7 @@ namespace MantisTests
 				db.process_SQL("INSERT INTO Tournament (TournamentID, TournamentName, OpenFlag) VALUES ('7', 'Spring Cup', True)");
 				db.process_SQL("INSERT INTO Player (PlayerID, NameFirst, NameLast, IsLocal) VALUES ('100000009', 'Ann', 'Lee', 1)");
 				db.close_connection();
+				Globals.CurTournament = null;	// as at a start: no tournament chosen yet
 
 				bool asked = false;
 				string[] tournaments = null, players = null;
