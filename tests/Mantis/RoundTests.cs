@@ -18,7 +18,7 @@ namespace MantisTests
 	public class RoundTests
 	{
 		/// <summary>Runs the job on the main window opened on a fresh database holding tournament 7 with these players (ids ATMP0000n).</summary>
-		static string[] InMainWindow(int players, Action<MantisMainForm> job)
+		static string[] InMainWindow(int players, Action<MantisMainForm> job, Action<Form> dialogs = null)
 		{
 			string file = Globals.GetPath(Globals.CONST.PathObject.MantisDatabase);
 			string kept = file + ".round_kept";
@@ -41,6 +41,17 @@ namespace MantisTests
 				string[] shown = null;
 				Sta.Run(() => shown = MotionBoards.WithMessageBoxes(() =>
 				{
+					// The topmost dialog is answered from a posted call, so the timer stays free for the dialogs it opens.
+					Timer timer = new Timer { Interval = 250 };
+					Form pending = null;
+					timer.Tick += (s, e) =>
+					{
+						Form top = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && !f.GetType().Name.Contains("MessageBox"));
+						if (top == null || dialogs == null || pending != null) return;
+						pending = top;
+						top.BeginInvoke((Action)(() => { pending = null; dialogs(top); }));
+					};
+					timer.Start();
 					Globals.CurTournament = null;
 					MantisMainForm main = new MantisMainForm();
 					main.Show();
@@ -48,7 +59,7 @@ namespace MantisTests
 					ComboBox list = MotionBoards.Field<ComboBox>(main, "cboTournamentList");
 					list.SelectedItem = list.Items.OfType<Tournament>().Single();
 					try { job(main); }
-					finally { main.Close(); main.Dispose(); Application.DoEvents(); }
+					finally { timer.Stop(); main.Close(); main.Dispose(); Application.DoEvents(); }
 				}));
 				return shown;
 			}
@@ -159,6 +170,92 @@ namespace MantisTests
 				Assert.Equal(1, t.ActiveRound);
 				Assert.Equal(new[] { only.player1.ID + "-" + only.player2.ID }, Pairs(t));
 			});
+		}
+
+		[Fact]
+		public void ACutToTheTopFourPairsTheFourBestOfTheStandings()
+		{
+			string[] winners = null, bracket = null;
+			InMainWindow(5, main =>
+			{
+				MotionBoards.Click(main, "btnPair_Click");
+				Tournament t = Globals.CurTournament;
+				winners = t.pairings.matchList.Cast<Matchup>().Select(m => m.player1.ID).ToArray();
+				foreach (Matchup m in t.pairings.matchList.Cast<Matchup>().ToList())
+					Type(main, m.DisplayTable + "-");
+				MotionBoards.Click(main, "btnPlayoff_Click");
+				Assert.Equal(4, t.PlayoffCount);
+				bracket = t.pairings.matchList.Cast<Matchup>().SelectMany(m => new[] { m.player1.ID, m.player2.ID }).Where(id => id.StartsWith("ATMP")).ToArray();
+			}, dialog =>
+			{
+				MotionBoards.Field<ComboBox>(dialog, "ddlPlayoffCount").SelectedIndex = 2;
+				MotionBoards.Field<Button>(dialog, "btnOK").PerformClick();
+			});
+
+			Assert.Equal(4, bracket.Distinct().Count());
+			Assert.Subset(bracket.ToHashSet(), winners.ToHashSet());
+		}
+
+		[Fact]
+		public void APenaltySavedInThePenaltyDialogsReadsBack()
+		{
+			string[] listed = null;
+			bool added = false;
+			InMainWindow(3, main =>
+			{
+				Globals.DBT.process_SQL("INSERT INTO Player (PlayerID, NameFirst, NameLast, IsLocal) VALUES ('ATMP00009', 'Jo', 'Judge', 1)");
+				Globals.DBT.process_SQL("INSERT INTO TournamentJudge (Tournament, Judge, Status) VALUES ('7', 'ATMP00009', 1)");
+				MotionBoards.Click(main, "btnPair_Click");
+				MotionBoards.Click(main, "menuPenalty_Click");
+				MotionBoards.Click(main, "menuPenalty_Click");
+			}, dialog =>
+			{
+				if (dialog is PenaltyForm)
+				{
+					foreach (string name in new[] { "cboPlayerName", "cboInfractionType", "cboPenaltyType", "cboJudgeName" })
+						MotionBoards.Field<ComboBox>(dialog, name).SelectedIndex = 1;
+					MotionBoards.Click(dialog, "btnSave_Click");
+					added = true;
+				}
+				else if (!added)
+					MotionBoards.Click(dialog, "btnAddPenalty_Click");
+				else
+				{
+					listed = dialog.Controls.OfType<Control>().SelectMany(c => c.Controls.OfType<Control>().Prepend(c)).OfType<ListView>()
+						.SelectMany(l => l.Items.Cast<ListViewItem>()).Select(i => string.Join("|", i.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(x => x.Text))).ToArray();
+					dialog.Close();
+				}
+			});
+
+			Assert.Single(listed);
+			Assert.StartsWith("L1, P|1|", listed[0]);
+		}
+
+		[Fact]
+		public void ATimerCountsDownFromTheRoundLengthAndResets()
+		{
+			TimeSpan full = TimeSpan.Zero, counted = TimeSpan.Zero, reset = TimeSpan.Zero;
+			int left = -1;
+			InMainWindow(2, main =>
+			{
+				MotionBoards.Click(main, "mantisButtonTimerAdd_Click");
+				TimerData timer = MotionBoards.Field<System.Collections.ArrayList>(main, "aTimers").Cast<TimerData>().Single();
+				full = timer.spanTimeRemaining;
+				Raise(main, "mantisButtonTimerTourn1_Click", timer.UIStartButton, EventArgs.Empty);
+				for (DateTime end = DateTime.Now.AddSeconds(2.5); DateTime.Now < end; System.Threading.Thread.Sleep(50))
+					Application.DoEvents();
+				counted = timer.spanTimeRemaining;
+				Assert.Equal(timer.ReadableTimeSpan, timer.UITimeSpan.Text);
+				Raise(main, "mantisButtonTimerReset1_Click", timer.UISetButton, EventArgs.Empty);
+				reset = timer.spanTimeRemaining;
+				Raise(main, "mantisButtonTimerDelete1_Click", timer.UIDeleteButton, EventArgs.Empty);
+				left = MotionBoards.Field<System.Collections.ArrayList>(main, "aTimers").Count;
+			});
+
+			Assert.True(full > TimeSpan.Zero);
+			Assert.InRange((full - counted).TotalSeconds, 1, 3);
+			Assert.Equal(full, reset);
+			Assert.Equal(0, left);
 		}
 	}
 }
