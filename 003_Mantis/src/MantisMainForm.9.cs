@@ -301,6 +301,9 @@ namespace Mantis
                 printQueue.MyTournament = new Tournament(Globals.CurTournament.TournamentID);
                 printQueue.MyTournament.Load();
                 printQueue.selectedRound = EffectiveRound();
+                // The page handler reads its texts through the queue's objGlobal, which only
+                // GlobalizeForm creates; a quick print may come before the queue was ever shown.
+                printQueue.GlobalizeForm();
 
                 printQueue.PrintByPlayer();
                 if (Copies>1)

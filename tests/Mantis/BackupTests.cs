@@ -29,6 +29,8 @@ namespace MantisTests
 
 		public void Dispose()
 		{
+			// a tournament left current changes how the main window starts in a later test
+			Globals.CurTournament = null;
 			db.close_connection();
 			Directory.Delete(folder, true);
 		}
@@ -57,12 +59,12 @@ namespace MantisTests
 			string[] names = { "Ann Lee", "Bob Kay", "Cy Dunn", "Di Moss" };
 			for (int i = 0; i < 4; i++)
 			{
-				string id = "10000000" + (i + 1);
+				string id = new[] { "100000009", "100000016", "100000023", "100000030" }[i];
 				db.process_SQL("INSERT INTO Player (PlayerID, NameFirst, NameLast, IsLocal) VALUES ('" + id + "', '" + names[i].Split(' ')[0] + "', '" + names[i].Split(' ')[1] + "', 1)");
-				db.process_SQL("INSERT INTO TournamentPlayer (TournamentID, PlayerID, DropRound, GrandMeleePoints) VALUES ('3', '" + id + "', 0, 0)");
+				db.process_SQL("INSERT INTO TournamentPlayer (TournamentID, PlayerID, DropRound, GrandMeleePoints, AssignedSeat) VALUES ('3', '" + id + "', 0, 0, -1)");
 			}
-			foreach (string m in new[] { "'100000001', '100000002', 1, 1, 2, 0, 3", "'100000002', '100000001', 1, 1, 0, 2, 0", "'100000003', '100000004', 1, 2, 1, 2, 0", "'100000004', '100000003', 1, 2, 2, 1, 3" })
-				db.process_SQL("INSERT INTO TournamentMatch (Tournament, PlayerID, OpponentID, MatchNo, TableNo, GamesWon, GamesLost, MatchPts) VALUES ('3', " + m + ")");
+			foreach (string m in new[] { "'100000009', '100000016', 1, 1, 2, 0, 3, 1", "'100000016', '100000009', 1, 1, 0, 2, 0, 2", "'100000023', '100000030', 1, 2, 1, 2, 0, 1", "'100000030', '100000023', 1, 2, 2, 1, 3, 2" })
+				db.process_SQL("INSERT INTO TournamentMatch (Tournament, PlayerID, OpponentID, MatchNo, TableNo, GamesWon, GamesLost, MatchPts, Placement) VALUES ('3', " + m + ")");
 		}
 
 		[Fact]
@@ -82,13 +84,15 @@ namespace MantisTests
 			Assert.Single(shown);
 
 			Open("b.mdb");
-			Assert.True(new Backup(file).Restore(true));
+			bool restored = false;
+			Sta.Run(() => restored = new Backup(file).Restore(true));
+			Assert.True(restored);
 
 			string id = Rows("SELECT TournamentID FROM Tournament WHERE TournamentGuid = '6f1c2a9e-0b7d-4c1e-9a55-2d3e4f5a6b7c'", "TournamentID").Single();
 			Assert.Equal(new[] { "Fall Cup|1|10/3/2026" }, Rows("SELECT * FROM Tournament", "TournamentName", "ActiveRound", "TournamentDate"));
 			Assert.Equal(players, Rows("SELECT PlayerID, DropRound FROM TournamentPlayer WHERE TournamentID = '" + id + "' ORDER BY PlayerID", "PlayerID", "DropRound"));
 			Assert.Equal(matches, Rows("SELECT * FROM TournamentMatch WHERE Tournament = '" + id + "' ORDER BY TableNo, PlayerID", "PlayerID", "OpponentID", "MatchNo", "TableNo", "GamesWon", "GamesLost", "MatchPts"));
-			Assert.Equal(new[] { "Ann|Lee" }, Rows("SELECT NameFirst, NameLast FROM Player WHERE PlayerID = '100000001'", "NameFirst", "NameLast"));
+			Assert.Equal(new[] { "Ann|Lee" }, Rows("SELECT NameFirst, NameLast FROM Player WHERE PlayerID = '100000009'", "NameFirst", "NameLast"));
 		}
 			/// <summary>Opens the restore dialog on the test folder, picks the row of this file (if given) and clicks Restore; OK is answered to each message box. Gives the list and the messages.</summary>
 		string[] RestoreDialog(string pick, out string[] listed)

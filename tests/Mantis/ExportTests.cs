@@ -31,6 +31,8 @@ namespace MantisTests
 
 		public void Dispose()
 		{
+			// a tournament left current changes how the main window starts in a later test
+			Globals.CurTournament = null;
 			db.close_connection();
 			File.Delete(file);
 		}
@@ -38,15 +40,17 @@ namespace MantisTests
 		[Fact]
 		public void ExportedStandingsListThePlayersInOrder()
 		{
-			Assert.True(new Utility.WebTools().CreateWebStandings());
-			Assert.True(new Utility.WebTools().CreateXmlStandings());
+			// on the one UI thread: names are fitted through WinForms
+			bool html = false, xml = false;
+			Sta.Run(() => { html = new Utility.WebTools().CreateWebStandings(); xml = new Utility.WebTools().CreateXmlStandings(); });
+			Assert.True(html && xml);
 
-			string html = File.ReadAllText(Path.Combine(Globals.GetPath(Globals.CONST.PathObject.HtmlExportFolder), "mnts_stand_rnd_1.html"));
-			string[] rows = Regex.Matches(html, @"<TD ALIGN=""CENTER"">(\d)</TD>\s*<TD>([^<]*)</TD>\s*<TD ALIGN=""CENTER"">(\d)</TD>").Cast<Match>()
+			string page = File.ReadAllText(Path.Combine(Globals.GetPath(Globals.CONST.PathObject.HtmlExportFolder), "mnts_stand_rnd_1.html"));
+			string[] rows = Regex.Matches(page, @"<TD ALIGN=""CENTER"">(\d)</TD>\s*<TD>([^<]*)</TD>\s*<TD ALIGN=""CENTER"">(\d)</TD>").Cast<Match>()
 				.Select(m => m.Groups[1].Value + " " + m.Groups[2].Value.Trim() + " " + m.Groups[3].Value).ToArray();
-			XmlDocument xml = new XmlDocument();
-			xml.Load(Path.Combine(Globals.GetPath(Globals.CONST.PathObject.XmlExportFolder), "pairings_standings.xml"));
-			string[] listed = xml.SelectNodes("//standings[@round='1']/player").Cast<XmlElement>()
+			XmlDocument doc = new XmlDocument();
+			doc.Load(Path.Combine(Globals.GetPath(Globals.CONST.PathObject.XmlExportFolder), "pairings_standings.xml"));
+			string[] listed = doc.SelectNodes("//standings[@round='1']/player").Cast<XmlElement>()
 				.Select(p => p.GetAttribute("rank") + " " + p.GetAttribute("player") + " " + p.GetAttribute("mp")).ToArray();
 
 			// rank, name, match points: the two winners share rank 1 (same points and tie-breakers)

@@ -1,0 +1,103 @@
+/*
+ * Printing through System.Drawing.Printing: under Mono that needs a CUPS printer (cups-pdf's queue
+ * here); the jobs print to a file (PrinterSettings.PrintToFile, PostScript), read back with
+ * Ghostscript's ps2ascii.
+ */
+namespace MantisTests
+{
+	using System;
+	using System.Diagnostics;
+	using System.Drawing.Printing;
+	using System.IO;
+	using System.Text.RegularExpressions;
+	using System.Windows.Forms;
+	using DBTools;
+	using Mantis;
+	using Microsoft.Win32;
+	using Tests.MainGUI;
+	using Xunit;
+
+	[Collection("Mantis database")]
+	public class PrintTests
+	{
+		readonly string output = Path.Combine(Path.GetTempPath(), "print_" + Guid.NewGuid().ToString("N") + ".ps");
+
+		/// <summary>Settings of the default printer that print to the given file.</summary>
+		internal static PrinterSettings ToFile(string path)
+		{
+			PrinterSettings settings = new PrinterSettings();
+			Assert.True(settings.IsValid, "no printer: CUPS with a queue (cups-pdf) is needed");
+			settings.PrintToFile = true;
+			settings.PrintFileName = path;
+			return settings;
+		}
+
+		internal static string Text(string path)
+		{
+			Process gs = Process.Start(new ProcessStartInfo("ps2ascii", "\"" + path + "\"") { RedirectStandardOutput = true, UseShellExecute = false });
+			string text = gs.StandardOutput.ReadToEnd();
+			gs.WaitForExit();
+			File.Delete(path);
+			return text;
+		}
+
+		/// <summary>Starts the main window on a fresh database holding BackupTests' tournament, runs the job, closes it.</summary>
+		internal static void WithMainWindow(Action<MantisMainForm> job)
+		{
+			string file = Globals.GetPath(Globals.CONST.PathObject.MantisDatabase);
+			string kept = file + ".print_kept";
+			string config = "HKEY_CURRENT_USER\\SOFTWARE\\PRIRATOR\\Mantis\\Config";
+			object language = Registry.GetValue(config, "Language", null);
+			Directory.CreateDirectory(Path.GetDirectoryName(file));
+			if (File.Exists(file))
+				File.Move(file, kept);
+			try
+			{
+				Registry.SetValue(config, "Language", "0409");
+				DBAccess db = new DBAccess();
+				db.open_connection(Globals.GetDBConnectionString(file, ""));
+				BackupTests.Tournament(db);
+				db.close_connection();
+				Globals.CurTournament = null;
+				Sta.Run(() =>
+				{
+					MantisMainForm main = new MantisMainForm();
+					main.Show();
+					((ComboBox)main.Controls.Find("cboTournamentList", true)[0]).SelectedIndex = 1;   // Fall Cup
+					Application.DoEvents();
+					try { job(main); }
+					finally { main.Close(); }
+				});
+			}
+			finally
+			{
+				Globals.CurTournament = null;
+				if (language != null)
+					Registry.SetValue(config, "Language", language);
+				File.Delete(file);
+				if (File.Exists(kept))
+					File.Move(kept, file);
+			}
+		}
+
+		[Fact]
+		public void QuickPrintedPairingsPageHoldsThePairings()
+		{
+			WithMainWindow(main =>
+			{
+				// the printer as chosen once in the print dialog
+				PrintSlipsOptions queue = MotionBoards.Field<PrintSlipsOptions>(main, "printQueue");
+				PrinterSettings settings = ToFile(output);
+				queue.printer = new PrintDialog { PrinterSettings = settings };
+				queue.SetPrinterSettings(settings);
+				MotionBoards.Click(main, "menuQuickPrintPairings_Click");
+			});
+
+			string text = Regex.Replace(Text(output), @"\s+", " ");
+			Console.Error.WriteLine(text);
+			// table (stored from 0, shown from the start table 1), player, opponent; in name order
+			Assert.Contains("Round 1 - Page 1", text);
+			Assert.Matches("2 Kay, Bob vs.Lee, Ann 2 Lee, Ann vs.Kay, Bob 3 Moss, Di vs.Dunn, Cy", text.Substring(text.IndexOf("Dunn")));
+		}
+	}
+}
