@@ -7,6 +7,7 @@ namespace MantisTests
 	using System;
 	using System.IO;
 	using System.Linq;
+	using System.Reflection;
 	using System.Windows.Forms;
 	using DBTools;
 	using Mantis;
@@ -35,37 +36,41 @@ namespace MantisTests
 				foreach (string sql in seed)
 					db.process_SQL(sql);
 				db.close_connection();
-				string[] shown = null;
+				var shown = new System.Collections.Generic.List<string>();
 				Sta.Run(() =>
 				{
+					Globals.CurTournament = null;
+					MantisMainForm main = new MantisMainForm();
 					Timer timer = new Timer { Interval = 250 };
-					// The topmost dialog is answered from a posted call, so the timer stays free for the dialogs it opens.
+					// A message box is answered OK or Yes and its text kept; another dialog is answered from a posted
+					// call, so the timer stays free for the dialogs that it opens.
 					Form pending = null;
 					timer.Tick += (s, e) =>
 					{
-						Form top = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal);
+						Form top = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible);
+						if (top != null && top.GetType().Name.Contains("MessageBox"))
+						{
+							shown.Add(top.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(top) as string);
+							Button ok = top.Controls.OfType<Button>().FirstOrDefault(c => c.Text.Replace("&", "") == "OK" || c.Text.Replace("&", "") == "Yes");
+							if (ok != null) ok.PerformClick(); else top.Close();
+							return;
+						}
 						if (top == null || dialogs == null || pending != null) return;
 						pending = top;
-						top.BeginInvoke((Action)(() => { pending = null; dialogs(top); }));
+						main.BeginInvoke((Action)(() => { pending = null; if (top.Visible) dialogs(top); }));
 					};
 					timer.Start();
 					try
 					{
-						shown = MotionBoards.WithMessageBoxes(() =>
-						{
-							Globals.CurTournament = null;
-							MantisMainForm main = new MantisMainForm();
-							main.Show();
-							Application.DoEvents();
-							ComboBox list = MotionBoards.Field<ComboBox>(main, "cboTournamentList");
-							list.SelectedItem = list.Items.OfType<Tournament>().FirstOrDefault() ?? list.SelectedItem;
-							try { job(main); }
-							finally { main.Close(); main.Dispose(); Application.DoEvents(); }
-						});
+						main.Show();
+						Application.DoEvents();
+						ComboBox list = MotionBoards.Field<ComboBox>(main, "cboTournamentList");
+						list.SelectedItem = list.Items.OfType<Tournament>().FirstOrDefault() ?? list.SelectedItem;
+						job(main);
 					}
-					finally { timer.Stop(); }
+					finally { main.Close(); main.Dispose(); Application.DoEvents(); timer.Stop(); }
 				});
-				return shown;
+				return shown.ToArray();
 			}
 			finally
 			{
@@ -131,6 +136,87 @@ namespace MantisTests
 			});
 			Assert.Equal(new[] { "100000009", "200000008" }, judges);
 			Assert.NotEqual("0", location);
+		}
+
+		static void KeyUp(Form f, string handler) =>
+			f.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(f, new object[] { null, new KeyEventArgs(Keys.D0) });
+
+		[Fact]
+		public void SanctioningIdIsTakenOnlyWithTenDigits()
+		{
+			bool okShort = true, okTen = false;
+			string sanction = null;
+			InMainWindow(main =>
+			{
+				MotionBoards.Click(main, "menuItemTournamentNew_Click");
+				sanction = Globals.CurTournament.SanctionID;
+				Assert.True(Globals.CurTournament.IsSanctioned);
+			}, f =>
+			{
+				if (f is ChangeSanctID)
+				{
+					F<TextBox>(f, "txtSanctID").Text = "12345";
+					KeyUp(f, "txtSanctID_KeyUp");
+					okShort = f.Controls.Find("btnOK", true)[0].Enabled;
+					F<TextBox>(f, "txtSanctID").Text = "1234567890";
+					KeyUp(f, "txtSanctID_KeyUp");
+					okTen = f.Controls.Find("btnOK", true)[0].Enabled;
+					MotionBoards.Click(f, "btnOK_Click");
+				}
+				else if (f is TournamentSetupForm && F<TextBox>(f, "txtEventName").Text == "")
+				{
+					F<TextBox>(f, "txtEventName").Text = "Cup";
+					F<CheckBox>(f, "chkSanctioned").Checked = true;
+					MotionBoards.Click(f, "btnSetSanctioningID_Click");
+					F<TextBox>(f, "txtOrganizerID").Text = "100000009";
+					F<ComboBox>(f, "cboGameList").SelectedIndex = 1;
+					F<ComboBox>(f, "cboFormatList").SelectedIndex = 1;
+					F<ComboBox>(f, "cboPairing").SelectedIndex = 1;
+					MotionBoards.Click(f, "btnAccept_Click");
+				}
+			});
+			Assert.False(okShort);
+			Assert.True(okTen);
+			Assert.Equal("1234567890", sanction);
+		}
+
+		[Fact]
+		public void ClosedTournamentIsArchivedHiddenShownAndReopened()
+		{
+			string progress = null;
+			InMainWindow(main =>
+			{
+				MotionBoards.Click(main, "menuItemTournamentClose_Click");
+				Assert.Null(Globals.CurTournament);
+				ListBox archive = MotionBoards.Field<ListBox>(main, "listClosedTournaments");
+				Assert.Equal(new[] { "7", "8" }, archive.Items.Cast<ddItem>().Select(i => i.DDValue).OrderBy(v => v));
+				archive.SelectedItem = new ddItem("7", "");
+				MotionBoards.Click(main, "btnRemoveFromList_Click");
+				Assert.Single(archive.Items);
+				MotionBoards.Field<CheckBox>(main, "chkArchiveShowAllClosedTournaments").Checked = true;
+				Assert.Equal(2, archive.Items.Count);
+				archive.SelectedItem = new ddItem("7", "");
+				MotionBoards.Click(main, "btnClosedOpen_Click");
+				Assert.Equal("7", Globals.CurTournament.TournamentID);
+				Assert.True(Globals.CurTournament.IsOpen);
+
+				new DeleteTournaments().ShowDialog();
+				Globals.DBT.load_records("SELECT Progress FROM Tournament WHERE TournamentID = '8'");
+				object v = null;
+				Globals.DBT.read_field("Progress", ref v, "");
+				Globals.DBT.CloseRecordSet();
+				progress = v.ToString();
+			}, f =>
+			{
+				if (f is DeleteTournaments)
+				{
+					F<CheckedListBox>(f, "chkTournaments").SetItemChecked(0, true);
+					MotionBoards.Click(f, "btnSave_Click");
+				}
+			},
+			"INSERT INTO Tournament (TournamentID, TournamentName, OpenFlag, ActiveRound, Status, TournamentTypeID, DisplayInArchive) VALUES ('7', 'Cup', True, 0, 0, 1, 1)",
+			"INSERT INTO Tournament (TournamentID, TournamentName, OpenFlag, Progress, SanctionID, DisplayInArchive) VALUES ('8', 'Old Cup', False, 'Complete', '0000000042', 1)");
+			Assert.Equal("SkipUpload", progress);
 		}
 	}
 }
