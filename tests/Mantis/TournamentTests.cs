@@ -218,5 +218,32 @@ namespace MantisTests
 			"INSERT INTO Tournament (TournamentID, TournamentName, OpenFlag, Progress, SanctionID, DisplayInArchive) VALUES ('8', 'Old Cup', False, 'Complete', '0000000042', 1)");
 			Assert.Equal("SkipUpload", progress);
 		}
+
+		[Fact]
+		public void TeamSavedAndDeleted()
+		{
+			int saved = 0;
+			InMainWindow(main =>
+			{
+				MotionBoards.Field<TextBox>(main, "txtTeamName").Text = "Owls";
+				foreach (var p in new[] { new[] { "A", "100000009", "Ann" }, new[] { "B", "200000008", "Bob" } })
+				{
+					MotionBoards.Field<TextBox>(main, "txtTeamPlayer" + p[0] + "_UDE").Text = p[1];
+					MotionBoards.Field<TextBox>(main, "txtTeamPlayer" + p[0] + "_FirstName").Text = p[2];
+					MotionBoards.Field<TextBox>(main, "txtTeamPlayer" + p[0] + "_LastName").Text = "Lee";
+				}
+				MotionBoards.Click(main, "btnTeamsUpdate_Click");
+				CheckedListBox teams = MotionBoards.Field<CheckedListBox>(main, "chkTeamList");
+				Assert.Equal("Owls", Assert.Single(teams.Items.Cast<TeamClass>()).Name);
+				Assert.True(Globals.CurTournament.IsEnrolled("200000008"));
+				saved = Globals.DBT.load_records("SELECT TeamID FROM Team WHERE TeamName = 'Owls'");
+				Globals.DBT.CloseRecordSet();
+				teams.SelectedIndex = 0;
+				MotionBoards.Click(main, "btnTeamsDelete_Click");
+				Assert.Empty(teams.Items);
+				Assert.False(Globals.CurTournament.IsEnrolled("200000008"));
+			}, null, "INSERT INTO Tournament (TournamentID, TournamentName, OpenFlag, ActiveRound, Status, TournamentTypeID, TeamSize, MaxTeamSize) VALUES ('7', 'Cup', True, 0, 0, 1, 2, 2)");
+			Assert.Equal(1, saved);
+		}
 	}
 }
