@@ -41,8 +41,8 @@ namespace MantisTests
 			return text;
 		}
 
-		/// <summary>Starts the main window on a fresh database holding BackupTests' tournament, runs the job, closes it.</summary>
-		internal static void WithMainWindow(Action<MantisMainForm> job)
+		/// <summary>Starts the main window on a fresh database holding BackupTests' tournament (changed by the SQL given), runs the job, closes it.</summary>
+		internal static void WithMainWindow(Action<MantisMainForm> job, params string[] sql)
 		{
 			string file = Globals.GetPath(Globals.CONST.PathObject.MantisDatabase);
 			string kept = file + ".print_kept";
@@ -57,6 +57,8 @@ namespace MantisTests
 				DBAccess db = new DBAccess();
 				db.open_connection(Globals.GetDBConnectionString(file, ""));
 				BackupTests.Tournament(db);
+				foreach (string change in sql)
+					db.process_SQL(change);
 				db.close_connection();
 				Globals.CurTournament = null;
 				Sta.Run(() =>
@@ -94,7 +96,6 @@ namespace MantisTests
 			});
 
 			string text = Regex.Replace(Text(output), @"\s+", " ");
-			Console.Error.WriteLine(text);
 			// table (stored from 0, shown from the start table 1), player, opponent; in name order
 			Assert.Contains("Round 1 - Page 1", text);
 			Assert.Matches("2 Kay, Bob vs.Lee, Ann 2 Lee, Ann vs.Kay, Bob 3 Moss, Di vs.Dunn, Cy", text.Substring(text.IndexOf("Dunn")));
