@@ -245,5 +245,84 @@ namespace MantisTests
 			}, null, "INSERT INTO Tournament (TournamentID, TournamentName, OpenFlag, ActiveRound, Status, TournamentTypeID, TeamSize, MaxTeamSize) VALUES ('7', 'Cup', True, 0, 0, 1, 2, 2)");
 			Assert.Equal(1, saved);
 		}
+
+		[Fact]
+		public void StartingTableNumberIsTakenOnlyWhenNotNegative()
+		{
+			int offset = 0;
+			string[] shown = InMainWindow(main =>
+			{
+				MotionBoards.Click(main, "menuItemStartTable_Click");
+				offset = new Tournament("7").TableOffset;
+			}, f =>
+			{
+				if (f is TableOffsetForm && F<TextBox>(f, "txtOffset").Text == "1")
+				{
+					F<TextBox>(f, "txtOffset").Text = "-3";
+					MotionBoards.Click(f, "btnOK_Click");
+					F<TextBox>(f, "txtOffset").Text = "11";
+					MotionBoards.Click(f, "btnOK_Click");
+				}
+			}, "INSERT INTO Tournament (TournamentID, TournamentName, OpenFlag, ActiveRound, Status, TournamentTypeID, StartTable) VALUES ('7', 'Cup', True, 0, 0, 1, 1)");
+			Assert.Single(shown);
+			Assert.Equal(11, offset);
+		}
+
+		[Fact]
+		public void OptionsAreKeptAndTheGameDefaultsFillANewTournament()
+		{
+			AppOptions before = new AppOptions();
+			before.Load();
+			string name = null, organizer = null, game = null;
+			try
+			{
+				InMainWindow(main =>
+				{
+					MotionBoards.Click(main, "menuItemLanguage_Click");
+					Assert.True(Globals.ShowProFlag);
+					MotionBoards.Click(main, "menuItemTournamentNew_Click");
+				}, f =>
+				{
+					if (f is OptionsForm)
+					{
+						ComboBox games = F<ComboBox>(f, "ddlDefaultGames");
+						games.SelectedIndex = 1;
+						game = ((ddItem)games.SelectedItem).DDValue;
+						F<TextBox>(f, "txtDefaultName").Text = "Weekly";
+						F<TextBox>(f, "txtDefaultTO").Text = "100000009";
+						F<CheckBox>(f, "cbxUseProxy").Checked = true;
+						F<TextBox>(f, "txtURI").Text = "proxy.local";
+						F<TextBox>(f, "txtPort").Text = "8080";
+						F<CheckBox>(f, "chkProPlayer").Checked = true;
+						MotionBoards.Click(f, "btnOK_Click");
+					}
+					else if (f is LoadTournamentDefaults)
+					{
+						((LoadTournamentDefaults)f).ddlGames.SelectedValue = game;
+						MotionBoards.Click(f, "btnLoad_Click");
+					}
+					else if (f is TournamentSetupForm && F<TextBox>(f, "txtEventName").Text == "")
+					{
+						MotionBoards.Click(f, "btnLoadDefaults_Click");
+						name = F<TextBox>(f, "txtEventName").Text;
+						organizer = F<TextBox>(f, "txtOrganizerID").Text;
+						Assert.Equal(game, F<ComboBox>(f, "cboGameList").SelectedValue);
+						f.Close();
+					}
+				});
+				AppOptions after = new AppOptions();
+				after.Load();
+				Assert.True(after.UseProxy && after.ShowProFlags);
+				Assert.Equal("proxy.local:8080", after.ProxyURI + ":" + after.ProxyPort);
+				Assert.Equal("Weekly 100000009", name + " " + organizer);
+			}
+			finally
+			{
+				before.Save();
+				Globals.ShowProFlag = false;
+				if (game != null)
+					Registry.CurrentUser.DeleteSubKeyTree("SOFTWARE\\PRIRATOR\\Mantis\\Settings\\TournamentDefaults\\" + game, false);
+			}
+		}
 	}
 }
