@@ -4,6 +4,7 @@
  */
 namespace MantisTests
 {
+	using System.Linq;
 	using System.Windows.Forms;
 	using Mantis;
 	using Tests.MainGUI;
@@ -32,7 +33,7 @@ namespace MantisTests
 		}
 
 		[Fact]
-		public void SavedPlayerIsEnrolledAndChecked()
+		public void SavedPlayerIsEnrolledCheckedAndItsInfoUpdated()
 		{
 			InMainWindow(main =>
 			{
@@ -42,6 +43,10 @@ namespace MantisTests
 				Assert.Equal(CheckState.Checked, list.GetItemCheckState(list.SelectedIndex));
 				Assert.Equal(1, Count("SELECT PlayerID FROM Player WHERE PlayerID = '300000007' AND NameLast = 'Lee'"));
 				Assert.Equal(1, Count("SELECT PlayerID FROM TournamentPlayer WHERE PlayerID = '300000007' AND TournamentID = '7'"));
+				Assert.Equal("300000007", MotionBoards.Field<TextBox>(main, "txtAddPlayerID").Text);
+				MotionBoards.Field<TextBox>(main, "txtAddCity").Text = "Austin";
+				MotionBoards.Click(main, "btnAddNewPlayer_Click");
+				Assert.Equal(1, Count("SELECT PlayerID FROM Player WHERE PlayerID = '300000007' AND City = 'Austin'"));
 			}, null, Cup);
 		}
 
@@ -83,6 +88,25 @@ namespace MantisTests
 					MotionBoards.Click(f, "btnDone_Click");
 				}
 			}, Cup);
+		}
+
+		[Fact]
+		public void DownloadedPlayerFoundBySearchIsEnrolled()
+		{
+			InMainWindow(main =>
+			{
+				MotionBoards.Field<TextBox>(main, "txtSearchLastName").Text = "Smi";
+				MotionBoards.Click(main, "btnSearch_Click");
+				ListBox found = MotionBoards.Field<ListBox>(main, "listSearchResult");
+				Assert.Equal("600000004 - Smith, Dan (73301)", Assert.Single(found.Items.Cast<string>()));
+				found.SelectedIndex = 0;
+				MotionBoards.Click(main, "listSearchResult_DoubleClick");
+				Assert.Equal("Dan", MotionBoards.Field<TextBox>(main, "txtFirstName").Text);
+				MotionBoards.Click(main, "btnAddPlayer_Click");
+				Assert.True(Globals.CurTournament.IsEnrolled("600000004"));
+			}, null, Cup,
+			"INSERT INTO GlobalPlayer (PlayerID, NameFirst, NameLast, Zip) VALUES ('600000004', 'Dan', 'Smith', '73301')",
+			"INSERT INTO GlobalPlayer (PlayerID, NameFirst, NameLast, Zip) VALUES ('700000003', 'Eve', 'Stone', '')");
 		}
 	}
 }
