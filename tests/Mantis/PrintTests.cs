@@ -9,6 +9,7 @@ namespace MantisTests
 	using System.Diagnostics;
 	using System.Drawing.Printing;
 	using System.IO;
+	using System.Linq;
 	using System.Text.RegularExpressions;
 	using System.Windows.Forms;
 	using DBTools;
@@ -92,13 +93,43 @@ namespace MantisTests
 				PrinterSettings settings = ToFile(output);
 				queue.printer = new PrintDialog { PrinterSettings = settings };
 				queue.SetPrinterSettings(settings);
-				MotionBoards.Click(main, "menuQuickPrintPairings_Click");
+				MotionBoards.WithMessageBoxes(() => MotionBoards.Click(main, "menuQuickPrintPairings_Click"));
 			});
 
 			string text = Regex.Replace(Text(output), @"\s+", " ");
 			// table (stored from 0, shown from the start table 1), player, opponent; in name order
 			Assert.Contains("Round 1 - Page 1", text);
 			Assert.Matches("2 Kay, Bob vs.Lee, Ann 2 Lee, Ann vs.Kay, Bob 3 Moss, Di vs.Dunn, Cy", text.Substring(text.IndexOf("Dunn")));
+		}
+			[Fact]
+		public void DocumentShownOnTheDocumentsTabPrints()
+		{
+			// the seeded document (category Rules, rules.html in English), printed by the browser
+			// stand-in to the default printer: cups-pdf writes it to ~/PDF
+			string folder = Path.Combine(Globals.GetPath(Globals.CONST.PathObject.DocumentsFolder), "en");
+			string pdfs = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "PDF");
+			Directory.CreateDirectory(folder);
+			File.WriteAllText(Path.Combine(folder, "rules.html"), "<html><body><h1>Floor Rules</h1><p>Judges &amp; players</p></body></html>");
+			DateTime start = DateTime.Now.AddSeconds(-1);
+			string shown = null;
+			WithMainWindow(main =>
+			{
+				shown = MotionBoards.Field<Control>(main, "axHtmDocument").Text;
+				MotionBoards.Click(main, "btnDocPrint_Click");
+			});
+			File.Delete(Path.Combine(folder, "rules.html"));
+
+			Assert.Contains("Floor Rules", shown);
+			Assert.Contains("Judges & players", shown);
+			string pdf = null;
+			for (int i = 0; i < 100 && pdf == null; i++, System.Threading.Thread.Sleep(200))
+				pdf = Directory.Exists(pdfs) ? Directory.GetFiles(pdfs, "*.pdf").FirstOrDefault(f => File.GetLastWriteTime(f) >= start) : null;
+			Assert.NotNull(pdf);
+			Process text = Process.Start(new ProcessStartInfo("pdftotext", "\"" + pdf + "\" -") { RedirectStandardOutput = true, UseShellExecute = false });
+			string printed = text.StandardOutput.ReadToEnd();
+			text.WaitForExit();
+			File.Delete(pdf);
+			Assert.Contains("Floor Rules", printed);
 		}
 	}
 }
