@@ -101,13 +101,13 @@ namespace MantisTests
 			Assert.Contains("Round 1 - Page 1", text);
 			Assert.Matches("2 Kay, Bob vs.Lee, Ann 2 Lee, Ann vs.Kay, Bob 3 Moss, Di vs.Dunn, Cy", text.Substring(text.IndexOf("Dunn")));
 		}
-			[Fact]
+
+		[Fact]
 		public void DocumentShownOnTheDocumentsTabPrints()
 		{
 			// the seeded document (category Rules, rules.html in English), printed by the browser
 			// stand-in to the default printer: cups-pdf writes it to ~/PDF
 			string folder = Path.Combine(Globals.GetPath(Globals.CONST.PathObject.DocumentsFolder), "en");
-			string pdfs = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "PDF");
 			Directory.CreateDirectory(folder);
 			File.WriteAllText(Path.Combine(folder, "rules.html"), "<html><body><h1>Floor Rules</h1><p>Judges &amp; players</p></body></html>");
 			DateTime start = DateTime.Now.AddSeconds(-1);
@@ -121,15 +121,48 @@ namespace MantisTests
 
 			Assert.Contains("Floor Rules", shown);
 			Assert.Contains("Judges & players", shown);
+			string printed = PrintedPdf(start);
+			Assert.Contains("Floor Rules", printed);
+		}
+
+		[Fact]
+		public void PrintedPlayerListHoldsThePlayers()
+		{
+			DateTime start = DateTime.Now.AddSeconds(-1);
+			WithMainWindow(main =>
+			{
+				// the list's options, then the print dialog on the default printer (cups-pdf)
+				Timer timer = new Timer { Interval = 300 };
+				timer.Tick += (s, e) =>
+				{
+					foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+						f.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(c.Controls.Cast<Control>()))
+							.OfType<Button>().First(b => b.Text == "Print" || b.Text == "OK").PerformClick();
+				};
+				timer.Start();
+				MotionBoards.Click(main, "btnPrintPlayers_Click");
+				timer.Stop();
+			});
+
+			string printed = Regex.Replace(PrintedPdf(start), @"\s+", " ");
+			Assert.Contains("Fall Cup", printed);
+			Assert.Matches("Dunn, Cy.*Kay, Bob.*Lee, Ann.*Moss, Di", printed);
+		}
+
+		/// <summary>Text of the PDF that cups-pdf writes to ~/PDF for a job sent after start.</summary>
+		static string PrintedPdf(DateTime start)
+		{
+			string pdfs = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "PDF");
 			string pdf = null;
 			for (int i = 0; i < 100 && pdf == null; i++, System.Threading.Thread.Sleep(200))
 				pdf = Directory.Exists(pdfs) ? Directory.GetFiles(pdfs, "*.pdf").FirstOrDefault(f => File.GetLastWriteTime(f) >= start) : null;
 			Assert.NotNull(pdf);
+			System.Threading.Thread.Sleep(500);
 			Process text = Process.Start(new ProcessStartInfo("pdftotext", "\"" + pdf + "\" -") { RedirectStandardOutput = true, UseShellExecute = false });
 			string printed = text.StandardOutput.ReadToEnd();
 			text.WaitForExit();
 			File.Delete(pdf);
-			Assert.Contains("Floor Rules", printed);
+			return printed;
 		}
 	}
 }
