@@ -44,12 +44,13 @@ namespace MantisTests
 					// The topmost dialog is answered from a posted call, so the timer stays free for the dialogs it opens.
 					Timer timer = new Timer { Interval = 250 };
 					Form pending = null;
+					Exception failed = null;
 					timer.Tick += (s, e) =>
 					{
 						Form top = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && !f.GetType().Name.Contains("MessageBox"));
 						if (top == null || dialogs == null || pending != null) return;
 						pending = top;
-						top.BeginInvoke((Action)(() => { pending = null; dialogs(top); }));
+						top.BeginInvoke((Action)(() => { pending = null; try { dialogs(top); } catch (Exception ex) { failed = ex; top.Close(); } }));
 					};
 					timer.Start();
 					Globals.CurTournament = null;
@@ -58,7 +59,7 @@ namespace MantisTests
 					Application.DoEvents();
 					ComboBox list = MotionBoards.Field<ComboBox>(main, "cboTournamentList");
 					list.SelectedItem = list.Items.OfType<Tournament>().Single();
-					try { job(main); }
+					try { job(main); if (failed != null) throw failed; }
 					finally { timer.Stop(); main.Close(); main.Dispose(); Application.DoEvents(); }
 				}));
 				return shown;
@@ -256,6 +257,46 @@ namespace MantisTests
 			Assert.InRange((full - counted).TotalSeconds, 1, 3);
 			Assert.Equal(full, reset);
 			Assert.Equal(0, left);
+		}
+
+		[Fact]
+		public void AManualPairingSplitsTwoTablesAndPairsTheirPlayersAcross()
+		{
+			string[] round1 = null, manual = null;
+			InMainWindow(4, main =>
+			{
+				MotionBoards.Click(main, "btnPair_Click");
+				round1 = Pairs(Globals.CurTournament);
+				MotionBoards.Click(main, "btnManPair_Click");
+				manual = Pairs(Globals.CurTournament);
+			}, dialog =>
+			{
+				ListBox pairs = MotionBoards.Field<ListBox>(dialog, "listManualPair"), byes = MotionBoards.Field<ListBox>(dialog, "listManualBye");
+				for (int i = 0; i < 2; i++)
+				{
+					pairs.SelectedIndex = pairs.Items.IndexOf(pairs.Items.OfType<Matchup>().First());
+					MotionBoards.Click(dialog, "btnSplit_Click");
+				}
+				// The first players of the two split tables against each other, then the two second players, each on an empty table.
+				string[][] split = round1.Select(p => p.Split('-')).ToArray();
+				foreach (string[] pick in new[] { new[] { split[0][0], split[1][0] }, new[] { split[0][1], split[1][1] } })
+				{
+					pairs.SelectedIndex = -1;
+					pairs.SelectedIndex = pairs.Items.IndexOf(pairs.Items.Cast<object>().First(o => o.GetType().Name == "EmptyTable"));
+					foreach (string id in pick)
+					{
+						byes.ClearSelected();
+						byes.SelectedIndex = byes.Items.IndexOf(byes.Items.Cast<object>().Single(o => o.ToString().EndsWith(" L" + id.Last() + ", P")));
+						MotionBoards.Click(dialog, "listManualBye_Click");
+					}
+					MotionBoards.Click(dialog, "btnSplit_Click");
+				}
+				MotionBoards.Field<Button>(dialog, "btnSave").PerformClick();
+			});
+
+			AssertEachOnce(manual, 4);
+			Assert.Equal(2, manual.Length);
+			Assert.Empty(manual.SelectMany(p => new[] { p, string.Join("-", Enumerable.Reverse(p.Split('-'))) }).Intersect(round1));
 		}
 	}
 }
