@@ -298,5 +298,36 @@ namespace MantisTests
 			Assert.Equal(2, manual.Length);
 			Assert.Empty(manual.SelectMany(p => new[] { p, string.Join("-", Enumerable.Reverse(p.Split('-'))) }).Intersect(round1));
 		}
+
+		[Fact]
+		public void AResultChangedInThePreviousRoundTurnsItsWinnerInTheStandings()
+		{
+			int[] before = null, after = null;
+			string[] shown = InMainWindow(4, main =>
+			{
+				MotionBoards.Click(main, "btnPair_Click");
+				Tournament t = Globals.CurTournament;
+				Matchup first = (Matchup)t.pairings.matchList[0];
+				PlayerClass winner = t.players.Find(first.player1.ID), loser = t.players.Find(first.player2.ID);
+				foreach (Matchup m in t.pairings.matchList.Cast<Matchup>().ToList())
+					Type(main, m.DisplayTable + "-");
+				MotionBoards.Click(main, "btnPair_Click");
+				before = new[] { winner.MatchPts, loser.MatchPts };
+				Raise(main, "rdoCurrentRound_Click", MotionBoards.Field<RadioButton>(main, "rdoPrevious"), EventArgs.Empty);
+				MotionBoards.Field<ComboBox>(main, "cboPrevRound").SelectedIndex = 0;
+				Type(main, first.DisplayTable + "+");
+				Raise(main, "rdoCurrentRound_Click", MotionBoards.Field<RadioButton>(main, "rdoCurrent"), EventArgs.Empty);
+				after = new[] { winner.MatchPts, loser.MatchPts };
+				Globals.DBT.load_records("SELECT GamesWon FROM TournamentMatch WHERE MatchNo = 1 AND PlayerID = '" + loser.ID + "'");
+				object won = null;
+				Globals.DBT.read_field("GamesWon", ref won, null);
+				Globals.DBT.CloseRecordSet();
+				Assert.Equal(1, won);
+			});
+
+			Assert.Equal(new[] { 1, 0 }, before);
+			Assert.Equal(new[] { 0, 1 }, after);
+			Assert.Single(shown);
+		}
 	}
 }
