@@ -54,6 +54,12 @@ namespace DBTools
 			RecordSet rs = new RecordSet();
 			lock (gate)
 			{
+				// the program reads on while it shuts down (Utility.AppShutDown closes first): no connection, no rows
+				if (connection == null)
+				{
+					current.Value = rs;
+					return 0;
+				}
 				using (OleDbDataReader r = new OleDbCommand(sql, connection).ExecuteReader())
 				{
 					for (int i = 0; i < r.FieldCount; i++)

@@ -5,6 +5,7 @@
 namespace MantisTests
 {
 	using System;
+	using Microsoft.Win32;
 	using System.IO;
 	using System.Linq;
 	using System.Reflection;
@@ -25,6 +26,8 @@ namespace MantisTests
 			Directory.CreateDirectory(folder);
 			Open("a.mdb");
 			Globals.PID = new PIDclass();
+			if (Registry.GetValue("HKEY_CURRENT_USER\\SOFTWARE\\PRIRATOR\\Mantis\\Config", "Language", null) == null)
+				Registry.SetValue("HKEY_CURRENT_USER\\SOFTWARE\\PRIRATOR\\Mantis\\Config", "Language", "0409");
 		}
 
 		public void Dispose()

@@ -4,6 +4,7 @@
 namespace MantisTests
 {
 	using System;
+	using Microsoft.Win32;
 	using System.IO;
 	using System.Linq;
 	using System.Text.RegularExpressions;
@@ -24,6 +25,8 @@ namespace MantisTests
 			db.open_connection(Globals.GetDBConnectionString(file, ""));
 			Globals.DBT = db;
 			Globals.PID = new PIDclass();
+			if (Registry.GetValue("HKEY_CURRENT_USER\\SOFTWARE\\PRIRATOR\\Mantis\\Config", "Language", null) == null)
+				Registry.SetValue("HKEY_CURRENT_USER\\SOFTWARE\\PRIRATOR\\Mantis\\Config", "Language", "0409");
 			BackupTests.Tournament(db);
 			Globals.CurTournament = new Tournament("3");
 			Globals.CurTournament.Load();
