@@ -30,23 +30,32 @@ namespace Tests.MainGUI
   </View>
 </Model>";
 
-        private class Catalog : NetworkManager
+        private static class Catalog
         {
             static Catalog()
+            {
+                DescCatalog.Add("Desc_MotionTestServo.xml", DESC);
+            }
+
+            public static void Add() { }
+        }
+
+        /// <summary>Writes a test description to a file and adds it to the manager's catalog of description files.</summary>
+        internal class DescCatalog : NetworkManager
+        {
+            internal static void Add(string name, string xml)
             {
                 if (!DescFilesLoaded)
                 {
                     Directory.CreateDirectory(Path.Combine(Path.GetDirectoryName(typeof(NetworkManager).Assembly.Location), "model_desc"));
                     SearchProductsModeDescFiles();
                 }
-                string file = Path.Combine(Path.GetTempPath(), "Desc_MotionTestServo.xml");
-                File.WriteAllText(file, DESC);
+                string file = Path.Combine(Path.GetTempPath(), name);
+                File.WriteAllText(file, xml);
                 DescFileNode node = new DescFileNode();
                 Assert.True(node.ReadFile(file));
                 AddProductModelDescFile(node);
             }
-
-            public static void Add() { }
         }
 
         private readonly NetworkManager m_network = NetworkManager.Instance;

@@ -37,20 +37,11 @@ namespace Tests.MainGUI
 </Model>";
 
         /// <summary>Adds the test description, once, to the manager's catalog of description files.</summary>
-        private class Catalog : NetworkManager
+        private static class Catalog
         {
             static Catalog()
             {
-                if (!DescFilesLoaded)
-                {
-                    Directory.CreateDirectory(Path.Combine(Path.GetDirectoryName(typeof(NetworkManager).Assembly.Location), "model_desc"));
-                    SearchProductsModeDescFiles();
-                }
-                string file = Path.Combine(Path.GetTempPath(), "Desc_ParamTestMotion.xml");
-                File.WriteAllText(file, DESC);
-                DescFileNode node = new DescFileNode();
-                Assert.True(node.ReadFile(file));
-                AddProductModelDescFile(node);
+                MotionBoards.DescCatalog.Add("Desc_ParamTestMotion.xml", DESC);
             }
 
             public static void Add() { }
