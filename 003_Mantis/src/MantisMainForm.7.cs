@@ -247,10 +247,12 @@ namespace Mantis
             {
                 case Globals.DisplayType.Standings:
                     // Grand-melee-style events show their point totals in place of normal
-                    // standings. The grid's current row is cleared first.
+                    // standings. The grid's current row is cleared first, where it shows rows
+                    // (with none .NET's grid does nothing and Mono's fails).
                     if (Globals.CurTournament.IsGrandMeleeStyle)
                     {
-                        dgListPairings.CurrentRowIndex = -1;
+                        if (dgListPairings.VisibleRowCount > 0)
+                            dgListPairings.CurrentRowIndex = -1;
                         DisplayGrandMeleePoints();
                     }
                     else
@@ -269,7 +271,8 @@ namespace Mantis
                     break;
 
                 case Globals.DisplayType.GrandMelee:
-                    dgListPairings.CurrentRowIndex = -1;
+                    if (dgListPairings.VisibleRowCount > 0)
+                        dgListPairings.CurrentRowIndex = -1;
                     DisplayGrandMeleePoints();
                     break;
             }

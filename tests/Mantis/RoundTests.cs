@@ -18,7 +18,7 @@ namespace MantisTests
 	public class RoundTests
 	{
 		/// <summary>Runs the job on the main window opened on a fresh database holding tournament 7 with these players (ids ATMP0000n).</summary>
-		static string[] InMainWindow(int players, Action<MantisMainForm> job, Action<Form> dialogs = null)
+		static string[] InMainWindow(int players, Action<MantisMainForm> job, Action<Form> dialogs = null, int type = 1)
 		{
 			string file = Globals.GetPath(Globals.CONST.PathObject.MantisDatabase);
 			string kept = file + ".round_kept";
@@ -31,7 +31,7 @@ namespace MantisTests
 			{
 				DBAccess db = new DBAccess();
 				db.open_connection(Globals.GetDBConnectionString(file, ""));
-				db.process_SQL("INSERT INTO Tournament (TournamentID, TournamentName, OpenFlag, ActiveRound, Status, TournamentTypeID) VALUES ('7', 'Cup', True, 0, 0, 1)");
+				db.process_SQL("INSERT INTO Tournament (TournamentID, TournamentName, OpenFlag, ActiveRound, Status, TournamentTypeID) VALUES ('7', 'Cup', True, 0, 0, " + type + ")");
 				for (int i = 1; i <= players; i++)
 				{
 					db.process_SQL("INSERT INTO Player (PlayerID, NameFirst, NameLast, IsLocal) VALUES ('ATMP0000" + i + "', 'P', 'L" + i + "', 1)");
@@ -119,6 +119,26 @@ namespace MantisTests
 			string[] winners = round1.Select(p => p.Split('-')[0]).ToArray();
 			Assert.Equal(winners.Select(id => "L" + id.Last() + ", P=1").OrderBy(n => n), standings.Take(3).OrderBy(n => n));
 			Assert.All(standings.Skip(3), row => Assert.EndsWith("=0", row));
+		}
+
+		[Fact]
+		public void GrandMeleePointsGoUpAndDownAndEnrollAPlayerNotYetIn()
+		{
+			string[] points = null;
+			InMainWindow(2, main =>
+			{
+				Globals.DBT.process_SQL("INSERT INTO Player (PlayerID, NameFirst, NameLast, IsLocal) VALUES ('ATMP00009', 'Jo', 'New', 1)");
+				TextBox id = MotionBoards.Field<TextBox>(main, "txtGrandMeleeUDE");
+				foreach (string entry in new[] { "ATMP00002+", "ATMP00002+", "ATMP00001+", "ATMP00001-", "ATMP00009+" })
+				{
+					id.Text = entry.Substring(0, 9);
+					MotionBoards.Click(main, entry.EndsWith("+") ? "btnGrandMeleeAddPoint_Click" : "btnGrandMeleeMinusPoint_Click");
+				}
+				System.Data.DataView shown = (System.Data.DataView)MotionBoards.Field<DataGrid>(main, "dgListPairings").DataSource;
+				points = shown.Cast<System.Data.DataRowView>().Select(r => r["UDE"] + "=" + r["Points"]).ToArray();
+			}, null, 6);
+
+			Assert.Equal(new[] { "ATMP00001=0", "ATMP00002=2", "ATMP00009=1" }, points.OrderBy(p => p));
 		}
 
 		[Fact]
