@@ -305,6 +305,8 @@ namespace Mantis
        private void subMenuStandingsPairings(object sender, System.EventArgs e)
         {
             MenuItem openingMenu = (MenuItem)sender;
+            // The tournament tab is shown first: coming from another tab redraws the view, which would replace an age group's standings.
+            MainTabControl.SelectedTab = TournamentPage;
             if (openingMenu == subMenuSP_Standings || openingMenu == menuTournStandingsAll)
             {
                 Globals.ShowStandings = Globals.DisplayType.Standings;
@@ -315,17 +317,17 @@ namespace Mantis
                 Globals.ShowStandings = Globals.DisplayType.Standings;
                 // Each standings item passes its own fixed argument pair to DisplayStandings. The
                 // "all" items go through ShowPairingsStandings instead.
-                DisplayStandings(0, 15);
+                DisplayStandings(0, 14);
             }
             else if (openingMenu == subMenuSP_Standings18 || openingMenu == menuTournStandings18)
             {
                 Globals.ShowStandings = Globals.DisplayType.Standings;
-                DisplayStandings(16, 18);
+                DisplayStandings(15, 18);
             }
             else if (openingMenu == subMenuSP_Standings12 || openingMenu == menuTournStandings12)
             {
                 Globals.ShowStandings = Globals.DisplayType.Standings;
-                DisplayStandings(0, 13);
+                DisplayStandings(0, 12);
             }
 
             else if (openingMenu == subMenuSP_PairingsByPlayer)
@@ -348,9 +350,8 @@ namespace Mantis
                 ShowPairingsStandings();
             }
 
-            // Runs for every sender, even one that matched no branch, so the tournament tab is
-            // always shown and the controls re-enabled.
-            MainTabControl.SelectedTab = TournamentPage;
+            // Runs for every sender, even one that matched no branch, so the controls are always
+            // re-enabled.
             EnableControls();
 
         }

@@ -378,15 +378,15 @@ namespace Mantis
                     {
                         if (!p.Disqualified)
                         {
-                            // Age is counted in whole years of 365 days, and both bounds are
-                            // inclusive. For example, 7,310 days gives 20. Filtered-out players do
-                            // not advance count, so places are counted within the age group.
+                            // Age is counted in whole years up to today's date (years of 365
+                            // days ran ahead by the leap days), and both bounds are inclusive.
+                            // Filtered-out players do not advance count, so places are counted
+                            // within the age group.
                             if (min_age != -1 && max_age != -1)
                             {
-                                TimeSpan ts = (DateTime.Now - p.BirthDay);
-                                int age =
-                                    Utility.ConvertToInt(
-                                        Math.Floor(ts.TotalDays/365.0));
+                                int age = DateTime.Today.Year - p.BirthDay.Year;
+                                if (p.BirthDay.AddYears(age) > DateTime.Today)
+                                    age--;
                                 if (age < min_age || age > max_age)
                                     continue;
                             }

@@ -17,8 +17,8 @@ namespace MantisTests
 	[Collection("Mantis database")]
 	public class RoundTests
 	{
-		/// <summary>Runs the job on the main window opened on a fresh database holding tournament 7 with these players (ids ATMP0000n).</summary>
-		static string[] InMainWindow(int players, Action<MantisMainForm> job, Action<Form> dialogs = null, int type = 1)
+		/// <summary>Runs the job on the main window opened on a fresh database holding tournament 7 with these players (ids ATMP0000n) and what the statements add.</summary>
+		static string[] InMainWindow(int players, Action<MantisMainForm> job, Action<Form> dialogs = null, int type = 1, params string[] statements)
 		{
 			string file = Globals.GetPath(Globals.CONST.PathObject.MantisDatabase);
 			string kept = file + ".round_kept";
@@ -37,6 +37,8 @@ namespace MantisTests
 					db.process_SQL("INSERT INTO Player (PlayerID, NameFirst, NameLast, IsLocal) VALUES ('ATMP0000" + i + "', 'P', 'L" + i + "', 1)");
 					db.process_SQL("INSERT INTO TournamentPlayer (TournamentID, PlayerID, DropRound, AssignedSeat) VALUES ('7', 'ATMP0000" + i + "', 0, -1)");
 				}
+				foreach (string statement in statements)
+					db.process_SQL(statement);
 				db.close_connection();
 				string[] shown = null;
 				Sta.Run(() => shown = MotionBoards.WithMessageBoxes(() =>
@@ -50,7 +52,7 @@ namespace MantisTests
 						Form top = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && !f.GetType().Name.Contains("MessageBox"));
 						if (top == null || dialogs == null || pending != null) return;
 						pending = top;
-						top.BeginInvoke((Action)(() => { pending = null; try { dialogs(top); } catch (Exception ex) { failed = ex; top.Close(); } }));
+						top.BeginInvoke((Action)(() => { pending = null; try { dialogs(top); } catch (Exception ex) { failed = new Exception("answering " + top.GetType().Name + " '" + top.Text + "'", ex); top.Close(); } }));
 					};
 					timer.Start();
 					Globals.CurTournament = null;
@@ -348,6 +350,49 @@ namespace MantisTests
 			Assert.Equal(new[] { 1, 0 }, before);
 			Assert.Equal(new[] { 0, 1 }, after);
 			Assert.Single(shown);
+		}
+
+		/// <summary>Chooses the main window's menu item, which must be enabled for the user to choose it.</summary>
+		static void Menu(MantisMainForm main, string item)
+		{
+			Assert.True(MotionBoards.Field<MenuItem>(main, item).Enabled, item);
+			MotionBoards.Field<MenuItem>(main, item).PerformClick();
+		}
+
+		static string[] Standings(MantisMainForm main) =>
+			((System.Data.DataSet)MotionBoards.Field<DataGrid>(main, "dgListPairings").DataSource).Tables["Standings"].Rows.Cast<System.Data.DataRow>()
+				.Select(r => r["PlayerName"].ToString()).ToArray();
+
+		static void EnterRound(MantisMainForm main)
+		{
+			foreach (Matchup m in Globals.CurTournament.pairings.matchList.Cast<Matchup>().ToList())
+				Type(main, m.DisplayTable + "-");
+		}
+
+		[Fact]
+		public void AgeGroupStandingsListOnlyThePlayersOfThatAge()
+		{
+			string[][] shown = new string[4][];
+			DateTime today = DateTime.Today;
+			// 12 (13 in three days), 13, 15, 18 and 30 years old
+			DateTime[] born = { today.AddYears(-13).AddDays(3), today.AddYears(-13).AddDays(-100), today.AddYears(-15).AddDays(-100), today.AddYears(-18).AddDays(-100), today.AddYears(-30) };
+			InMainWindow(5, main =>
+			{
+				MotionBoards.Click(main, "btnPair_Click");
+				EnterRound(main);
+				// Chosen from the Players tab, where the window opens.
+				string[] menus = { "menuTournStandings12", "menuTournStandings14", "menuTournStandings18", "menuTournStandingsAll" };
+				for (int i = 0; i < menus.Length; i++)
+				{
+					Menu(main, menus[i]);
+					shown[i] = Standings(main).OrderBy(n => n).ToArray();
+				}
+			}, null, 1, born.Select((b, i) => "UPDATE Player SET birthdate = '" + b.ToString("M/d/yyyy", System.Globalization.CultureInfo.InvariantCulture) + "' WHERE PlayerID = 'ATMP0000" + (i + 1) + "'").ToArray());
+
+			Assert.Equal(new[] { "L1, P" }, shown[0]);
+			Assert.Equal(new[] { "L1, P", "L2, P" }, shown[1]);
+			Assert.Equal(new[] { "L3, P", "L4, P" }, shown[2]);
+			Assert.Equal(5, shown[3].Length);
 		}
 	}
 }
