@@ -259,6 +259,7 @@ namespace Mantis
 			this.rdoSeatSemiRandom.TabIndex = 2;
 			this.rdoSeatSemiRandom.Text = "Standings-based Random";
 			this.rdoSeatSemiRandom.TextAlign = System.Drawing.ContentAlignment.TopLeft;
+			this.rdoSeatSemiRandom.Click += new System.EventHandler(this.rdoSeat_Click);
 			// 
 			// Seatings
 			// 

@@ -394,5 +394,36 @@ namespace MantisTests
 			Assert.Equal(new[] { "L3, P", "L4, P" }, shown[2]);
 			Assert.Equal(5, shown[3].Length);
 		}
+
+		[Fact]
+		public void SeatingsPutTwoToATableAndTheStandingsBasedOneSeatsWinnersBesideLosers()
+		{
+			string[] winners = null;
+			string[][] listed = new string[3][];
+			InMainWindow(8, main =>
+			{
+				MotionBoards.Click(main, "btnPair_Click");
+				winners = Globals.CurTournament.pairings.matchList.Cast<Matchup>().Select(m => "L" + m.player1.ID.Last() + ", P").ToArray();
+				EnterRound(main);
+				Menu(main, "menuItemTournamentSeatPlayers");
+			}, dialog =>
+			{
+				ListBox list = MotionBoards.Field<ListBox>(dialog, "listSeatings");
+				listed[0] = list.Items.Cast<object>().Select(o => o.ToString()).ToArray();
+				MotionBoards.Field<RadioButton>(dialog, "rdoSeatRandom").PerformClick();
+				listed[1] = list.Items.Cast<object>().Select(o => o.ToString()).ToArray();
+				MotionBoards.Field<RadioButton>(dialog, "rdoSeatSemiRandom").PerformClick();
+				listed[2] = list.Items.Cast<object>().Select(o => o.ToString()).ToArray();
+				dialog.Close();
+			});
+
+			// "  0 L1, P": the table, then the player
+			var tables = listed.Select(l => l.Select(x => new { table = int.Parse(x.Substring(0, 3)), name = x.Substring(4) }).ToArray()).ToArray();
+			Assert.Equal(Enumerable.Range(1, 8).Select(i => "L" + i + ", P"), tables[0].Select(x => x.name));
+			Assert.Equal(new[] { 0, 0, 1, 1, 2, 2, 3, 3 }, tables[0].Select(x => x.table));
+			foreach (var seating in tables.Skip(1))
+				Assert.All(seating.GroupBy(x => x.table), table => Assert.Equal(2, table.Count()));
+			Assert.All(tables[2].GroupBy(x => x.table), table => Assert.Single(table, x => winners.Contains(x.name)));
+		}
 	}
 }
