@@ -1,6 +1,7 @@
 /*
  * Rounds of a Swiss tournament in the main window: pairing, results by table number, standings,
- * the next round; and the entries the program refuses.
+ * the next round; and the entries the program refuses. Then the other round jobs: re-pairing, the
+ * result menu and buttons, the views of the grid, seating, playoffs, goals and a team event.
  */
 namespace MantisTests
 {
@@ -352,11 +353,50 @@ namespace MantisTests
 			Assert.Single(shown);
 		}
 
+		/// <summary>Shows the tournament tab, as the user does before working in its grid.</summary>
+		static DataGrid TournamentGrid(MantisMainForm main)
+		{
+			MotionBoards.Field<TabControl>(main, "MainTabControl").SelectedTab = MotionBoards.Field<TabPage>(main, "TournamentPage");
+			Application.DoEvents();
+			return MotionBoards.Field<DataGrid>(main, "dgListPairings");
+		}
+
+		/// <summary>Presses the mouse on the middle of a grid cell, through the grid's own handling as a real click.</summary>
+		static void ClickCell(DataGrid grid, int row, int column, MouseButtons button)
+		{
+			System.Drawing.Rectangle cell = grid.GetCellBounds(row, column);
+			typeof(Control).GetMethod("OnMouseDown", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+				.Invoke(grid, new object[] { new MouseEventArgs(button, 1, cell.X + cell.Width / 2, cell.Y + cell.Height / 2, 0) });
+		}
+
+		/// <summary>Runs the right click that opens the context menu and, once it shows, clicks the enabled item that pick chooses and closes the menu.</summary>
+		static void ChooseFromMenu(MantisMainForm main, string menu, Func<MenuItem> pick, Action rightClick)
+		{
+			bool chosen = false;
+			main.BeginInvoke((Action)(() =>
+			{
+				MenuItem item = pick();
+				if (chosen = item.Enabled)
+					item.PerformClick();
+				// The menu runs its own loop until it is closed (Mono's ContextMenu.Hide is internal).
+				typeof(ContextMenu).GetMethod("Hide", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(MotionBoards.Field<ContextMenu>(main, menu), null);
+			}));
+			rightClick();
+			Assert.True(chosen);
+		}
+
 		/// <summary>Chooses the main window's menu item, which must be enabled for the user to choose it.</summary>
 		static void Menu(MantisMainForm main, string item)
 		{
 			Assert.True(MotionBoards.Field<MenuItem>(main, item).Enabled, item);
 			MotionBoards.Field<MenuItem>(main, item).PerformClick();
+		}
+
+		static int Rows(string sql)
+		{
+			int rows = Globals.DBT.load_records(sql);
+			Globals.DBT.CloseRecordSet();
+			return rows;
 		}
 
 		static string[] Standings(MantisMainForm main) =>
@@ -367,6 +407,93 @@ namespace MantisTests
 		{
 			foreach (Matchup m in Globals.CurTournament.pairings.matchList.Cast<Matchup>().ToList())
 				Type(main, m.DisplayTable + "-");
+		}
+
+		[Fact]
+		public void ARepairLeavesOutAPlayerDroppedSinceThePairingAndClearsTheResults()
+		{
+			string dropped = null;
+			string[] again = null;
+			string[] shown = InMainWindow(5, main =>
+			{
+				MotionBoards.Click(main, "btnPair_Click");
+				Tournament t = Globals.CurTournament;
+				Matchup first = t.pairings.matchList.Cast<Matchup>().First(m => m.player2.ID != "BYE");
+				dropped = first.player1.ID;
+				Type(main, first.DisplayTable + "-");
+				Type(main, first.DisplayTable);
+				CheckBox drop = MotionBoards.Field<CheckBox>(main, "chkDrop1");
+				drop.Checked = true;
+				Raise(main, "dropPlayer_Check", drop, EventArgs.Empty);
+				MotionBoards.Click(main, "btnRepair_Click");
+				again = Pairs(t);
+				Assert.Equal(1, t.ActiveRound);
+				Assert.Equal(2, t.outstandingMatches);
+				Assert.Equal(4, Rows("SELECT * FROM TournamentMatch WHERE MatchNo = 1 AND GamesWon = -1"));
+				Assert.Equal(0, Rows("SELECT * FROM TournamentMatch WHERE MatchNo = 1 AND GamesWon <> -1"));
+			});
+
+			Assert.Single(shown);
+			Assert.Equal(2, again.Length);
+			Assert.DoesNotContain(dropped, string.Join("-", again));
+			Assert.DoesNotContain("BYE", string.Join("-", again));
+		}
+
+		[Fact]
+		public void TheResultMenuOnAGridRowAndTheResultButtonsEnterWinsPendingAndADoubleLoss()
+		{
+			int[] points = null;
+			int pending = -1;
+			InMainWindow(4, main =>
+			{
+				MotionBoards.Click(main, "btnPair_Click");
+				Tournament t = Globals.CurTournament;
+				Matchup a = (Matchup)t.pairings.matchList[0], b = (Matchup)t.pairings.matchList[1];
+				DataGrid grid = TournamentGrid(main);
+				// A right click on table a's row offers "Win: <second player>", which enters 0-1.
+				ChooseFromMenu(main, "ResultMenu", () => MotionBoards.Field<MenuItem>(main, "MenuResult01"), () => ClickCell(grid, 0, 1, MouseButtons.Right));
+				Assert.EndsWith(a.player2.LastName + ", P", MotionBoards.Field<MenuItem>(main, "MenuResult01").Text);
+				Type(main, b.DisplayTable);
+				MotionBoards.Field<RadioButton>(main, "rdoWin1").PerformClick();
+				points = new[] { a.player1, a.player2, b.player1, b.player2 }.Select(p => t.players.Find(p.ID).MatchPts).ToArray();
+				ChooseFromMenu(main, "ResultMenu", () => MotionBoards.Field<MenuItem>(main, "MenuResultPending"), () => ClickCell(grid, 0, 1, MouseButtons.Right));
+				pending = t.outstandingMatches;
+				Type(main, a.DisplayTable);
+				MotionBoards.Field<RadioButton>(main, "rdoDoubleLoss").PerformClick();
+				Assert.Equal(0, t.outstandingMatches);
+				Assert.Equal(2, Rows("SELECT * FROM TournamentMatch WHERE MatchNo = 1 AND TableNo = " + a.table + " AND GamesWon = 0 AND GamesLost = 0"));
+			});
+
+			Assert.Equal(new[] { 0, 1, 1, 0 }, points);
+			Assert.Equal(1, pending);
+		}
+
+		[Fact]
+		public void TheOutstandingViewListsOnlyOpenTablesAndByNameListsEachPlayerInOrder()
+		{
+			string[] open = null, byName = null, all = null;
+			InMainWindow(6, main =>
+			{
+				MotionBoards.Click(main, "btnPair_Click");
+				Matchup done = (Matchup)Globals.CurTournament.pairings.matchList[0];
+				Type(main, done.DisplayTable + "-");
+				DataGrid grid = TournamentGrid(main);
+				Func<string[]> rows = () => ((System.Data.DataSet)grid.DataSource).Tables["Pairings"].Rows.Cast<System.Data.DataRow>().Select(r => r[0] + ":" + r[1].ToString().Trim()).ToArray();
+				CheckBox only = MotionBoards.Field<CheckBox>(main, "checkOutstanding");
+				only.Checked = true;
+				Raise(main, "checkOutstanding_Check", only, EventArgs.Empty);
+				open = rows();
+				MotionBoards.Field<RadioButton>(main, "rdoByName").PerformClick();
+				byName = rows();
+				only.Checked = false;
+				Raise(main, "checkOutstanding_Check", only, EventArgs.Empty);
+				all = rows();
+				Assert.DoesNotContain(open, r => r.StartsWith(done.DisplayTable + ":"));
+			});
+
+			Assert.Equal(2, open.Length);
+			Assert.Equal(4, byName.Length);
+			Assert.Equal(new[] { "L1, P", "L2, P", "L3, P", "L4, P", "L5, P", "L6, P" }, all.Select(r => r.Substring(r.IndexOf(':') + 1).TrimStart('»', ' ')));
 		}
 
 		[Fact]
@@ -393,6 +520,76 @@ namespace MantisTests
 			Assert.Equal(new[] { "L1, P", "L2, P" }, shown[1]);
 			Assert.Equal(new[] { "L3, P", "L4, P" }, shown[2]);
 			Assert.Equal(5, shown[3].Length);
+		}
+
+		[Fact]
+		public void PlayerMatchHistoryListsEachRoundsResultAndOpponent()
+		{
+			string[][] rounds = new string[2][];
+			string[] lines = null;
+			string chosen = null;
+			InMainWindow(4, main =>
+			{
+				for (int r = 0; r < 2; r++)
+				{
+					MotionBoards.Click(main, "btnPair_Click");
+					rounds[r] = Pairs(Globals.CurTournament);
+					EnterRound(main);
+				}
+				Menu(main, "menuItemPlayerMatchHistory");
+			}, dialog =>
+			{
+				ComboBox who = MotionBoards.Field<ComboBox>(dialog, "ddlPlayerList");
+				who.SelectedIndex = 1;
+				chosen = who.SelectedItem.ToString();
+				lines = MotionBoards.Field<ListBox>(dialog, "listMatches").Items.Cast<object>().Select(o => o.ToString()).ToArray();
+				dialog.Close();
+			});
+
+			// The list is by name: L1 first. Player 1 of each table won.
+			string[] opponents = rounds.Select(pairs => pairs.Select(p => p.Split('-')).Single(p => p.Contains("ATMP00001"))).Select(p => p[0] == "ATMP00001" ? "Won against L" + p[1].Last() : "Lost against L" + p[0].Last()).ToArray();
+			Assert.StartsWith("L1, P (ATMP00001)", chosen);
+			Assert.Equal(2, lines.Length);
+			for (int r = 0; r < 2; r++)
+				Assert.StartsWith("Round " + (r + 1) + ": " + opponents[r], lines[r]);
+		}
+
+		[Fact]
+		public void ACutByWinRecordLeavesTheWinnersAndTheirPlayoffIsPlayedToTheFinal()
+		{
+			string[] winners = null, left = null, bracket = null, final = null, standings = null;
+			InMainWindow(8, main =>
+			{
+				MotionBoards.Click(main, "btnPair_Click");
+				Tournament t = Globals.CurTournament;
+				winners = t.pairings.matchList.Cast<Matchup>().Select(m => m.player1.ID).ToArray();
+				EnterRound(main);
+				Menu(main, "menuItemCutToWinRecord");
+				left = t.players.playerList.Cast<PlayerClass>().Where(p => !p.DropFlag).Select(p => p.ID).ToArray();
+				MotionBoards.Click(main, "btnPlayoff_Click");
+				bracket = Pairs(t);
+				foreach (Matchup m in t.pairings.matchList.Cast<Matchup>().Where(m => m.player1.ID.StartsWith("ATMP")).ToList())
+					Type(main, m.DisplayTable + "-");
+				Matchup last = t.pairings.matchList.Cast<Matchup>().Last();
+				final = new[] { last.player1.ID, last.player2.ID };
+				Type(main, last.DisplayTable + "+");
+				Assert.Equal(0, t.outstandingMatches);
+				MotionBoards.Click(main, "btnStandings_Click");
+				standings = Standings(main);
+			}, dialog =>
+			{
+				ComboBox count = MotionBoards.Field<ComboBox>(dialog, "ddlPlayoffCount");
+				// "1 Wins" for the cut, then a bracket of 4
+				count.SelectedIndex = count.Items.Cast<object>().ToList().FindIndex(i => i.ToString() == "4" || i.ToString() == "1 Wins");
+				MotionBoards.Field<Button>(dialog, "btnOK").PerformClick();
+			});
+
+			Assert.Equal(winners.OrderBy(id => id), left.OrderBy(id => id));
+			Assert.Equal(2, bracket.Count(p => !p.Contains("?")));
+			Assert.Equal(winners.OrderBy(id => id), bracket.Where(p => !p.Contains("?")).SelectMany(p => p.Split('-')).OrderBy(id => id));
+			Assert.Subset(winners.ToHashSet(), final.ToHashSet());
+			Assert.StartsWith("L" + final[1].Last() + ", P Winner", standings[0]);
+			Assert.StartsWith("L" + final[0].Last() + ", P Finalist", standings[1]);
 		}
 
 		[Fact]
@@ -424,6 +621,139 @@ namespace MantisTests
 			foreach (var seating in tables.Skip(1))
 				Assert.All(seating.GroupBy(x => x.table), table => Assert.Equal(2, table.Count()));
 			Assert.All(tables[2].GroupBy(x => x.table), table => Assert.Single(table, x => winners.Contains(x.name)));
+		}
+
+		[Fact]
+		public void AnAssignedSeatGivesThePlayerThatTableInThePairingAndTheSeatings()
+		{
+			string[] tables = null, seats = null;
+			InMainWindow(6, main =>
+			{
+				Menu(main, "menuTournamentAssignedSeating");
+				MotionBoards.Click(main, "btnPair_Click");
+				tables = Globals.CurTournament.pairings.matchList.Cast<Matchup>().Select(m => m.DisplayTable + ":" + m.player1.ID + "-" + m.player2.ID).ToArray();
+				Menu(main, "menuItemTournamentSeatPlayers");
+			}, dialog =>
+			{
+				if (dialog is AssignedSeating)
+				{
+					ComboBox who = MotionBoards.Field<ComboBox>(dialog, "ddlPlayers");
+					who.SelectedIndex = who.Items.IndexOf(who.Items.Cast<PlayerClass>().Single(p => p.ID == "ATMP00001"));
+					MotionBoards.Field<TextBox>(dialog, "txtAssignedTable").Text = "7";
+					MotionBoards.Click(dialog, "btnAdd_Click");
+					MotionBoards.Click(dialog, "btnOK_Click");
+				}
+				else
+				{
+					seats = MotionBoards.Field<ListBox>(dialog, "listSeatings").Items.Cast<object>().Select(o => o.ToString()).ToArray();
+					dialog.Close();
+				}
+			});
+
+			Assert.Single(tables, m => m.StartsWith("7:") && m.Contains("ATMP00001"));
+			Assert.Contains("  7 L1, P", seats);
+			Assert.Single(seats, s => s.StartsWith("  7 "));
+		}
+
+		[Fact]
+		public void ARandomTableIsPickedOnlyAmongTheMatchesInTheWinRange()
+		{
+			string[] oneWin = null;
+			string shown = null;
+			InMainWindow(8, main =>
+			{
+				MotionBoards.Click(main, "btnPair_Click");
+				EnterRound(main);
+				MotionBoards.Click(main, "btnPair_Click");
+				oneWin = Globals.CurTournament.pairings.matchList.Cast<Matchup>().Where(m => m.player1.MatchPts == 1 || m.player2.MatchPts == 1).Select(m => m.DisplayTable).ToArray();
+				Menu(main, "menuItemTournamentRandomTable");
+			}, dialog =>
+			{
+				MotionBoards.Field<TextBox>(dialog, "txtMinimum").Text = "1";
+				MotionBoards.Field<TextBox>(dialog, "txtMaximum").Text = "1";
+				MotionBoards.Field<TextBox>(dialog, "txtCount").Text = "1";
+				MotionBoards.Click(dialog, "btnSelect_Click");
+				shown = MotionBoards.Field<Label>(dialog, "lblSelections").Text;
+				dialog.Close();
+			});
+
+			Assert.Equal(2, oneWin.Length);
+			Assert.Contains(shown.Split(':').Last().Trim(), oneWin);
+		}
+
+		[Fact]
+		public void GoalsAreTickedInTheGoalsViewAndFromAPlayersMenu()
+		{
+			string[] ticked = null;
+			string clicked = null, fromMenu = null;
+			InMainWindow(4, main =>
+			{
+				MotionBoards.Click(main, "btnPair_Click");
+				DataGrid grid = TournamentGrid(main);
+				Menu(main, "subMenuSP_Goals");
+				System.Data.DataTable goals = ((System.Data.DataSet)grid.DataSource).Tables["Goals"];
+				clicked = ((BaseEnrolleeClass)goals.Rows[1][0]).ID;
+				// The second player's box of the second goal
+				ClickCell(grid, 1, 2, MouseButtons.Left);
+				Assert.Equal(true, goals.Rows[1][2]);
+				MotionBoards.Click(main, "btnStandings_Click");
+				Matchup m = (Matchup)Globals.CurTournament.pairings.matchList[0];
+				fromMenu = m.player1.ID;
+				Type(main, m.DisplayTable);
+				ChooseFromMenu(main, "PlayerSubMenu", () => MotionBoards.Field<MenuItem>(main, "subMenuPlayerGoals").MenuItems[0],
+					() => Raise(main, "PlayerSubMenu_MouseDown", MotionBoards.Field<Label>(main, "lblMatchP1"), new MouseEventArgs(MouseButtons.Right, 1, 5, 5, 0)));
+				Globals.DBT.load_records("SELECT PlayerID, Description FROM GoalsCompleted WHERE TournamentID = '7' ORDER BY Description");
+				System.Collections.Generic.List<string> rows = new System.Collections.Generic.List<string>();
+				for (bool more = true; more; more = Globals.DBT.next_record())
+				{
+					object id = null, goal = null;
+					Globals.DBT.read_field("PlayerID", ref id, "");
+					Globals.DBT.read_field("Description", ref goal, "");
+					rows.Add(id + "=" + goal);
+				}
+				Globals.DBT.CloseRecordSet();
+				ticked = rows.ToArray();
+			}, null, 5, "INSERT INTO Goals (TournamentID, Description) VALUES ('7', 'Win with a trade')", "INSERT INTO Goals (TournamentID, Description) VALUES ('7', 'Bring a friend')");
+
+			Assert.Equal(new[] { clicked + "=Bring a friend", fromMenu + "=Win with a trade" }, ticked);
+		}
+
+		[Fact]
+		public void ATeamEventPairsTheTeamsMadeInTheTeamsTabAndThenItsWinnersTogether()
+		{
+			string[] round1 = null, standings = null, round2 = null;
+			InMainWindow(0, main =>
+			{
+				string[] names = { "Owls", "Bats", "Cats", "Dogs" };
+				for (int i = 0; i < names.Length; i++)
+				{
+					MotionBoards.Field<TextBox>(main, "txtTeamName").Text = names[i];
+					foreach (string slot in new[] { "A", "B" })
+					{
+						string n = (2 * i + (slot == "A" ? 1 : 2)).ToString();
+						MotionBoards.Field<TextBox>(main, "txtTeamPlayer" + slot + "_UDE").Text = "ATMP0000" + n;
+						MotionBoards.Field<TextBox>(main, "txtTeamPlayer" + slot + "_FirstName").Text = "P";
+						MotionBoards.Field<TextBox>(main, "txtTeamPlayer" + slot + "_LastName").Text = "L" + n;
+					}
+					MotionBoards.Click(main, "btnTeamsUpdate_Click");
+				}
+				Tournament t = Globals.CurTournament;
+				Func<string[]> pairs = () => t.pairings.matchList.Cast<Matchup>().Select(m => m.team1.Name.Trim() + "-" + m.team2.Name.Trim()).ToArray();
+				MotionBoards.Click(main, "btnPair_Click");
+				round1 = pairs();
+				EnterRound(main);
+				Assert.Equal(0, t.outstandingMatches);
+				MotionBoards.Click(main, "btnStandings_Click");
+				standings = ((System.Data.DataSet)MotionBoards.Field<DataGrid>(main, "dgListPairings").DataSource).Tables["Standings"].Rows.Cast<System.Data.DataRow>()
+					.Select(r => r["PlayerName"].ToString().Trim() + "=" + r["MW"]).ToArray();
+				MotionBoards.Click(main, "btnPair_Click");
+				round2 = pairs();
+			}, null, 1, "UPDATE Tournament SET TeamSize = 2, MaxTeamSize = 2 WHERE TournamentID = '7'");
+
+			Assert.Equal(new[] { "Bats", "Cats", "Dogs", "Owls" }, round1.SelectMany(p => p.Split('-')).OrderBy(n => n));
+			string[] winners = round1.Select(p => p.Split('-')[0]).ToArray();
+			Assert.Equal(winners.Select(w => w + "=1").OrderBy(w => w), standings.Take(2).OrderBy(w => w));
+			Assert.Contains(round2, p => p == winners[0] + "-" + winners[1] || p == winners[1] + "-" + winners[0]);
 		}
 	}
 }
