@@ -129,25 +129,76 @@ namespace MantisTests
 		public void PrintedPlayerListHoldsThePlayers()
 		{
 			DateTime start = DateTime.Now.AddSeconds(-1);
-			WithMainWindow(main =>
-			{
-				// the list's options, then the print dialog on the default printer (cups-pdf)
-				Timer timer = new Timer { Interval = 300 };
-				timer.Tick += (s, e) =>
-				{
-					foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
-						f.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(c.Controls.Cast<Control>()))
-							.OfType<Button>().First(b => b.Text == "Print" || b.Text == "OK").PerformClick();
-				};
-				timer.Start();
-				MotionBoards.Click(main, "btnPrintPlayers_Click");
-				timer.Stop();
-			});
+			// the list's options, then the print dialog on the default printer (cups-pdf)
+			WithMainWindow(main => Answering(() => MotionBoards.Click(main, "btnPrintPlayers_Click"), f => Press(f, "Print", "OK")));
 
 			string printed = Regex.Replace(PrintedPdf(start), @"\s+", " ");
 			Assert.Contains("Fall Cup", printed);
 			Assert.Matches("Dunn, Cy.*Kay, Bob.*Lee, Ann.*Moss, Di", printed);
 		}
+
+		[Fact]
+		public void MatchSlipsPrintedFromThePrintQueueHoldTheTablesPlayers()
+		{
+			WithMainWindow(main =>
+			{
+				// the printer as chosen once in the print dialog; in the queue, match slips ticked, then OK
+				PrintSlipsOptions queue = MotionBoards.Field<PrintSlipsOptions>(main, "printQueue");
+				PrinterSettings settings = ToFile(output);
+				queue.printer = new PrintDialog { PrinterSettings = settings };
+				queue.SetPrinterSettings(settings);
+				Answering(() => MotionBoards.Click(main, "btnPrintQueue_Click"), f =>
+				{
+					MotionBoards.Field<CheckBox>(f, "chkPrintResultSlips").Checked = true;
+					MotionBoards.Field<Button>(f, "buttonOK").PerformClick();
+					f.Close();
+				});
+			});
+
+			string text = Regex.Replace(Text(output), @"\s+", " ");
+			// a slip a table (shown from the start table 1), each with its two players
+			Assert.Matches("Table2 Fall Cup.*Lee, Ann.*Kay, Bob.*Table3 Fall Cup.*Dunn, Cy.*Moss, Di", text);
+		}
+
+		[Fact]
+		public void PrintedSeatingHoldsEachPlayerAtATable()
+		{
+			DateTime start = DateTime.Now.AddSeconds(-1);
+			// Print in the seating window, OK in the print dialog (default printer, cups-pdf), then the window closes
+			WithMainWindow(main => Answering(() => MotionBoards.Click(main, "btnSeatPlayers_Click"), f =>
+			{
+				if (f is Seatings) { MotionBoards.Field<Button>(f, "btnPrint").PerformClick(); f.Close(); }
+				else Press(f, "OK");
+			}));
+
+			// in name order, two players a table from the start table 1
+			string printed = Regex.Replace(PrintedPdf(start), @"\s+", " ");
+			Assert.Contains("Fall Cup - 10/3/2026 - Page 1", printed);
+			Assert.Contains("Table 1 Dunn, Cy (100000023) Table 1 Kay, Bob (100000016) Table 2 Lee, Ann (100000009) Table 2 Moss, Di (100000030)", printed);
+		}
+
+		/// <summary>
+		/// Runs the job while a timer answers the topmost modal window. The answer runs from a posted call: Mono fires no
+		/// timer again while its Tick handler runs, so a dialog opened inside the Tick would stay unanswered.
+		/// </summary>
+		static void Answering(Action job, Action<Form> answer)
+		{
+			Timer timer = new Timer { Interval = 300 };
+			timer.Tick += (s, e) =>
+			{
+				Form top = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal);
+				if (top == null) return;
+				timer.Stop();
+				top.BeginInvoke((Action)(() => { timer.Start(); answer(top); }));
+			};
+			timer.Start();
+			try { job(); }
+			finally { timer.Stop(); }
+		}
+
+		/// <summary>Clicks the window's first button (on it or in one of its groups) that shows one of the texts.</summary>
+		static void Press(Form form, params string[] texts) =>
+			form.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(c.Controls.Cast<Control>())).OfType<Button>().First(b => texts.Contains(b.Text)).PerformClick();
 
 		/// <summary>Text of the PDF that cups-pdf writes to ~/PDF for a job sent after start.</summary>
 		static string PrintedPdf(DateTime start)
