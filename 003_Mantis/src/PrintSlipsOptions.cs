@@ -1580,13 +1580,14 @@ namespace Mantis
                 if ((Globals.CurTournament.print_preferences.standings_includedrops || !be.DropFlag || be.DropRound > print_round || be.PlayoffPoints > 0 || this.MyTournament.IsSingleElimRandomPairings) && !be.Disqualified)
 				{
 					// The age filter applies only when both bounds are set and the enrollee is an
-					// individual player. Age is whole years of 365 days since birth: 4800 days is
-					// 13.15, which gives 13.
+					// individual player. Age is whole years up to today's date, as the standings
+					// menus count it (years of 365 days ran ahead by the leap days).
 					if (standings_min_age != -1 && standings_max_age != -1 && be.GetType() == typeof(PlayerClass))
 					{
 						PlayerClass p = (PlayerClass)be;
-						TimeSpan ts = (DateTime.Now - p.BirthDay);
-						int age = Utility.ConvertToInt(Math.Floor(ts.TotalDays / 365));
+						int age = DateTime.Today.Year - p.BirthDay.Year;
+						if (p.BirthDay.AddYears(age) > DateTime.Today)
+							age--;
 						print_enrollee = (age >= standings_min_age && age <= standings_max_age);
 					}
 
@@ -2728,7 +2729,7 @@ namespace Mantis
 		/// <summary>
 		/// Grand-melee events print only their points table. Other events print the full standings,
 		/// then one extra pass for each youth group ticked in the menu while the youth option is
-		/// on. The passes use ages 0–13, 0–15 and 16–18.
+		/// on. The passes use ages 0–12, 0–14 and 15–18.
 		/// </summary>
 		private void PrintAllStandings()
 		{
@@ -2751,7 +2752,7 @@ namespace Mantis
 						{
 							standings_header = objGlobal.GetString("slips_head_standings_12_under");
 						}
-						this.PrintStandings(0, 13);
+						this.PrintStandings(0, 12);
 					}
 
 					if(menuStandingsUnder15.Checked)
@@ -2764,7 +2765,7 @@ namespace Mantis
 						{
 							standings_header = objGlobal.GetString("slips_head_standings_14_under");
 						}
-						this.PrintStandings(0, 15);
+						this.PrintStandings(0, 14);
 					}
 
 					if(menuStandings1518.Checked)
@@ -2777,7 +2778,7 @@ namespace Mantis
 						{
 							standings_header = objGlobal.GetString("slips_head_standings_15_18");
 						}
-						this.PrintStandings(16, 18);
+						this.PrintStandings(15, 18);
 					}
 				}
 			}

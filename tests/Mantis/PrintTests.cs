@@ -161,6 +161,34 @@ namespace MantisTests
 		}
 
 		[Fact]
+		public void YouthStandingsPrintedFromThePrintQueueHoldOnlyThatAgeGroup()
+		{
+			DateTime today = DateTime.Today;
+			// Ann 15, Bob 14 (15 in three days), Cy 18, Di 19
+			DateTime[] born = { today.AddYears(-15).AddDays(-100), today.AddYears(-15).AddDays(3), today.AddYears(-18).AddDays(-100), today.AddYears(-19) };
+			WithMainWindow(main =>
+			{
+				PrintSlipsOptions queue = MotionBoards.Field<PrintSlipsOptions>(main, "printQueue");
+				PrinterSettings settings = ToFile(output);
+				queue.printer = new PrintDialog { PrinterSettings = settings };
+				queue.SetPrinterSettings(settings);
+				Answering(() => MotionBoards.Click(main, "btnPrintQueue_Click"), f =>
+				{
+					MotionBoards.Field<CheckBox>(f, "cbxStandings").Checked = true;
+					MotionBoards.Field<CheckBox>(f, "chkStandingsIncludeYouth").Checked = true;
+					foreach (string menu in new[] { "menuStandingsUnder13", "menuStandingsUnder15", "menuStandings1518" })
+						MotionBoards.Field<MenuItem>(f, menu).Checked = menu == "menuStandings1518";
+					MotionBoards.Field<Button>(f, "buttonOK").PerformClick();
+					f.Close();
+				});
+			}, born.Select((b, i) => "UPDATE Player SET birthdate = '" + b.ToString("M/d/yyyy", System.Globalization.CultureInfo.InvariantCulture) + "' WHERE PlayerID = '1000000" + new[] { "09", "16", "23", "30" }[i] + "'").ToArray());
+
+			// the 15-18 pass, printed last over the full standings in the file: Ann and Cy alone
+			string text = Text(output);
+			Assert.Equal(new[] { "Lee, Ann", "Dunn, Cy" }, Regex.Matches(text, @"[A-Z][a-z]+, [A-Z][a-z]+").Cast<Match>().Select(m => m.Value));
+		}
+
+		[Fact]
 		public void PrintedSeatingHoldsEachPlayerAtATable()
 		{
 			DateTime start = DateTime.Now.AddSeconds(-1);
