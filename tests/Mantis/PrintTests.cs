@@ -140,20 +140,7 @@ namespace MantisTests
 		[Fact]
 		public void MatchSlipsPrintedFromThePrintQueueHoldTheTablesPlayers()
 		{
-			WithMainWindow(main =>
-			{
-				// the printer as chosen once in the print dialog; in the queue, match slips ticked, then OK
-				PrintSlipsOptions queue = MotionBoards.Field<PrintSlipsOptions>(main, "printQueue");
-				PrinterSettings settings = ToFile(output);
-				queue.printer = new PrintDialog { PrinterSettings = settings };
-				queue.SetPrinterSettings(settings);
-				Answering(() => MotionBoards.Click(main, "btnPrintQueue_Click"), f =>
-				{
-					MotionBoards.Field<CheckBox>(f, "chkPrintResultSlips").Checked = true;
-					MotionBoards.Field<Button>(f, "buttonOK").PerformClick();
-					f.Close();
-				});
-			});
+			WithMainWindow(main => PrintFromQueue(main, f => MotionBoards.Field<CheckBox>(f, "chkPrintResultSlips").Checked = true));
 
 			string text = Regex.Replace(Text(output), @"\s+", " ");
 			// a slip a table (shown from the start table 1), each with its two players
@@ -166,22 +153,13 @@ namespace MantisTests
 			DateTime today = DateTime.Today;
 			// Ann 15, Bob 14 (15 in three days), Cy 18, Di 19
 			DateTime[] born = { today.AddYears(-15).AddDays(-100), today.AddYears(-15).AddDays(3), today.AddYears(-18).AddDays(-100), today.AddYears(-19) };
-			WithMainWindow(main =>
+			WithMainWindow(main => PrintFromQueue(main, f =>
 			{
-				PrintSlipsOptions queue = MotionBoards.Field<PrintSlipsOptions>(main, "printQueue");
-				PrinterSettings settings = ToFile(output);
-				queue.printer = new PrintDialog { PrinterSettings = settings };
-				queue.SetPrinterSettings(settings);
-				Answering(() => MotionBoards.Click(main, "btnPrintQueue_Click"), f =>
-				{
-					MotionBoards.Field<CheckBox>(f, "cbxStandings").Checked = true;
-					MotionBoards.Field<CheckBox>(f, "chkStandingsIncludeYouth").Checked = true;
-					foreach (string menu in new[] { "menuStandingsUnder13", "menuStandingsUnder15", "menuStandings1518" })
-						MotionBoards.Field<MenuItem>(f, menu).Checked = menu == "menuStandings1518";
-					MotionBoards.Field<Button>(f, "buttonOK").PerformClick();
-					f.Close();
-				});
-			}, born.Select((b, i) => "UPDATE Player SET birthdate = '" + b.ToString("M/d/yyyy", System.Globalization.CultureInfo.InvariantCulture) + "' WHERE PlayerID = '1000000" + new[] { "09", "16", "23", "30" }[i] + "'").ToArray());
+				MotionBoards.Field<CheckBox>(f, "cbxStandings").Checked = true;
+				MotionBoards.Field<CheckBox>(f, "chkStandingsIncludeYouth").Checked = true;
+				foreach (string menu in new[] { "menuStandingsUnder13", "menuStandingsUnder15", "menuStandings1518" })
+					MotionBoards.Field<MenuItem>(f, menu).Checked = menu == "menuStandings1518";
+			}), born.Select((b, i) => "UPDATE Player SET birthdate = '" + b.ToString("M/d/yyyy", System.Globalization.CultureInfo.InvariantCulture) + "' WHERE PlayerID = '1000000" + new[] { "09", "16", "23", "30" }[i] + "'").ToArray());
 
 			// the 15-18 pass, printed last over the full standings in the file: Ann and Cy alone
 			string text = Text(output);
@@ -203,6 +181,21 @@ namespace MantisTests
 			string printed = Regex.Replace(PrintedPdf(start), @"\s+", " ");
 			Assert.Contains("Fall Cup - 10/3/2026 - Page 1", printed);
 			Assert.Contains("Table 1 Dunn, Cy (100000023) Table 1 Kay, Bob (100000016) Table 2 Lee, Ann (100000009) Table 2 Moss, Di (100000030)", printed);
+		}
+
+		/// <summary>The printer as chosen once in the print dialog (to the output file); in the print queue what choose ticks, then OK.</summary>
+		void PrintFromQueue(MantisMainForm main, Action<Form> choose)
+		{
+			PrintSlipsOptions queue = MotionBoards.Field<PrintSlipsOptions>(main, "printQueue");
+			PrinterSettings settings = ToFile(output);
+			queue.printer = new PrintDialog { PrinterSettings = settings };
+			queue.SetPrinterSettings(settings);
+			Answering(() => MotionBoards.Click(main, "btnPrintQueue_Click"), f =>
+			{
+				choose(f);
+				MotionBoards.Field<Button>(f, "buttonOK").PerformClick();
+				f.Close();
+			});
 		}
 
 		/// <summary>
