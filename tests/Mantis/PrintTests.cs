@@ -110,7 +110,7 @@ namespace MantisTests
 			string folder = Path.Combine(Globals.GetPath(Globals.CONST.PathObject.DocumentsFolder), "en");
 			Directory.CreateDirectory(folder);
 			File.WriteAllText(Path.Combine(folder, "rules.html"), "<html><body><h1>Floor Rules</h1><p>Judges &amp; players</p></body></html>");
-			DateTime start = DateTime.Now.AddSeconds(-1);
+			string[] before = PdfsBefore();
 			string shown = null;
 			WithMainWindow(main =>
 			{
@@ -121,18 +121,18 @@ namespace MantisTests
 
 			Assert.Contains("Floor Rules", shown);
 			Assert.Contains("Judges & players", shown);
-			string printed = PrintedPdf(start);
+			string printed = PrintedPdf(before);
 			Assert.Contains("Floor Rules", printed);
 		}
 
 		[Fact]
 		public void PrintedPlayerListHoldsThePlayers()
 		{
-			DateTime start = DateTime.Now.AddSeconds(-1);
+			string[] before = PdfsBefore();
 			// the list's options, then the print dialog on the default printer (cups-pdf)
 			WithMainWindow(main => Answering(() => MotionBoards.Click(main, "btnPrintPlayers_Click"), f => Press(f, "Print", "OK")));
 
-			string printed = Regex.Replace(PrintedPdf(start), @"\s+", " ");
+			string printed = Regex.Replace(PrintedPdf(before), @"\s+", " ");
 			Assert.Contains("Fall Cup", printed);
 			Assert.Matches("Dunn, Cy.*Kay, Bob.*Lee, Ann.*Moss, Di", printed);
 		}
@@ -169,7 +169,7 @@ namespace MantisTests
 		[Fact]
 		public void PrintedSeatingHoldsEachPlayerAtATable()
 		{
-			DateTime start = DateTime.Now.AddSeconds(-1);
+			string[] before = PdfsBefore();
 			// Print in the seating window, OK in the print dialog (default printer, cups-pdf), then the window closes
 			WithMainWindow(main => Answering(() => MotionBoards.Click(main, "btnSeatPlayers_Click"), f =>
 			{
@@ -178,7 +178,7 @@ namespace MantisTests
 			}));
 
 			// in name order, two players a table from the start table 1
-			string printed = Regex.Replace(PrintedPdf(start), @"\s+", " ");
+			string printed = Regex.Replace(PrintedPdf(before), @"\s+", " ");
 			Assert.Contains("Fall Cup - 10/3/2026 - Page 1", printed);
 			Assert.Contains("Table 1 Dunn, Cy (100000023) Table 1 Kay, Bob (100000016) Table 2 Lee, Ann (100000009) Table 2 Moss, Di (100000030)", printed);
 		}
@@ -221,13 +221,22 @@ namespace MantisTests
 		static void Press(Form form, params string[] texts) =>
 			form.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(c.Controls.Cast<Control>())).OfType<Button>().First(b => texts.Contains(b.Text)).PerformClick();
 
-		/// <summary>Text of the PDF that cups-pdf writes to ~/PDF for a job sent after start.</summary>
-		static string PrintedPdf(DateTime start)
+		static readonly string pdfs = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "PDF");
+
+		/// <summary>The PDFs in ~/PDF once the jobs still queued (an earlier test's, whose PDFs land late) are done.</summary>
+		static string[] PdfsBefore()
 		{
-			string pdfs = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "PDF");
+			for (int i = 0; i < 100 && Process.Start(new ProcessStartInfo("lpstat", "-o") { RedirectStandardOutput = true, UseShellExecute = false }).StandardOutput.ReadToEnd() != ""; i++)
+				System.Threading.Thread.Sleep(200);
+			return Directory.Exists(pdfs) ? Directory.GetFiles(pdfs, "*.pdf") : new string[0];
+		}
+
+		/// <summary>Text of the PDF that cups-pdf writes to ~/PDF for a job sent after the PDFs before.</summary>
+		static string PrintedPdf(string[] before)
+		{
 			string pdf = null;
 			for (int i = 0; i < 100 && pdf == null; i++, System.Threading.Thread.Sleep(200))
-				pdf = Directory.Exists(pdfs) ? Directory.GetFiles(pdfs, "*.pdf").FirstOrDefault(f => File.GetLastWriteTime(f) >= start) : null;
+				pdf = Directory.Exists(pdfs) ? Directory.GetFiles(pdfs, "*.pdf").Except(before).FirstOrDefault() : null;
 			Assert.NotNull(pdf);
 			System.Threading.Thread.Sleep(500);
 			Process text = Process.Start(new ProcessStartInfo("pdftotext", "\"" + pdf + "\" -") { RedirectStandardOutput = true, UseShellExecute = false });
