@@ -27,7 +27,7 @@ CREATE TABLE penalty_type (penalty_type_id INT PRIMARY KEY, penalty_name TEXT CO
 CREATE TABLE Tournament (TournamentID TEXT COLLATE NOCASE, TournamentName TEXT COLLATE NOCASE, OpenFlag BIT DEFAULT 0,
   ActiveRound INT, Status INT, StartTable INT, Location TEXT COLLATE NOCASE, Game TEXT COLLATE NOCASE, Format INT,
   OrganizerID TEXT COLLATE NOCASE, TournamentDate TEXT COLLATE NOCASE, SanctionFlag INT, Progress TEXT COLLATE NOCASE,
-  SanctionID TEXT COLLATE NOCASE, StartTime_ID INT, TournamentGuid TEXT COLLATE NOCASE, PremiereLevelID INT,
+  SanctionID TEXT COLLATE NOCASE, StartTime_ID INT, TournamentGuid GUID COLLATE jet_guid, PremiereLevelID INT,
   ChallengeLevelID INT, TournamentTypeID INT, CurrentPodGroup INT, PodCount INT, PodGroupCount INT,
   DisplayInArchive INT, TeamSize INT, MaxTeamSize INT, AgeRestriction INT, HobbyLeague INT,
   ParticipationOnly BIT DEFAULT 0, EnemyFactionsOnly BIT DEFAULT 0, UploadDate TEXT COLLATE NOCASE,

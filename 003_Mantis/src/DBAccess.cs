@@ -3,7 +3,7 @@
  * read whole by load_records, which returns the exact row count and leaves the cursor on the first
  * row; read_field reads a column of the current row by name, any case, and gives the caller's
  * default for NULL or when there is no such row or column; next_record moves on and says whether a
- * row is there. The cursor belongs to the calling thread, so the player download thread
+ * row is there. A GUID reads as its braced text, {XXXXXXXX-...}, as the callers take it. The cursor belongs to the calling thread, so the player download thread
  * (ProcessPlayerDataThread) and the window each keep their own, and statements run one at a time.
  */
 namespace DBTools
@@ -69,7 +69,7 @@ namespace DBTools
 					{
 						object[] row = new object[r.FieldCount];
 						for (int i = 0; i < row.Length; i++)
-							row[i] = r.GetValue(i);
+							row[i] = r.GetValue(i) is Guid ? ((Guid)r.GetValue(i)).ToString("B").ToUpperInvariant() : r.GetValue(i);
 						rs.Rows.Add(row);
 					}
 				}

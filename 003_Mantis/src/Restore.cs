@@ -565,11 +565,11 @@ namespace Mantis
 			if(slBackup["TournamentGuid"].ToString() != "" )
 			{
 				Guid parsedGuid;
-				// The guid goes into the SQL text, so anything that does not parse as a Guid is
-				// rejected here.
+				// The guid goes into the SQL text unquoted, so anything that does not parse as a
+				// Guid is rejected here.
 				if(!Guid.TryParse(slBackup["TournamentGuid"].ToString(), out parsedGuid))
 					return false;
-				sb.Append(" WHERE TournamentGuid = '" + slBackup["TournamentGuid"].ToString() + "'");
+				sb.Append(" WHERE TournamentGuid = " + slBackup["TournamentGuid"].ToString());
 			}
 			else
 			{

@@ -9,7 +9,7 @@
  *   - A connection string with Extended Properties "Text" (Jet's text driver) names a folder;
  *     "Select * from [file]" reads that CSV file, with the columns that Schema.ini gives it.
  *   - SQL goes through JetSql for Jet's dialect. Values read back as Jet gives them: whole numbers
- *     that fit as Int32, Yes/No columns as Boolean, date columns as DateTime.
+ *     that fit as Int32, Yes/No columns as Boolean, date columns as DateTime, GUID columns as Guid.
  */
 namespace System.Data.OleDb
 {
@@ -222,7 +222,7 @@ namespace System.Data.OleDb
 
 		/// <summary>
 		/// The value as Jet would give it: whole numbers that fit as Int32 (SQLite hands out Int64),
-		/// and date columns parsed from the text they were written as.
+		/// date columns parsed from the text they were written as, GUID columns as Guid.
 		/// </summary>
 		public object GetValue(int i)
 		{
@@ -238,6 +238,9 @@ namespace System.Data.OleDb
 					return d;
 				return text;
 			}
+			Guid g;
+			if (declared.Equals("GUID", StringComparison.OrdinalIgnoreCase))
+				return Guid.TryParse(reader.GetString(i), out g) ? (object)g : reader.GetString(i);
 			object v = reader.GetValue(i);
 			if (v is long && (long)v >= int.MinValue && (long)v <= int.MaxValue)
 				return (int)(long)v;

@@ -26,7 +26,7 @@ namespace System.Data.OleDb
 
 		static bool registered;
 
-		/// <summary>Registers jet_left, jet_int and jet_cint with SQLite before the first connection opens.</summary>
+		/// <summary>Registers jet_left, jet_int, jet_cint and the jet_guid collation with SQLite before the first connection opens.</summary>
 		internal static void RegisterFunctions()
 		{
 			lock (functions)
@@ -36,6 +36,7 @@ namespace System.Data.OleDb
 				SqliteFunction.RegisterFunction(typeof(JetLeft));
 				SqliteFunction.RegisterFunction(typeof(JetInt));
 				SqliteFunction.RegisterFunction(typeof(JetCInt));
+				SqliteFunction.RegisterFunction(typeof(JetGuid));
 				registered = true;
 			}
 		}
@@ -69,6 +70,16 @@ namespace System.Data.OleDb
 					sb.Append('\'').Append(text.ToString().Replace("'", "''")).Append('\'');
 					i = j + 1;
 					lastWasString = true;
+					continue;
+				}
+				if (c == '{')
+				{
+					// Jet's GUID literal {xxxxxxxx-...}: the text of it, which a GUID column compares by jet_guid
+					int end = sql.IndexOf('}', i);
+					if (end < 0) end = sql.Length - 1;
+					sb.Append('\'').Append(sql, i, end - i + 1).Append('\'');
+					i = end + 1;
+					lastWasString = false;
 					continue;
 				}
 				if (c == '[')
@@ -201,6 +212,16 @@ namespace System.Data.OleDb
 				if (args[0] == null || args[0] is DBNull)
 					return DBNull.Value;
 				return (long)Math.Round(ToNumber(args[0]), MidpointRounding.ToEven);
+			}
+		}
+
+		/// <summary>A GUID column's comparison: the same GUID with or without braces, in any case.</summary>
+		[SqliteFunction(Name = "jet_guid", FuncType = FunctionType.Collation)]
+		class JetGuid : SqliteFunction
+		{
+			public override int Compare(string param1, string param2)
+			{
+				return string.Compare(param1.Trim('{', '}'), param2.Trim('{', '}'), StringComparison.OrdinalIgnoreCase);
 			}
 		}
 	}

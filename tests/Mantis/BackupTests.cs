@@ -119,8 +119,7 @@ namespace MantisTests
 				{
 					typeof(Restore).GetField("strDirectoryPath", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(restore, folder);
 					restore.Show();
-					// the box ticked lists the current tournament's backups alone, untick it to list all
-					((CheckBox)restore.Controls.Find("cbxShowAll", true)[0]).Checked = false;
+					// the box is ticked: the current tournament's backups alone
 					ListView list = (ListView)restore.Controls.Find("lsvFileList", true)[0];
 					rows = list.Items.Cast<ListViewItem>().Select(i => i.SubItems[4].Text).ToArray();
 					if (pick != null)
