@@ -1278,7 +1278,7 @@ namespace Mantis
 		}
 
 		/// <summary>
-		/// All three documents get the same PrinterSettings object, so a Copies or Collate value
+		/// All the documents get the same PrinterSettings object, so a Copies or Collate value
 		/// set through one document is seen by the others.
 		/// </summary>
 		public void SetPrinterSettings(System.Drawing.Printing.PrinterSettings newSettings)
@@ -1286,6 +1286,9 @@ namespace Mantis
             this.printStandings.PrinterSettings     = newSettings;
             this.printPairings.PrinterSettings      = newSettings;
             this.printSlips.PrinterSettings         = newSettings;
+            this.printGoals.PrinterSettings         = newSettings;
+            this.printGoalSlips.PrinterSettings     = newSettings;
+            this.printGrandMelee.PrinterSettings    = newSettings;
 		}
 
 		private void btnSelectPrinter_Click(object sender, System.EventArgs e)

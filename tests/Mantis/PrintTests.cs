@@ -167,6 +167,15 @@ namespace MantisTests
 		}
 
 		[Fact]
+		public void GrandMeleeStandingsFromThePrintQueueGoToItsPrinterWithThePoints()
+		{
+			WithMainWindow(main => PrintFromQueue(main, f => MotionBoards.Field<CheckBox>(f, "cbxStandings").Checked = true),
+				"UPDATE Tournament SET TournamentTypeID = 6", "UPDATE TournamentPlayer SET GrandMeleePoints = 4 WHERE PlayerID = '100000023'");
+
+			Assert.Contains("Rank Points Player 1 4 Dunn, Cy 2 0", Regex.Replace(Text(output), @"\s+", " "));
+		}
+
+		[Fact]
 		public void PrintedSeatingHoldsEachPlayerAtATable()
 		{
 			string[] before = PdfsBefore();
