@@ -157,6 +157,18 @@ namespace Mantis
 		public DateTime BirthDay = DateTime.MinValue;
 
 		/// <summary>
+		/// Whole years from the birthdate up to today's date, as the age-group standings count it
+		/// </summary>
+		public int Age
+		{
+			get
+			{
+				int age = DateTime.Today.Year - BirthDay.Year;
+				return BirthDay.AddYears(age) > DateTime.Today ? age - 1 : age;
+			}
+		}
+
+		/// <summary>
 		/// Holds the seat that a players was assigned in the drafting seat assignment.
 		/// Or if the seat was drafted, it holds the final draft seat
 		/// </summary>	

@@ -384,10 +384,7 @@ namespace Mantis
                             // within the age group.
                             if (min_age != -1 && max_age != -1)
                             {
-                                int age = DateTime.Today.Year - p.BirthDay.Year;
-                                if (p.BirthDay.AddYears(age) > DateTime.Today)
-                                    age--;
-                                if (age < min_age || age > max_age)
+                                if (p.Age < min_age || p.Age > max_age)
                                     continue;
                             }
                             // Players who rank equal share a place, and the next distinct player

@@ -1588,10 +1588,7 @@ namespace Mantis
 					if (standings_min_age != -1 && standings_max_age != -1 && be.GetType() == typeof(PlayerClass))
 					{
 						PlayerClass p = (PlayerClass)be;
-						int age = DateTime.Today.Year - p.BirthDay.Year;
-						if (p.BirthDay.AddYears(age) > DateTime.Today)
-							age--;
-						print_enrollee = (age >= standings_min_age && age <= standings_max_age);
+						print_enrollee = (p.Age >= standings_min_age && p.Age <= standings_max_age);
 					}
 
 					if (print_enrollee)
