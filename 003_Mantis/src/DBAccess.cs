@@ -69,7 +69,11 @@ namespace DBTools
 					{
 						object[] row = new object[r.FieldCount];
 						for (int i = 0; i < row.Length; i++)
-							row[i] = r.GetValue(i) is Guid ? ((Guid)r.GetValue(i)).ToString("B").ToUpperInvariant() : r.GetValue(i);
+						{
+							row[i] = r.GetValue(i);
+							if (row[i] is Guid)
+								row[i] = ((Guid)row[i]).ToString("B").ToUpperInvariant();
+						}
 						rs.Rows.Add(row);
 					}
 				}
