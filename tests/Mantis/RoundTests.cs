@@ -106,8 +106,7 @@ namespace MantisTests
 				MotionBoards.Click(main, "btnPair_Click");
 				Tournament t = Globals.CurTournament;
 				round1 = Pairs(t);
-				foreach (Matchup m in t.pairings.matchList.Cast<Matchup>().ToList())
-					Type(main, m.DisplayTable + "-");
+				EnterRound(main);
 				MotionBoards.Click(main, "btnStandings_Click");
 				System.Data.DataTable shown = ((System.Data.DataSet)MotionBoards.Field<DataGrid>(main, "dgListPairings").DataSource).Tables["Standings"];
 				standings = shown.Rows.Cast<System.Data.DataRow>().Select(r => r["PlayerName"] + "=" + r["MW"]).ToArray();
@@ -161,8 +160,7 @@ namespace MantisTests
 				Raise(main, "dropPlayer_Check", drop, EventArgs.Empty);
 				MotionBoards.Click(main, "btnPair_Click");
 				Assert.Equal(1, t.ActiveRound);
-				foreach (Matchup m in t.pairings.matchList.Cast<Matchup>().ToList())
-					Type(main, m.DisplayTable + "-");
+				EnterRound(main);
 				MotionBoards.Click(main, "btnPair_Click");
 				round2 = Pairs(t);
 			});
@@ -205,8 +203,7 @@ namespace MantisTests
 				MotionBoards.Click(main, "btnPair_Click");
 				Tournament t = Globals.CurTournament;
 				winners = t.pairings.matchList.Cast<Matchup>().Select(m => m.player1.ID).ToArray();
-				foreach (Matchup m in t.pairings.matchList.Cast<Matchup>().ToList())
-					Type(main, m.DisplayTable + "-");
+				EnterRound(main);
 				MotionBoards.Click(main, "btnPlayoff_Click");
 				Assert.Equal(4, t.PlayoffCount);
 				bracket = t.pairings.matchList.Cast<Matchup>().SelectMany(m => new[] { m.player1.ID, m.player2.ID }).Where(id => id.StartsWith("ATMP")).ToArray();
@@ -332,8 +329,7 @@ namespace MantisTests
 				Tournament t = Globals.CurTournament;
 				Matchup first = (Matchup)t.pairings.matchList[0];
 				PlayerClass winner = t.players.Find(first.player1.ID), loser = t.players.Find(first.player2.ID);
-				foreach (Matchup m in t.pairings.matchList.Cast<Matchup>().ToList())
-					Type(main, m.DisplayTable + "-");
+				EnterRound(main);
 				MotionBoards.Click(main, "btnPair_Click");
 				before = new[] { winner.MatchPts, loser.MatchPts };
 				Raise(main, "rdoCurrentRound_Click", MotionBoards.Field<RadioButton>(main, "rdoPrevious"), EventArgs.Empty);
