@@ -535,7 +535,7 @@ namespace MainGUI
             {
                 toolStripCommon.Visible = false;
                 toolStripPosition.Visible = false;
-                toolButtonSpdMotionTest.Visible = false;
+                toolStripSpeed.Visible = false;
                 toolStripInOut.Visible = false;
             }
         }
@@ -1570,6 +1570,9 @@ namespace MainGUI
             IDevice device = null;
             if (m_formBoardList != null && !m_formBoardList.IsDisposed)
                 device = m_formBoardList.GetSelectedFirstBoard(DEVICETYPE.DEVTYPE_MOTION);
+            // With nothing selected the enable rule counts every device, so the one device there is taken.
+            if (device == null && m_Network.Devices.Count == 1)
+                device = m_Network.Devices[0];
             ShowAutotuningtWnd(device);
         }
         /// <summary>

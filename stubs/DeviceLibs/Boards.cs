@@ -160,8 +160,8 @@ namespace PELRELIX
     /// <summary>
     /// The set of boards, read once from the settings file. The file holds one [section] per board:
     /// Kind=motion|speed|io-digital|io-analogin|io-analogout|io-counter, Serial=port,slave,
-    /// IP=127.0.0.x, Type=drive type number, Protocol=protocol version (1), Version=version text "Name(V1.2.3.4)", Motor=number,name,
-    /// InPins, OutPins, PTNum, AlarmLog=codes of the alarm history (e.g. 1,5).
+    /// IP=127.0.0.x, Type=drive type number, Protocol=RS485 protocol version (1), Version=version text "Name(V1.2.3.4)", Motor=number,name,
+    /// InPins, OutPins, PTNum, AlarmLog=codes of the alarm history (e.g. 1,5), Drive2=addr:value,... drive2 parameters.
     /// </summary>
     public static class SimBoards
     {
@@ -272,6 +272,8 @@ namespace PELRELIX
             if (k.TryGetValue("PTNum", out v)) { b.PTNum = ushort.Parse(v); b.ResizeTable(); }
             if (k.TryGetValue("AlarmLog", out v))
                 foreach (string code in v.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries)) b.AlarmLog.Add(byte.Parse(code.Trim()));
+            if (k.TryGetValue("Drive2", out v))
+                foreach (string[] p in v.Split(',').Select(s => s.Split(':'))) b.Drive2Param[int.Parse(p[0])] = int.Parse(p[1]);
             if (b.IP != null)
             {
                 b.EthIP = BitConverter.ToUInt32(b.IP.GetAddressBytes(), 0);

@@ -200,7 +200,7 @@ namespace PELRELIX
                 i.nDriveType = b.DriveType; i.sVersion = b.Version;
                 i.nVersionNo0 = b.VersionNo[0]; i.nVersionNo1 = b.VersionNo[1]; i.nVersionNo2 = b.VersionNo[2]; i.nVersionNo3 = b.VersionNo[3];
                 i.nMotorType = b.MotorType; i.sMotorInfo = b.MotorName;
-                i.nInPinNo = b.InPins; i.nOutPinNo = b.OutPins; i.nPTNum = b.PTNum; i.nFirmwareType = b.FirmwareType; i.nProtocol = b.Protocol;
+                i.nInPinNo = b.InPins; i.nOutPinNo = b.OutPins; i.nPTNum = b.PTNum; i.nFirmwareType = b.FirmwareType; i.nProtocol = nPortNo >= ETHERNET_HANDLE_BASE ? 1 : b.Protocol;
             });
             return nRtn;
         }

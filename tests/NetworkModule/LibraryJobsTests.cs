@@ -15,7 +15,7 @@ namespace Tests.NetworkModule
     public class LibraryJobsTests : IDisposable
     {
         private const string DESC = @"<?xml version=""1.0""?>
-<Model Network=""RS485"" Protocol=""x1"" Type=""20"">
+<Model Network=""RS485"" Protocol=""x6"" Type=""20"">
   <Info><Name>TestMotion</Name><ProductID>TEST-MOTION</ProductID><DriveType>SERVO</DriveType></Info>
   <Parameter><DefaultParam>
     <param No=""0""><Name>Speed</Name><Min>0</Min><Max>100000</Max><Default>100</Default></param>

@@ -100,7 +100,7 @@ namespace NetworkModule
             // value logs Fatal and returns null before the file is read.
             if (descfile.DriveType.Equals("SERVO") || descfile.DriveType.Equals("SERVO2")
                 || descfile.DriveType.Equals("STEP") || descfile.DriveType.Equals("STEP2")
-                || descfile.DriveType.Equals("MOTIONLINK"))
+                || descfile.DriveType.Equals("MOTIONLINK") || descfile.DriveType.Equals("POS"))
             {
                 device = new Motion(cmd);
             }
