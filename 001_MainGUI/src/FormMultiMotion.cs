@@ -309,10 +309,8 @@ namespace MainGUI
                         continue;
                     }
                     // 이미 리스트에 존재하면 추가하지 않는다.
-                    if (m_lstTargetDevices.FirstOrDefault(src => src.DeviceID == dev.DeviceID) != null)
+                    if (m_lstTargetDevices.FirstOrDefault(src => src.TargetID == dev.TargetID) != null)
                     {
-                        // Duplicates are found by DeviceID, while RemoveDevice and the network
-                        // check in UpdateDeviceList match on TargetID.
                         continue;
                     }
 

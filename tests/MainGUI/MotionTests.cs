@@ -310,4 +310,77 @@ namespace Tests.MainGUI
             });
         }
     }
+
+    /// <summary>
+    /// The drives of stubs/DeviceLibs/DeviceBoards.ini that the program's own model_desc files
+    /// describe: Motion1 (port 1), Motion2 (port 3) and the POS drive MotionPOS1 (port 4).
+    /// </summary>
+    public class ShippedDriveTests : IDisposable
+    {
+        private readonly NetworkManager m_network = NetworkManager.Instance;
+
+        public ShippedDriveTests()
+        {
+            // main windows of earlier tests are gone but still listen to the manager
+            typeof(NetworkManager).GetField("DeviceListUpdated", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(m_network, null);
+            m_network.DisconnectAll(true);
+        }
+
+        public void Dispose() => m_network.DisconnectAll(true);
+
+        /// <summary>With the one drive that offers autotuning connected and no board selected, Autotuning opens for it.</summary>
+        [Fact]
+        public void AutotuningOpensForTheOneDriveWithNoBoardSelected()
+        {
+            Sta.Run(() =>
+            {
+                string basePath = AppOptions.BasePath;
+                AppOptions.BasePath = Path.Combine(Path.GetTempPath(), "autotuning_" + Guid.NewGuid().ToString("N"));
+                Assert.True(m_network.ConnectRs485Device(4, 115200, 1));
+                var main = new MDIMainWnd();
+                try
+                {
+                    main.Show();
+                    MotionBoards.Field<ToolStripButton>(main, "toolStripButtonAutotuning").PerformClick();
+                    FormAutotuning form = main.MdiChildren.OfType<FormAutotuning>().Single();
+                    Assert.EndsWith(m_network.Devices.Single().TargetIDShortString + "]", form.Text);
+                }
+                finally
+                {
+                    main.Close();
+                    AppOptions.BasePath = basePath;
+                }
+            });
+        }
+
+        /// <summary>Two drives with the same slave number on two ports each get their own row in Multi Motion Test.</summary>
+        [Fact]
+        public void MultiMotionListsDrivesOfTheSameSlaveNoOnTwoPorts()
+        {
+            Sta.Run(() =>
+            {
+                Assert.True(m_network.ConnectRs485Device(1, 115200, 1));
+                Assert.True(m_network.ConnectRs485Device(3, 115200, 1));
+                using (var form = new FormMultiMotion())
+                {
+                    form.Show();
+                    form.AddDevices(m_network.Devices);
+                    Assert.Equal(2, MotionBoards.Field<FlowLayoutPanel>(form, "flowLayoutPanelMotionTest").Controls.OfType<UCMiniMotionTest>().Count());
+                }
+            });
+        }
+
+        /// <summary>The first status reading of a freshly connected drive at position 0 shows 0.</summary>
+        [Fact]
+        public void FirstReadingOfZeroShows()
+        {
+            PELRELIX.SimBoard board = PELRELIX.SimBoards.Find(1, 1);
+            board.CmdPos = board.ActPos = 0;
+            Assert.True(m_network.ConnectRs485Device(1, 115200, 1));
+            Motion motion = (Motion)m_network.Devices.Single();
+            Assert.True(motion.ReadStatus(0));
+            Assert.Equal(0, motion.PositionValues[(int)POSITIONSTATUS.POSVALUETYPE.POS_COMMANDPOSITION]);
+            Assert.Equal(0, motion.PositionValues[(int)POSITIONSTATUS.POSVALUETYPE.POS_ACTUALPOSITION]);
+        }
+    }
 }

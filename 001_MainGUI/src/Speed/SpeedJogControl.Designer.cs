@@ -160,7 +160,7 @@ namespace MainGUI.Speed
 			this.operationDataNoValue.FormattingEnabled = true;
 			resources.ApplyResources(this.operationDataNoValue, "operationDataNoValue");
 			this.operationDataNoValue.Name = "operationDataNoValue";
-			this.operationDataNoValue.TextChanged += new System.EventHandler(this.operationDataNoValue_TextChanged);
+			this.operationDataNoValue.SelectedIndexChanged += new System.EventHandler(this.operationDataNoValue_TextChanged);
 			// 
 			// operationDataNoName
 			// 

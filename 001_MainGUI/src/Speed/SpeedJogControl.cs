@@ -168,7 +168,7 @@ namespace MainGUI.Speed
 					}
 				}
 			}
-			// A failed lookup sets -1 and clears the selection. That raises TextChanged with empty
+			// A failed lookup sets -1 and clears the selection. That raises SelectedIndexChanged with empty
 			// text, which the handler ignores.
 			operationDataNoValue.SelectedIndex = index;
 			if (result)

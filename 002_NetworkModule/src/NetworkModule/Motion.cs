@@ -440,9 +440,11 @@ namespace NetworkModule
                 m_StatusValues[i] = Int32.MaxValue;
                 m_StatusValueText[i] = "";
             }
-            m_nCMDPOS = 0;
-            m_nACTPOS = 0;
-            m_nACTVEL = 0;
+            // The cached readings start as the shown values, so that the first reading shows.
+            m_nCMDPOS = Int32.MaxValue;
+            m_nACTPOS = Int32.MaxValue;
+            m_nACTVEL = Int32.MaxValue;
+            m_nPOSERR = Int32.MaxValue;
             m_fACTVEL_RPM = 0;
             m_nAlarmType = 0;
             m_uAxisStatus = 0;
