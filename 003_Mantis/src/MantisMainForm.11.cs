@@ -713,8 +713,9 @@ namespace Mantis
 		private void ResetTeamCheckStates()
 		{
 			// CheckedIndices covers both checked and indeterminate rows, so every row starts
-			// unchecked before the tournament's teams are applied again.
-			foreach(int index in chkTeamList.CheckedIndices)
+			// unchecked before the tournament's teams are applied again. A copy is walked, as
+			// unchecking a row changes CheckedIndices.
+			foreach(int index in new ArrayList(chkTeamList.CheckedIndices))
 				chkTeamList.SetItemCheckState(index, CheckState.Unchecked);
 
 			if(Globals.CurTournament != null)

@@ -247,6 +247,20 @@ namespace MantisTests
 		}
 
 		[Fact]
+		public void ATeamTournamentWithATeamOpensWithTheTeamTicked()
+		{
+			CheckState ticked = CheckState.Unchecked;
+			InMainWindow(main => ticked = MotionBoards.Field<CheckedListBox>(main, "chkTeamList").GetItemCheckState(0), null,
+				"INSERT INTO Tournament (TournamentID, TournamentName, OpenFlag, ActiveRound, Status, TournamentTypeID, TeamSize, MaxTeamSize) VALUES ('7', 'Cup', True, 0, 0, 1, 1, 1)",
+				"INSERT INTO Player (PlayerID, NameFirst, NameLast, IsLocal) VALUES ('100000009', 'Ann', 'Lee', 1)",
+				"INSERT INTO TournamentPlayer (TournamentID, PlayerID, DropRound, AssignedSeat) VALUES ('7', '100000009', 0, -1)",
+				"INSERT INTO Team (TeamID, TeamName, Locked, Active) VALUES (1, 'Owls', 0, 1)",
+				"INSERT INTO TeamPlayers (TeamID, PlayerID, PlayerNumber) VALUES (1, '100000009', 1)",
+				"INSERT INTO TournamentTeams (TournamentID, TeamID, DropRound, Faction) VALUES ('7', 1, 0, '')");
+			Assert.Equal(CheckState.Checked, ticked);
+		}
+
+		[Fact]
 		public void StartingTableNumberIsTakenOnlyWhenNotNegative()
 		{
 			int offset = 0;
