@@ -533,10 +533,11 @@ namespace Mantis
             Cursor holder = this.Cursor;
             this.Cursor = Cursors.WaitCursor;
 
-            // The prompt string at index 0 is told apart from a Tournament by type. Green marks an
+            // The prompt string at index 0 is told apart from a Tournament by type, and no item (Mono
+            // raises this when the selected entry is removed) counts as no tournament. Green marks an
             // open tournament, red a closed one and goldenrod no tournament, in which case the
             // player ID box is also cleared.
-            if (cboTournamentList.SelectedItem.GetType() == typeof(Tournament))
+            if (cboTournamentList.SelectedItem is Tournament)
             {
                 Globals.CurTournament = (Tournament)cboTournamentList.SelectedItem;
                 if (Globals.CurTournament.IsOpen)

@@ -158,6 +158,31 @@ namespace MantisTests
 		}
 
 		[Fact]
+		public void RestoreInTheMainWindowWithTheTournamentSelectedListsAndSelectsIt()
+		{
+			string file = Path.Combine(Globals.GetPath(Globals.CONST.PathObject.BackupFolder), "Cup " + Guid.NewGuid().ToString("N") + ".mb2");
+			Directory.CreateDirectory(Path.GetDirectoryName(file));
+			object selected = null;
+			try
+			{
+				TournamentTests.InMainWindow(main =>
+				{
+					new Backup(file).CreateBackup();
+					MotionBoards.Click(main, "menuItemTournamentRestore_Click");
+					selected = MotionBoards.Field<ComboBox>(main, "cboTournamentList").SelectedItem;
+					Assert.Same(selected, Globals.CurTournament);
+				}, f =>
+				{
+					if (!(f is Restore)) return;
+					TournamentTests.F<ListView>(f, "lsvFileList").Items.Cast<ListViewItem>().Single(i => i.SubItems[4].Text == Path.GetFileName(file)).Selected = true;
+					MotionBoards.Click(f, "btnRestore_Click");
+				}, "INSERT INTO Tournament (TournamentID, TournamentName, TournamentGuid, OpenFlag, ActiveRound, Status, TournamentDate, TournamentTypeID) VALUES ('7', 'Cup', '6f1c2a9e-0b7d-4c1e-9a55-2d3e4f5a6b7c', True, 0, 0, '10/3/2026', 1)");
+			}
+			finally { File.Delete(file); }
+			Assert.Equal("7", Assert.IsType<Tournament>(selected).TournamentID);
+		}
+
+		[Fact]
 		public void AFileThatIsNoBackupIsRefused()
 		{
 			File.WriteAllText(Path.Combine(folder, "notes.mbk"), "Round 1 at ten\r\n");
