@@ -491,7 +491,7 @@ namespace Mantis
 				string strSort = (dv != null && dv.Sort != "") ? dv.Sort : "TournamentDate";
 				dv = new DataView(ds.Tables["Tournament"]);
 				dv.Sort = strSort;
-				if(cbxShowAll.Checked == false)
+				if(cbxShowAll.Checked)
 				{
 					dv.RowFilter = null;
 				}

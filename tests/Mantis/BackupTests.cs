@@ -97,8 +97,8 @@ namespace MantisTests
 			Assert.Equal(matches, Rows("SELECT * FROM TournamentMatch WHERE Tournament = '" + id + "' ORDER BY TableNo, PlayerID", "PlayerID", "OpponentID", "MatchNo", "TableNo", "GamesWon", "GamesLost", "MatchPts"));
 			Assert.Equal(new[] { "Ann|Lee" }, Rows("SELECT NameFirst, NameLast FROM Player WHERE PlayerID = '100000009'", "NameFirst", "NameLast"));
 		}
-			/// <summary>Opens the restore dialog on the test folder, picks the row of this file (if given) and clicks Restore; OK is answered to each message box. Gives the list and the messages.</summary>
-		string[] RestoreDialog(string pick, out string[] listed)
+			/// <summary>Opens the restore dialog on the test folder, sets Show All Backups, picks the row of this file (if given) and clicks Restore; OK is answered to each message box. Gives the list and the messages.</summary>
+		string[] RestoreDialog(string pick, out string[] listed, bool showAll = true)
 		{
 			var texts = new System.Collections.Generic.List<string>();
 			string[] rows = null;
@@ -119,7 +119,7 @@ namespace MantisTests
 				{
 					typeof(Restore).GetField("strDirectoryPath", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(restore, folder);
 					restore.Show();
-					// the box is ticked: the current tournament's backups alone
+					((CheckBox)restore.Controls.Find("cbxShowAll", true)[0]).Checked = showAll;
 					ListView list = (ListView)restore.Controls.Find("lsvFileList", true)[0];
 					rows = list.Items.Cast<ListViewItem>().Select(i => i.SubItems[4].Text).ToArray();
 					if (pick != null)
@@ -155,6 +155,26 @@ namespace MantisTests
 			Assert.Equal(2, shown.Length);
 			Assert.Equal(new[] { "3" }, Rows("SELECT TournamentID FROM Tournament", "TournamentID"));
 			Assert.Equal(new[] { "2|3", "0|0", "1|0", "2|3" }, Rows("SELECT GamesWon, MatchPts FROM TournamentMatch ORDER BY TableNo, PlayerID", "GamesWon", "MatchPts"));
+		}
+
+		[Fact]
+		public void ShowAllBackupsTickedListsABackupWithNoTournamentCurrentAndUntickedListsNone()
+		{
+			Tournament(db);
+			Sta.Run(() => MotionBoards.WithMessageBoxes(() =>
+			{
+				Globals.CurTournament = new Tournament("3");
+				Globals.CurTournament.Load();
+				new Backup(Path.Combine(folder, "Fall Cup.mb2")).CreateBackup();
+			}));
+			Globals.CurTournament = null;
+
+			string[] all, none;
+			RestoreDialog(null, out all);
+			RestoreDialog(null, out none, false);
+
+			Assert.Equal(new[] { "Fall Cup.mb2" }, all);
+			Assert.Empty(none);
 		}
 
 		[Fact]
