@@ -807,8 +807,8 @@ namespace Mantis
                 }
                 else
                 {
-                    m.team1.AddOpp(new MatchResult(m.team2.ID, m.player1_gameswon, m.player2_gameswon, CurrentPodGroup, m.round, m.table));
-                    m.team2.AddOpp(new MatchResult(m.team1.ID, m.player2_gameswon, m.player1_gameswon, CurrentPodGroup, m.round, m.table));
+                    m.team1.AddOpp(new MatchResult(Utility.ConvertToInt(m.team2.ID), m.player1_gameswon, m.player2_gameswon, CurrentPodGroup, m.round, m.table));
+                    m.team2.AddOpp(new MatchResult(Utility.ConvertToInt(m.team1.ID), m.player2_gameswon, m.player1_gameswon, CurrentPodGroup, m.round, m.table));
 
                     p1MP = (m.team2.IsBye) ? m.team1.MatchPts + 1 : m.team1.MatchPts;
                     p2MP = (m.team1.IsBye) ? m.team2.MatchPts + 1 : m.team2.MatchPts;
@@ -1391,8 +1391,8 @@ namespace Mantis
             }
             else
             {
-                m.team1.AddOpp(new MatchResult(p2ID, p1wins, p2wins, this.CurrentPodGroup, round, m.table));
-                m.team2.AddOpp(new MatchResult(p1ID, p2wins, p1wins, this.CurrentPodGroup, round, m.table));
+                m.team1.AddOpp(new MatchResult(Utility.ConvertToInt(p2ID), p1wins, p2wins, this.CurrentPodGroup, round, m.table));
+                m.team2.AddOpp(new MatchResult(Utility.ConvertToInt(p1ID), p2wins, p1wins, this.CurrentPodGroup, round, m.table));
             }
 
             return m;

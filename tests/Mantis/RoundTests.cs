@@ -714,25 +714,48 @@ namespace MantisTests
 			Assert.Equal(new[] { clicked + "=Bring a friend", fromMenu + "=Win with a trade" }, ticked);
 		}
 
+		/// <summary>Makes these teams of two in the Teams tab, of players ATMP00001 and on in turn.</summary>
+		static void AddTeams(MantisMainForm main, params string[] names)
+		{
+			for (int i = 0; i < names.Length; i++)
+			{
+				MotionBoards.Field<TextBox>(main, "txtTeamName").Text = names[i];
+				foreach (string slot in new[] { "A", "B" })
+				{
+					string n = (2 * i + (slot == "A" ? 1 : 2)).ToString();
+					MotionBoards.Field<TextBox>(main, "txtTeamPlayer" + slot + "_UDE").Text = "ATMP0000" + n;
+					MotionBoards.Field<TextBox>(main, "txtTeamPlayer" + slot + "_FirstName").Text = "P";
+					MotionBoards.Field<TextBox>(main, "txtTeamPlayer" + slot + "_LastName").Text = "L" + n;
+				}
+				MotionBoards.Click(main, "btnTeamsUpdate_Click");
+			}
+		}
+
+		[Fact]
+		public void ATeamsFirstTiebreakerIsItsOpponentsRecord()
+		{
+			string[] t1 = null;
+			InMainWindow(0, main =>
+			{
+				AddTeams(main, "Owls", "Bats");
+				MotionBoards.Click(main, "btnPair_Click");
+				EnterRound(main);
+				MotionBoards.Click(main, "btnStandings_Click");
+				t1 = ((System.Data.DataSet)MotionBoards.Field<DataGrid>(main, "dgListPairings").DataSource).Tables["Standings"].Rows.Cast<System.Data.DataRow>()
+					.Select(r => r["T1"].ToString()).ToArray();
+			}, null, 1, "UPDATE Tournament SET TeamSize = 2, MaxTeamSize = 2 WHERE TournamentID = '7'");
+
+			// The winner stands first; each team's T1 is its opponent's wins less losses.
+			Assert.Equal(new[] { "-1", "+1" }, t1);
+		}
+
 		[Fact]
 		public void ATeamEventPairsTheTeamsMadeInTheTeamsTabAndThenItsWinnersTogether()
 		{
 			string[] round1 = null, standings = null, round2 = null;
 			InMainWindow(0, main =>
 			{
-				string[] names = { "Owls", "Bats", "Cats", "Dogs" };
-				for (int i = 0; i < names.Length; i++)
-				{
-					MotionBoards.Field<TextBox>(main, "txtTeamName").Text = names[i];
-					foreach (string slot in new[] { "A", "B" })
-					{
-						string n = (2 * i + (slot == "A" ? 1 : 2)).ToString();
-						MotionBoards.Field<TextBox>(main, "txtTeamPlayer" + slot + "_UDE").Text = "ATMP0000" + n;
-						MotionBoards.Field<TextBox>(main, "txtTeamPlayer" + slot + "_FirstName").Text = "P";
-						MotionBoards.Field<TextBox>(main, "txtTeamPlayer" + slot + "_LastName").Text = "L" + n;
-					}
-					MotionBoards.Click(main, "btnTeamsUpdate_Click");
-				}
+				AddTeams(main, "Owls", "Bats", "Cats", "Dogs");
 				Tournament t = Globals.CurTournament;
 				Func<string[]> pairs = () => t.pairings.matchList.Cast<Matchup>().Select(m => m.team1.Name.Trim() + "-" + m.team2.Name.Trim()).ToArray();
 				MotionBoards.Click(main, "btnPair_Click");
