@@ -672,9 +672,9 @@ namespace Mantis
         /// -----------------------------------------------------------------------------
         public static string DBOut(string str)
         {
-            // Uses the string's own length as the limit, so nothing is cut; str must not be null
-            // here because its Length is read first.
-            return DBOut(str, str.Length);
+            // Uses twice the string's own length as the limit, the most its doubled quotes can
+            // make of it, so nothing is cut; str must not be null here because its Length is read first.
+            return DBOut(str, str.Length * 2);
         }
         /// -----------------------------------------------------------------------------
         /// <summary>

@@ -193,15 +193,15 @@ namespace Mantis
 								};
 			// Each entry must sit at the same index as its column name in dbFields. An empty name
 			// is written as a single space.
-			object[] values = {	name == "" ?" " : Globals.DBOut(name, Globals.CONST.DBLEN.Location.LocationName	),
-								Globals.DBOut(address, Globals.CONST.DBLEN.Location.LocationName),
-								Globals.DBOut(address2, Globals.CONST.DBLEN.Location.LocationName),
-								Globals.DBOut(city, Globals.CONST.DBLEN.Location.LocationName),
-								Globals.DBOut(state, Globals.CONST.DBLEN.Location.LocationName),
-								Globals.DBOut(zip, Globals.CONST.DBLEN.Location.Zip),
-								Globals.DBOut(country, Globals.CONST.DBLEN.Location.LocationName),
-								Globals.DBOut(key_id, Globals.CONST.DBLEN.Location.LocationID),
-								Globals.DBOut(server_id, Globals.CONST.DBLEN.Location.LocationID),
+			object[] values = {	name == "" ?" " : name,
+								address,
+								address2,
+								city,
+								state,
+								zip,
+								country,
+								key_id,
+								server_id,
 								_my_location
 							};
 			

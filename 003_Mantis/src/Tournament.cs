@@ -513,7 +513,7 @@ namespace Mantis
             Hashtable data = new Hashtable();
 
             data.Add("TournamentId", TournamentID);
-            data.Add("TournamentName", Globals.DBOut(TournamentName, Globals.CONST.DBLEN.Tournament.TournamentID));
+            data.Add("TournamentName", TournamentName);
             data.Add("OpenFlag", IsOpen);
             data.Add("ActiveRound", ActiveRound);
             data.Add("Status", PlayoffCount);

@@ -108,19 +108,7 @@ namespace MantisTests
 				Assert.Equal("Austin", loc.city);
 			}, f =>
 			{
-				if (f is NewLocation)
-				{
-					F<TextBox>(f, "txtLocationName").Text = "Game Hall";
-					F<TextBox>(f, "txtAddress1").Text = "1 Main St";
-					F<TextBox>(f, "txtCity").Text = "Austin";
-					F<TextBox>(f, "txtZip").Text = "73301";
-					MotionBoards.Click(f, "btnAddLocation_Click");
-				}
-				else if (f is AddLocation && !f.Controls.Find("btnAddLocationSearch", true)[0].Enabled)
-					MotionBoards.Click(f, "btnNewLocation_Click");
-				else if (f is AddLocation)
-					MotionBoards.Click(f, "btnAddLocationSearch_Click");
-				else if (f is TournamentSetupForm && F<TextBox>(f, "txtEventName").Text == "")
+				if (f is TournamentSetupForm && F<TextBox>(f, "txtEventName").Text == "")
 				{
 					F<TextBox>(f, "txtEventName").Text = "Spring Cup";
 					MotionBoards.Click(f, "btnNewLocation_Click");
@@ -133,9 +121,56 @@ namespace MantisTests
 					F<ComboBox>(f, "cboPairing").SelectedIndex = 1;
 					MotionBoards.Click(f, "btnAccept_Click");
 				}
+				else
+					NewLocation(f, "Game Hall");
 			});
 			Assert.Equal(new[] { "100000009", "200000008" }, judges);
 			Assert.NotEqual("0", location);
+		}
+
+		/// <summary>Answers the dialogs that the setup form's New Location opens: a new location of this name in Austin.</summary>
+		static void NewLocation(Form f, string name)
+		{
+			if (f is NewLocation)
+			{
+				F<TextBox>(f, "txtLocationName").Text = name;
+				F<TextBox>(f, "txtAddress1").Text = "1 Main St";
+				F<TextBox>(f, "txtCity").Text = "Austin";
+				F<TextBox>(f, "txtZip").Text = "73301";
+				MotionBoards.Click(f, "btnAddLocation_Click");
+			}
+			else if (f is AddLocation && !f.Controls.Find("btnAddLocationSearch", true)[0].Enabled)
+				MotionBoards.Click(f, "btnNewLocation_Click");
+			else if (f is AddLocation)
+				MotionBoards.Click(f, "btnAddLocationSearch_Click");
+		}
+
+		[Fact]
+		public void NamesWithApostrophesAreStoredAsTypedAndTheNewLocationIsChosen()
+		{
+			string[] stored = null;
+			InMainWindow(main =>
+			{
+				MotionBoards.Field<TextBox>(main, "txtPlayerId").Text = "300000007";
+				MotionBoards.Field<TextBox>(main, "txtFirstName").Text = "Pat";
+				MotionBoards.Field<TextBox>(main, "txtLastName").Text = "O'Hara";
+				MotionBoards.Click(main, "btnAddPlayer_Click");
+				MotionBoards.Click(main, "menuItemTournamentUpdate_Click");
+				LocationInfo loc = new LocationInfo();
+				loc.LoadFromMantisID(Globals.CurTournament.LocationID);
+				stored = new[] { new Tournament("7").TournamentName, loc.name, simplePlayerInfo.Load("300000007").lastname };
+			}, f =>
+			{
+				if (f is TournamentSetupForm && F<TextBox>(f, "txtEventName").Text == "Cup")
+				{
+					F<TextBox>(f, "txtEventName").Text = "Winter's Team Cup";
+					MotionBoards.Click(f, "btnNewLocation_Click");
+					MotionBoards.Click(f, "btnAccept_Click");
+				}
+				else
+					NewLocation(f, "Dragon's Den Games");
+			}, "INSERT INTO Tournament (TournamentID, TournamentName, OpenFlag, ActiveRound, Status, TournamentTypeID, Game, Format, TournamentDate, SanctionID) VALUES ('7', 'Cup', True, 0, 0, 1, 'YU', 1, '10/3/2026', '')");
+			Assert.Equal(new[] { "Winter's Team Cup", "Dragon's Den Games", "O'Hara" }, stored);
 		}
 
 		static void KeyUp(Form f, string handler) =>
