@@ -113,6 +113,7 @@ namespace Mantis
         /// </summary>
         private void MantisMainForm_Load(object sender, System.EventArgs e)
         {
+            TournamentPage.ResumeLayout(false);
             #region Application Init
 
             #region check version
