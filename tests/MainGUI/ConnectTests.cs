@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Threading;
 using System.Windows.Forms;
 using MainGUI;
 using NetworkModule;
@@ -49,6 +50,31 @@ namespace Tests.MainGUI
             });
             Assert.Equal(new[] { "IOGateAnalogIn", "IOGateAnalogOut", "IOGateCounter", "IOGateDigitalIO" }, AddedTypes());
             Assert.All(Added(), d => Assert.Equal(1, d.NetworkType));
+        }
+
+        /// <summary>The range typed into the page is connected: slave 1 of port 2 is left out.</summary>
+        [Fact]
+        public void SerialPageConnectsTheTypedSlaveRange()
+        {
+            DialogResult result = DialogResult.None;
+            Sta.Run(() =>
+            {
+                AppOptions.Instance.Load();  // as the main window does before any dialog: Connect saves the port
+                using (var page = new FormConnectPR())
+                {
+                    page.Shown += (s, e) =>
+                    {
+                        page.Controls.Find("comboBoxPort", false)[0].Text = "COM2";
+                        page.Controls.Find("comboBoxBaudrate", false)[0].Text = "115200";
+                        page.Controls.Find("numericSlaveFrom", false)[0].Text = "2";
+                        page.Controls.Find("numericSlaveTo", false)[0].Text = "3";
+                        ((Button)page.Controls.Find("buttonConnect", false)[0]).PerformClick();
+                    };
+                    result = page.ShowDialog();
+                }
+            });
+            Assert.Equal(DialogResult.OK, result);
+            Assert.Equal(new[] { CommandModbus.ToTargetID(2, 2), CommandModbus.ToTargetID(2, 3) }, Added().Select(d => d.TargetID).OrderBy(t => (uint)t));
         }
 
         /// <summary>Modbus reaches motion drives alone: the speed drive at slave 2 has no Modbus description.</summary>
@@ -155,6 +181,19 @@ namespace Tests.MainGUI
             IDevice device = Assert.Single(Added());
             Assert.True(device.IsVirtual);
             Assert.IsType<global::NetworkModule.Axis.Speed.DeviceSPD>(device);
+        }
+
+        /// <summary>The status polling that a real board's connection starts leaves a virtual speed drive connected.</summary>
+        [Fact]
+        public void VirtualSpeedDriveStaysConnectedWhileRealBoardsArePolled()
+        {
+            Assert.True(m_Network.ConnectVirtualDevice(NetworkManager.DescriptionFiles.First(d => d.Network == "RS485" && d.Name == "Speed Drive")));
+            IDevice speed = Assert.Single(Added());
+            Assert.True(m_Network.ConnectRs485Device(1, 115200, 1));
+            m_Network.Start_ReadStatus();
+            Thread.Sleep(500);
+            m_Network.Stop_ReadStatus();
+            Assert.True(speed.IsConnected);
         }
 
         /// <summary>

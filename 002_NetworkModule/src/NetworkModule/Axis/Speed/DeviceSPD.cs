@@ -117,10 +117,12 @@ namespace NetworkModule.Axis.Speed
 
         /// <summary>
         /// Reads the speed and, when the description names status items, their values; a failed
-        /// read counts toward the disconnect timeout.
+        /// read counts toward the disconnect timeout. A virtual drive is not read.
         /// </summary>
         public override bool ReadStatus(int option)
         {
+            if (IsVirtual)
+                return false;
             int nSpeed = 0;
             bool ok = _command.CmdSPEEDGetFeedbackSpeed(ref nSpeed);
             if (ok)
