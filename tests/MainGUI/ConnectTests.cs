@@ -205,6 +205,7 @@ namespace Tests.MainGUI
         {
             Sta.Run(() =>
             {
+                Assert.NotNull(AppOptions.Instance);     // made before BasePath is read, as making it resets it
                 string basePath = AppOptions.BasePath;
                 AppOptions.BasePath = Path.Combine(Path.GetTempPath(), "options-" + Guid.NewGuid().ToString("N"));
                 try

@@ -334,6 +334,7 @@ namespace Tests.MainGUI
         {
             Sta.Run(() =>
             {
+                Assert.NotNull(AppOptions.Instance);     // made before BasePath is read, as making it resets it
                 string basePath = AppOptions.BasePath;
                 AppOptions.BasePath = Path.Combine(Path.GetTempPath(), "autotuning_" + Guid.NewGuid().ToString("N"));
                 Assert.True(m_network.ConnectRs485Device(4, 115200, 1));
