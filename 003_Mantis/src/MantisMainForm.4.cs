@@ -113,7 +113,8 @@ namespace Mantis
         /// </summary>
         private void MantisMainForm_Load(object sender, System.EventArgs e)
         {
-            TournamentPage.ResumeLayout(false);
+            foreach (TabPage page in MainTabControl.TabPages)
+                page.ResumeLayout(false);
             #region Application Init
 
             #region check version

@@ -542,9 +542,10 @@ namespace Mantis
 
 			InitializeComponent();
 			// Under Mono the tab control resizes its pages before the form's scaling reaches their
-			// controls, so the Tournament page's layout would move its right-anchored groups once
-			// more; the page lays out again only from Load, after the scaling.
-			TournamentPage.SuspendLayout();
+			// controls, so a page's layout would move or widen its right-anchored controls once
+			// more; the pages lay out again only from Load, after the scaling.
+			foreach (TabPage page in MainTabControl.TabPages)
+				page.SuspendLayout();
 			// ResizeRedraw repaints the whole form on resize. AllPaintingInWmPaint with
 			// DoubleBuffer draws off-screen and skips the separate background erase, which reduces
 			// flicker.
