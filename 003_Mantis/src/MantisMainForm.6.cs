@@ -36,6 +36,7 @@ namespace Mantis
 			// with no tournament sets the default cursor instead.
 			System.Windows.Forms.Cursor cursor = this.Cursor;
 			this.Cursor = System.Windows.Forms.Cursors.WaitCursor;
+			dgListPairings.ClearSelection ();
 
 			// With no tournament, an empty "Pairings" table is bound so the grid clears while
 			// keeping the data member that ResizePairingsColumns checks for.

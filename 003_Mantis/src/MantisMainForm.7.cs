@@ -331,6 +331,7 @@ namespace Mantis
             // The first call adds the table to dsPairings and binds to it by name. Later calls
             // leave dsPairings unchanged and bind the grid to a new DataSet. Pairings goes in as a
             // copy because a DataTable can belong to only one DataSet.
+            dgListPairings.ClearSelection();
             if (!dsPairings.Tables.Contains("Standings"))
             {
                 dsPairings.Tables.Add(dt);

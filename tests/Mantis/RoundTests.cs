@@ -465,6 +465,27 @@ namespace MantisTests
 		}
 
 		[Fact]
+		public void ARowOfThePairingsIsChosenByAClickAfterARowOfTheLongerStandings()
+		{
+			string second = null, chosen = null;
+			InMainWindow(4, main =>
+			{
+				MotionBoards.Click(main, "btnPair_Click");
+				EnterRound(main);
+				MotionBoards.Click(main, "btnPair_Click");
+				DataGrid grid = TournamentGrid(main);
+				MotionBoards.Click(main, "btnStandings_Click");
+				ClickCell(grid, 3, 1, MouseButtons.Left);
+				MotionBoards.Click(main, "btnStandings_Click");
+				second = ((Matchup)((System.Data.DataSet)grid.DataSource).Tables["Pairings"].Rows[1]["Matchup"]).DisplayTable;
+				ClickCell(grid, 1, 1, MouseButtons.Left);
+				chosen = Globals.CurTournament.currentMatchSelected.DisplayTable;
+			});
+
+			Assert.Equal(second, chosen);
+		}
+
+		[Fact]
 		public void TheOutstandingViewListsOnlyOpenTablesAndByNameListsEachPlayerInOrder()
 		{
 			string[] open = null, byName = null, all = null;
