@@ -203,35 +203,24 @@ namespace Tests.MainGUI
         [Fact]
         public void HistoryWrittenOnCloseIsRecoveredAtNextStart()
         {
-            Sta.Run(() =>
+            OptionsTests.WithOptionsFolder(() =>
             {
-                Assert.NotNull(AppOptions.Instance);     // made before BasePath is read, as making it resets it
-                string basePath = AppOptions.BasePath;
-                AppOptions.BasePath = Path.Combine(Path.GetTempPath(), "options-" + Guid.NewGuid().ToString("N"));
-                try
-                {
-                    var main = new MDIMainWnd();
-                    Assert.True(m_Network.ConnectRs485Device(2, 115200, 1));
-                    Assert.True(m_Network.ConnectEthernetDevice(true, IPAddress.Parse("127.0.0.14")));
-                    main.Show();
-                    main.Close();
-                    string[] history = AppOptions.Instance.GetOption("ConnectionHistory").String.Split('\n');
-                    Assert.Contains("RS485,2,115200,1", history);
-                    Assert.Contains("ETHERNET,127,0,0,14", history);
+                var main = new MDIMainWnd();
+                Assert.True(m_Network.ConnectRs485Device(2, 115200, 1));
+                Assert.True(m_Network.ConnectEthernetDevice(true, IPAddress.Parse("127.0.0.14")));
+                main.Show();
+                main.Close();
+                string[] history = AppOptions.Instance.GetOption("ConnectionHistory").String.Split('\n');
+                Assert.Contains("RS485,2,115200,1", history);
+                Assert.Contains("ETHERNET,127,0,0,14", history);
 
-                    foreach (IDevice device in Added())
-                        m_Network.Disconnect(device.TargetID, true);
-                    AppOptions.Instance.GetOption("RecoverLastSession").Boolean = true;
-                    AppOptions.Instance.Save();
-                    main = new MDIMainWnd();
-                    main.Show();
-                    main.Close();
-                }
-                finally
-                {
-                    Directory.Delete(AppOptions.BasePath, true);
-                    AppOptions.BasePath = basePath;
-                }
+                foreach (IDevice device in Added())
+                    m_Network.Disconnect(device.TargetID, true);
+                AppOptions.Instance.GetOption("RecoverLastSession").Boolean = true;
+                AppOptions.Instance.Save();
+                main = new MDIMainWnd();
+                main.Show();
+                main.Close();
             });
             Assert.Equal(new[] { "IOGateAnalogIn", "IOGateDigitalIO" }, AddedTypes());
         }

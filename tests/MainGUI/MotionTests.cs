@@ -332,11 +332,8 @@ namespace Tests.MainGUI
         [Fact]
         public void AutotuningOpensForTheOneDriveWithNoBoardSelected()
         {
-            Sta.Run(() =>
+            OptionsTests.WithOptionsFolder(() =>
             {
-                Assert.NotNull(AppOptions.Instance);     // made before BasePath is read, as making it resets it
-                string basePath = AppOptions.BasePath;
-                AppOptions.BasePath = Path.Combine(Path.GetTempPath(), "autotuning_" + Guid.NewGuid().ToString("N"));
                 Assert.True(m_network.ConnectRs485Device(4, 115200, 1));
                 var main = new MDIMainWnd();
                 try
@@ -349,7 +346,6 @@ namespace Tests.MainGUI
                 finally
                 {
                     main.Close();
-                    AppOptions.BasePath = basePath;
                 }
             });
         }

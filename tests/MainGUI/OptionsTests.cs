@@ -16,7 +16,7 @@ namespace Tests.MainGUI
         /// Runs the test with the options file in a fresh folder, as at a first start, and puts
         /// the folder and the UI culture back afterwards.
         /// </summary>
-        static void WithOptionsFolder(Action test)
+        internal static void WithOptionsFolder(Action test)
         {
             Sta.Run(() =>
             {
