@@ -21,7 +21,7 @@ namespace Mantis
 	/// </summary>
 	public class AssignedSeating : System.Windows.Forms.Form
 	{
-		private System.Windows.Forms.DataGrid dgExisting;
+		private ScrollableDataGrid dgExisting;
 		private MantisButton btnDelete;
 		private MantisButton btnAdd;
 		private System.Windows.Forms.Label lblPlayer;
@@ -112,7 +112,7 @@ namespace Mantis
 		private void InitializeComponent()
 		{
 			System.Resources.ResourceManager resources = new System.Resources.ResourceManager(typeof(AssignedSeating));
-			this.dgExisting = new System.Windows.Forms.DataGrid();
+			this.dgExisting = new Mantis.ScrollableDataGrid();
 			this.btnDelete = new MantisButton();
 			this.btnAdd = new MantisButton();
 			this.ddlPlayers = new System.Windows.Forms.ComboBox();

@@ -282,6 +282,7 @@ namespace Mantis
                 // Bound by table name, so the DataSet must contain a table called "Goals"; the
                 // grid is left unchanged when there is no current tournament or it has no goals.
                 DataSet goals = Globals.CurTournament.GetGoalStandings();
+                dgListPairings.ClearSelection();
                 dgListPairings.SetDataBinding(goals, "Goals");
 
                 ResizePairingsColumns();
@@ -297,6 +298,7 @@ namespace Mantis
                 DataSet gm = Globals.CurTournament.GetGrandMeleeStandings();
                 DataView gmdv = new DataView(gm.Tables["GrandMelee"]);
 
+                dgListPairings.ClearSelection();
                 dgListPairings.DataSource = gmdv;
 
                 ResizePairingsColumns();

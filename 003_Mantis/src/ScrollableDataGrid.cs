@@ -5,7 +5,8 @@ namespace Mantis
 	// ***********************************
 	// ScrollableDataGrid class
 	// Simply fetches the vertical scrollbar
-	// and clears the selection
+	// and clears the selection;
+	// an empty read-only grid takes the focus
 	// ***********************************
 	public class ScrollableDataGrid : System.Windows.Forms.DataGrid
 	{
@@ -22,6 +23,14 @@ namespace Mantis
 		public void ClearSelection()
 		{
 			this.ResetSelection();
+		}
+
+		// Mono's grid starts an edit of its current cell when it is entered, which a read-only
+		// grid with no rows doesn't have, so an empty read-only grid is entered without it
+		protected override void OnEnter(System.EventArgs e)
+		{
+			if (!this.ReadOnly || this.ListManager == null || this.ListManager.Count > 0)
+				base.OnEnter(e);
 		}
 	}
 }

@@ -486,6 +486,57 @@ namespace MantisTests
 		}
 
 		[Fact]
+		public void TheGridTakesAClickAfterItIsBoundAnewWithFewerRows()
+		{
+			string shown = null;
+			InMainWindow(4, main =>
+			{
+				// The goals view's last row is clicked, then its player is unticked on the Enroll tab.
+				DataGrid grid = TournamentGrid(main);
+				Menu(main, "subMenuSP_Goals");
+				ClickCell(grid, 3, 0, MouseButtons.Left);
+				MotionBoards.Field<TabControl>(main, "MainTabControl").SelectedTab = MotionBoards.Field<TabPage>(main, "PlayerPage");
+				Application.DoEvents();
+				CheckedListBox enrolled = MotionBoards.Field<CheckedListBox>(main, "CheckedEnrolledPlayers");
+				System.Drawing.Rectangle item = enrolled.GetItemRectangle(3);
+				// The first click chooses the player, the second unticks it.
+				foreach (string press in new[] { "OnMouseDown", "OnMouseUp", "OnMouseDown", "OnMouseUp" })
+					typeof(Control).GetMethod(press, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+						.Invoke(enrolled, new object[] { new MouseEventArgs(MouseButtons.Left, 1, item.X + 5, item.Y + item.Height / 2, 0) });
+				TournamentGrid(main);
+				ClickCell(grid, 2, 0, MouseButtons.Left);
+				// A pairings row is clicked, then a new grand-melee tournament is made current and loaded, as New Tournament does.
+				MotionBoards.Click(main, "btnPair_Click");
+				ClickCell(grid, 1, 0, MouseButtons.Left);
+				Globals.DBT.process_SQL("INSERT INTO Tournament (TournamentID, TournamentName, OpenFlag, ActiveRound, Status, TournamentTypeID) VALUES ('8', 'Melee', True, 0, 0, 6)");
+				main.Reload("8");
+				main.LoadPairing();
+				shown = Globals.CurTournament.TournamentName;
+			}, null, 1, "INSERT INTO Goals (TournamentID, Description) VALUES ('7', 'Win with a trade')");
+
+			Assert.Equal("Melee", shown);
+		}
+
+		[Fact]
+		public void AnEmptyGridTakesTheFocus()
+		{
+			bool seatings = false;
+			// Not yet paired, so the tournament grid is empty.
+			InMainWindow(2, main =>
+			{
+				TournamentGrid(main).Focus();
+				Application.DoEvents();
+				Menu(main, "menuTournamentAssignedSeating");
+			}, dialog =>
+			{
+				seatings = MotionBoards.Field<DataGrid>(dialog, "dgExisting").Focus();
+				dialog.Close();
+			});
+
+			Assert.True(seatings);
+		}
+
+		[Fact]
 		public void TheOutstandingViewListsOnlyOpenTablesAndByNameListsEachPlayerInOrder()
 		{
 			string[] open = null, byName = null, all = null;
