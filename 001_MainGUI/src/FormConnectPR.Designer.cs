@@ -22,9 +22,9 @@ namespace MainGUI
             this.labelBaudrate = new System.Windows.Forms.Label();
             this.comboBoxBaudrate = new System.Windows.Forms.ComboBox();
             this.labelSlave = new System.Windows.Forms.Label();
-            this.numericSlaveFrom = new System.Windows.Forms.NumericUpDown();
+            this.numericSlaveFrom = new MainGUI.CCNumericUpDown();
             this.labelTilde = new System.Windows.Forms.Label();
-            this.numericSlaveTo = new System.Windows.Forms.NumericUpDown();
+            this.numericSlaveTo = new MainGUI.CCNumericUpDown();
             this.labelResult = new System.Windows.Forms.Label();
             this.buttonConnect = new System.Windows.Forms.Button();
             this.buttonClose = new System.Windows.Forms.Button();
@@ -155,9 +155,9 @@ namespace MainGUI
         private System.Windows.Forms.Label labelBaudrate;
         private System.Windows.Forms.ComboBox comboBoxBaudrate;
         private System.Windows.Forms.Label labelSlave;
-        private System.Windows.Forms.NumericUpDown numericSlaveFrom;
+        private CCNumericUpDown numericSlaveFrom;
         private System.Windows.Forms.Label labelTilde;
-        private System.Windows.Forms.NumericUpDown numericSlaveTo;
+        private CCNumericUpDown numericSlaveTo;
         private System.Windows.Forms.Label labelResult;
         private System.Windows.Forms.Button buttonConnect;
         private System.Windows.Forms.Button buttonClose;

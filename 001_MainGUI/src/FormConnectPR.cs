@@ -32,9 +32,6 @@ namespace MainGUI
             }
             numericSlaveFrom.Maximum = numericSlaveTo.Maximum = SlaveMax;
             numericSlaveTo.Value = SlaveMax;
-            // Mono's NumericUpDown drops the first typed change of a value never changed since its start.
-            numericSlaveFrom.UpButton();
-            numericSlaveFrom.DownButton();
 
             comboBoxPort.Text = m_option.GetOption("LatestSerialPort").String;
             comboBoxBaudrate.Text = m_option.GetOption("LatestSerialBaudrate").Integer.ToString();

@@ -1085,7 +1085,7 @@ namespace Mantis
 		private void AddTimerControls(TimerData data)
 		{
 			//First a numeric up/down
-			NumericUpDown updTimer = new NumericUpDown();
+			NumericUpDown updTimer = new MantisNumericUpDown();
 			updTimer.Name = string.Format("timer_updn_interval_{0}", data.TimerID);
 			// The up/down steps in 5-minute units and starts at the remaining whole minutes.
 			updTimer.Increment = 5;

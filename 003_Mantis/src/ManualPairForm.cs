@@ -98,7 +98,7 @@ namespace Mantis
         private ManualPairingPlayer pair1 = null;
         private ManualPairingPlayer pair2 = null;
         private MantisButton btnClearPair;
-        private System.Windows.Forms.NumericUpDown numericPod;
+        private MantisNumericUpDown numericPod;
 
 		/// <summary>
 		/// Sets the localized control texts and turns on double buffering for the gradient
@@ -146,7 +146,7 @@ namespace Mantis
             this.lblPair1 = new System.Windows.Forms.Label();
             this.lblPair2 = new System.Windows.Forms.Label();
             this.lblPod = new System.Windows.Forms.Label();
-            this.numericPod = new System.Windows.Forms.NumericUpDown();
+            this.numericPod = new Mantis.MantisNumericUpDown();
             this.btnClearPair = new MantisButton();
             ((System.ComponentModel.ISupportInitialize)(this.numericPod)).BeginInit();
             this.SuspendLayout();

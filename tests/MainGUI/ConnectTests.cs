@@ -66,6 +66,8 @@ namespace Tests.MainGUI
                     {
                         page.Controls.Find("comboBoxPort", false)[0].Text = "COM2";
                         page.Controls.Find("comboBoxBaudrate", false)[0].Text = "115200";
+                        // Typed twice: the second value is the one used
+                        page.Controls.Find("numericSlaveFrom", false)[0].Text = "4";
                         page.Controls.Find("numericSlaveFrom", false)[0].Text = "2";
                         page.Controls.Find("numericSlaveTo", false)[0].Text = "3";
                         ((Button)page.Controls.Find("buttonConnect", false)[0]).PerformClick();

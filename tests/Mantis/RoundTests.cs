@@ -255,7 +255,7 @@ namespace MantisTests
 		[Fact]
 		public void ATimerCountsDownFromTheRoundLengthAndResets()
 		{
-			TimeSpan full = TimeSpan.Zero, counted = TimeSpan.Zero, reset = TimeSpan.Zero;
+			TimeSpan full = TimeSpan.Zero, counted = TimeSpan.Zero, reset = TimeSpan.Zero, typed = TimeSpan.Zero;
 			int left = -1;
 			InMainWindow(2, main =>
 			{
@@ -269,6 +269,11 @@ namespace MantisTests
 				Assert.Equal(timer.ReadableTimeSpan, timer.UITimeSpan.Text);
 				Raise(main, "mantisButtonTimerReset1_Click", timer.UISetButton, EventArgs.Empty);
 				reset = timer.spanTimeRemaining;
+				// Minutes typed twice, then Set: the second value is the one used
+				timer.UINumericUpDown.Text = "2";
+				timer.UINumericUpDown.Text = "7";
+				Raise(main, "mantisButtonTimerReset1_Click", timer.UISetButton, EventArgs.Empty);
+				typed = timer.spanTimeRemaining;
 				Raise(main, "mantisButtonTimerDelete1_Click", timer.UIDeleteButton, EventArgs.Empty);
 				left = MotionBoards.Field<System.Collections.ArrayList>(main, "aTimers").Count;
 			});
@@ -276,6 +281,7 @@ namespace MantisTests
 			Assert.True(full > TimeSpan.Zero);
 			Assert.InRange((full - counted).TotalSeconds, 1, 3);
 			Assert.Equal(full, reset);
+			Assert.Equal(TimeSpan.FromMinutes(7), typed);
 			Assert.Equal(0, left);
 		}
 
