@@ -355,7 +355,9 @@ namespace Mantis
 						else
 						{
 							// Stores the typed number with the offset included, matching the rows
-							// built by the Load handler.
+							// built by the Load handler; unbound meanwhile, as Mono's grid moves to
+							// the new row before it draws it.
+							dgExisting.DataSource = null;
 							seatlist.Rows.Add ( new object[] { aCont, num } );
 							dgExisting.DataSource = seatlist;
 						}
@@ -378,7 +380,9 @@ namespace Mantis
 			{
 				seatlist.Rows.RemoveAt(dgExisting.CurrentRowIndex);
 				dgExisting.DataSource = seatlist;
-                dgExisting.CurrentRowIndex = -1;
+				// Only while rows are left (with none Mono's grid fails).
+				if (dgExisting.VisibleRowCount > 0)
+					dgExisting.CurrentRowIndex = -1;
 			}
 		}
 
@@ -459,8 +463,8 @@ namespace Mantis
         private void dgExisting_MouseUp(object sender, System.Windows.Forms.MouseEventArgs e)
         {
 			// Both grid handlers select the whole current row so the row Delete would remove stays
-			// highlighted; -1 means no current row and is skipped.
-			if (dgExisting.CurrentRowIndex < 0)
+			// highlighted; -1 means no current row and is skipped, as is Mono's row 0 of an empty list.
+			if ((dgExisting.CurrentRowIndex < 0) || (dgExisting.CurrentRowIndex >= seatlist.Rows.Count))
 			{
 				return;
 			}

@@ -6,7 +6,7 @@ namespace Mantis
 	// ScrollableDataGrid class
 	// Simply fetches the vertical scrollbar
 	// and clears the selection;
-	// an empty read-only grid takes the focus
+	// an empty read-only grid takes the focus and keys
 	// ***********************************
 	public class ScrollableDataGrid : System.Windows.Forms.DataGrid
 	{
@@ -29,8 +29,23 @@ namespace Mantis
 		// grid with no rows doesn't have, so an empty read-only grid is entered without it
 		protected override void OnEnter(System.EventArgs e)
 		{
-			if (!this.ReadOnly || this.ListManager == null || this.ListManager.Count > 0)
+			if (!this.EmptyReadOnly)
 				base.OnEnter(e);
+		}
+
+		// Mono's grid moves its current cell to row 0 on the paging, Home, End, Right and Tab keys,
+		// which an empty read-only grid doesn't have either, so such a grid leaves its keys alone
+		protected override bool ProcessDialogKey(Keys keyData)
+		{
+			return !this.EmptyReadOnly && base.ProcessDialogKey(keyData);
+		}
+
+		private bool EmptyReadOnly
+		{
+			get
+			{
+				return this.ReadOnly && this.ListManager != null && this.ListManager.Count == 0;
+			}
 		}
 	}
 }

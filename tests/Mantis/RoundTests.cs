@@ -524,7 +524,7 @@ namespace MantisTests
 		}
 
 		[Fact]
-		public void AnEmptyGridTakesTheFocus()
+		public void AnEmptyGridTakesTheFocusAndKeys()
 		{
 			bool seatings = false;
 			// Not yet paired, so the tournament grid is empty.
@@ -532,14 +532,55 @@ namespace MantisTests
 			{
 				TournamentGrid(main).Focus();
 				Application.DoEvents();
+				Key(TournamentGrid(main), Keys.PageUp);
 				Menu(main, "menuTournamentAssignedSeating");
 			}, dialog =>
 			{
-				seatings = MotionBoards.Field<DataGrid>(dialog, "dgExisting").Focus();
+				DataGrid list = MotionBoards.Field<DataGrid>(dialog, "dgExisting");
+				seatings = list.Focus();
+				Key(list, Keys.PageDown);
 				dialog.Close();
 			});
 
 			Assert.True(seatings);
+		}
+
+		/// <summary>Sends a key press to the control as the message loop does.</summary>
+		static void Key(Control control, Keys key)
+		{
+			Message press = Message.Create(control.Handle, 0x100, (IntPtr)(int)key, IntPtr.Zero);
+			control.PreProcessMessage(ref press);
+		}
+
+		[Fact]
+		public void TheSeatingListTakesAClickWhileEmptyAndShowsEachSeatAdded()
+		{
+			bool chosen = false;
+			int left = -1;
+			InMainWindow(6, main => Menu(main, "menuTournamentAssignedSeating"), dialog =>
+			{
+				DataGrid list = MotionBoards.Field<DataGrid>(dialog, "dgExisting");
+				Action<System.Drawing.Point> click = at =>
+				{
+					foreach (string press in new[] { "OnMouseDown", "OnMouseUp" })
+						typeof(Control).GetMethod(press, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+							.Invoke(list, new object[] { new MouseEventArgs(MouseButtons.Left, 1, at.X, at.Y, 0) });
+				};
+				click(new System.Drawing.Point(40, 60));
+				MotionBoards.Field<TextBox>(dialog, "txtAssignedTable").Text = "7";
+				MotionBoards.Click(dialog, "btnAdd_Click");
+				// The first seat is a row of the grid at once, and takes a click.
+				System.Drawing.Rectangle cell = list.GetCellBounds(0, 1);
+				click(new System.Drawing.Point(cell.X + 5, cell.Y + 5));
+				chosen = list.IsSelected(0);
+				MotionBoards.Click(dialog, "btnDelete_Click");
+				click(new System.Drawing.Point(40, 60));
+				left = list.BindingContext[list.DataSource].Count;
+				dialog.Close();
+			});
+
+			Assert.True(chosen);
+			Assert.Equal(0, left);
 		}
 
 		[Fact]
