@@ -367,8 +367,15 @@ namespace MantisTests
 		static void ClickCell(DataGrid grid, int row, int column, MouseButtons button)
 		{
 			System.Drawing.Rectangle cell = grid.GetCellBounds(row, column);
-			typeof(Control).GetMethod("OnMouseDown", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
-				.Invoke(grid, new object[] { new MouseEventArgs(button, 1, cell.X + cell.Width / 2, cell.Y + cell.Height / 2, 0) });
+			Press(grid, button, cell.X + cell.Width / 2, cell.Y + cell.Height / 2, "OnMouseDown");
+		}
+
+		/// <summary>Runs the control's own mouse handlers (OnMouseDown, OnMouseUp) in turn at the point.</summary>
+		static void Press(Control control, MouseButtons button, int x, int y, params string[] presses)
+		{
+			foreach (string press in presses)
+				typeof(Control).GetMethod(press, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+					.Invoke(control, new object[] { new MouseEventArgs(button, 1, x, y, 0) });
 		}
 
 		/// <summary>Runs the right click that opens the context menu and, once it shows, clicks the enabled item that pick chooses and closes the menu.</summary>
@@ -506,9 +513,7 @@ namespace MantisTests
 				CheckedListBox enrolled = MotionBoards.Field<CheckedListBox>(main, "CheckedEnrolledPlayers");
 				System.Drawing.Rectangle item = enrolled.GetItemRectangle(3);
 				// The first click chooses the player, the second unticks it.
-				foreach (string press in new[] { "OnMouseDown", "OnMouseUp", "OnMouseDown", "OnMouseUp" })
-					typeof(Control).GetMethod(press, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
-						.Invoke(enrolled, new object[] { new MouseEventArgs(MouseButtons.Left, 1, item.X + 5, item.Y + item.Height / 2, 0) });
+				Press(enrolled, MouseButtons.Left, item.X + 5, item.Y + item.Height / 2, "OnMouseDown", "OnMouseUp", "OnMouseDown", "OnMouseUp");
 				TournamentGrid(main);
 				ClickCell(grid, 2, 0, MouseButtons.Left);
 				// A pairings row is clicked, then a new grand-melee tournament is made current and loaded, as New Tournament does.
@@ -560,21 +565,15 @@ namespace MantisTests
 			InMainWindow(6, main => Menu(main, "menuTournamentAssignedSeating"), dialog =>
 			{
 				DataGrid list = MotionBoards.Field<DataGrid>(dialog, "dgExisting");
-				Action<System.Drawing.Point> click = at =>
-				{
-					foreach (string press in new[] { "OnMouseDown", "OnMouseUp" })
-						typeof(Control).GetMethod(press, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
-							.Invoke(list, new object[] { new MouseEventArgs(MouseButtons.Left, 1, at.X, at.Y, 0) });
-				};
-				click(new System.Drawing.Point(40, 60));
+				Press(list, MouseButtons.Left, 40, 60, "OnMouseDown", "OnMouseUp");
 				MotionBoards.Field<TextBox>(dialog, "txtAssignedTable").Text = "7";
 				MotionBoards.Click(dialog, "btnAdd_Click");
 				// The first seat is a row of the grid at once, and takes a click.
 				System.Drawing.Rectangle cell = list.GetCellBounds(0, 1);
-				click(new System.Drawing.Point(cell.X + 5, cell.Y + 5));
+				Press(list, MouseButtons.Left, cell.X + 5, cell.Y + 5, "OnMouseDown", "OnMouseUp");
 				chosen = list.IsSelected(0);
 				MotionBoards.Click(dialog, "btnDelete_Click");
-				click(new System.Drawing.Point(40, 60));
+				Press(list, MouseButtons.Left, 40, 60, "OnMouseDown", "OnMouseUp");
 				left = list.BindingContext[list.DataSource].Count;
 				dialog.Close();
 			});
