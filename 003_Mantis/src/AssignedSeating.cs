@@ -163,7 +163,6 @@ namespace Mantis
 			// ddlPlayers
 			// 
 			this.ddlPlayers.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-			this.ddlPlayers.ItemHeight = 13;
 			this.ddlPlayers.Location = new System.Drawing.Point(16, 56);
 			this.ddlPlayers.Name = "ddlPlayers";
 			this.ddlPlayers.Size = new System.Drawing.Size(184, 21);

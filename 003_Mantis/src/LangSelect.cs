@@ -207,7 +207,6 @@ namespace Mantis
 				| AnchorStyles.Left) 
 				| AnchorStyles.Right));
 			this.ddlLanguages.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-			this.ddlLanguages.ItemHeight = 13;
 			this.ddlLanguages.Location = new System.Drawing.Point(56, 80);
 			this.ddlLanguages.Name = "ddlLanguages";
 			this.ddlLanguages.Size = new System.Drawing.Size(176, 21);

@@ -812,7 +812,7 @@ namespace Mantis
 				return;
 			}
 			if (Globals.ShowStandings == Globals.DisplayType.Pairings) {
-				if (dgListPairings.CurrentRowIndex != -1 && dsPairings.Tables["Pairings"].Rows [dgListPairings.CurrentRowIndex]["Matchup"] != null) {
+				if (dgListPairings.CurrentRowIndex != -1 && dgListPairings.CurrentRowIndex < dsPairings.Tables["Pairings"].Rows.Count && dsPairings.Tables["Pairings"].Rows [dgListPairings.CurrentRowIndex]["Matchup"] != null) {
 					Matchup match = (Matchup)(dsPairings.Tables["Pairings"].Rows [dgListPairings.CurrentRowIndex]["Matchup"]);
 					if (Globals.CurTournament != null) {
 						Globals.CurTournament.currentMatchSelected = match;

@@ -159,7 +159,6 @@ namespace Mantis
 			// cboStateList
 			// 
 			this.cboStateList.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-			this.cboStateList.ItemHeight = 13;
 			this.cboStateList.Location = new System.Drawing.Point(184, 224);
 			this.cboStateList.Name = "cboStateList";
 			this.cboStateList.Size = new System.Drawing.Size(192, 21);
@@ -168,7 +167,6 @@ namespace Mantis
 			// cboCountryList
 			// 
 			this.cboCountryList.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-			this.cboCountryList.ItemHeight = 13;
 			this.cboCountryList.Location = new System.Drawing.Point(184, 64);
 			this.cboCountryList.Name = "cboCountryList";
 			this.cboCountryList.Size = new System.Drawing.Size(184, 21);

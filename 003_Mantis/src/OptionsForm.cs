@@ -533,7 +533,6 @@ namespace Mantis
 			// ddlLanguages
 			// 
 			this.ddlLanguages.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-			this.ddlLanguages.ItemHeight = 13;
 			this.ddlLanguages.Location = new System.Drawing.Point(96, 96);
 			this.ddlLanguages.Name = "ddlLanguages";
 			this.ddlLanguages.Size = new System.Drawing.Size(168, 21);

@@ -136,7 +136,6 @@ namespace Mantis
             // 
             this.ddlPlayerList.Anchor = (AnchorStyles)(AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right);
             this.ddlPlayerList.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            this.ddlPlayerList.ItemHeight = 13;
             this.ddlPlayerList.Location = new System.Drawing.Point(24, 72);
             this.ddlPlayerList.MaxDropDownItems = 32;
             this.ddlPlayerList.Name = "ddlPlayerList";

@@ -73,7 +73,6 @@ namespace Mantis
             // 
             this.ddlPlayoffCount.Anchor = System.Windows.Forms.AnchorStyles.None;
             this.ddlPlayoffCount.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            this.ddlPlayoffCount.ItemHeight = 13;
             this.ddlPlayoffCount.Location = new System.Drawing.Point(152, 144);
             this.ddlPlayoffCount.Name = "ddlPlayoffCount";
             this.ddlPlayoffCount.Size = new System.Drawing.Size(176, 21);

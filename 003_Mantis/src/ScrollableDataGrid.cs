@@ -35,9 +35,12 @@ namespace Mantis
 
 		// Mono's grid moves its current cell to row 0 on the paging, Home, End, Right and Tab keys,
 		// which an empty read-only grid doesn't have either, so such a grid leaves its keys alone
+		// but for Tab and Shift+Tab, which move the focus on as they do from other controls
 		protected override bool ProcessDialogKey(Keys keyData)
 		{
-			return !this.EmptyReadOnly && base.ProcessDialogKey(keyData);
+			if (this.EmptyReadOnly)
+				return (keyData & Keys.KeyCode) == Keys.Tab && this.FindForm().SelectNextControl(this, (keyData & Keys.Shift) == 0, true, true, true);
+			return base.ProcessDialogKey(keyData);
 		}
 
 		private bool EmptyReadOnly

@@ -531,13 +531,16 @@ namespace MantisTests
 		[Fact]
 		public void AnEmptyGridTakesTheFocusAndKeys()
 		{
-			bool seatings = false;
+			bool seatings = false, tabbed = false;
 			// Not yet paired, so the tournament grid is empty.
 			InMainWindow(2, main =>
 			{
-				TournamentGrid(main).Focus();
+				DataGrid grid = TournamentGrid(main);
+				grid.Focus();
 				Application.DoEvents();
-				Key(TournamentGrid(main), Keys.PageUp);
+				Key(grid, Keys.PageUp);
+				Key(grid, Keys.Tab);
+				tabbed = main.ActiveControl != grid;
 				Menu(main, "menuTournamentAssignedSeating");
 			}, dialog =>
 			{
@@ -548,13 +551,16 @@ namespace MantisTests
 			});
 
 			Assert.True(seatings);
+			Assert.True(tabbed);
 		}
 
-		/// <summary>Sends a key press to the control as the message loop does.</summary>
+		/// <summary>Sends a key press to the control as the message loop does, then its release.</summary>
 		static void Key(Control control, Keys key)
 		{
 			Message press = Message.Create(control.Handle, 0x100, (IntPtr)(int)key, IntPtr.Zero);
 			control.PreProcessMessage(ref press);
+			typeof(Control).GetMethod("WndProc", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+				.Invoke(control, new object[] { Message.Create(control.Handle, 0x101, (IntPtr)(int)key, IntPtr.Zero) });
 		}
 
 		[Fact]
