@@ -86,7 +86,8 @@ namespace MantisTests
 		public void NewTournamentWithLocationAndJudgesIsListedAndCurrent()
 		{
 			string id = null, location = null;
-			string[] judges = null;
+			string[] judges = null, countries = null;
+			bool freeState = false;
 			InMainWindow(main =>
 			{
 				MotionBoards.Click(main, "menuItemTournamentNew_Click");
@@ -105,7 +106,7 @@ namespace MantisTests
 				Globals.DBT.CloseRecordSet();
 				LocationInfo loc = new LocationInfo();
 				loc.LoadFromMantisID(location);
-				Assert.Equal("Austin", loc.city);
+				Assert.Equal(new[] { "Austin", "France", "" }, new[] { loc.city, loc.country, loc.state });
 			}, f =>
 			{
 				if (f is TournamentSetupForm && F<TextBox>(f, "txtEventName").Text == "")
@@ -122,8 +123,21 @@ namespace MantisTests
 					MotionBoards.Click(f, "btnAccept_Click");
 				}
 				else
+				{
+					if (f is NewLocation)
+					{
+						ComboBox list = F<ComboBox>(f, "cboCountryList");
+						countries = list.Items.Cast<string>().ToArray();
+						if (countries.Contains("France"))
+							list.SelectedItem = "France";
+						freeState = F<TextBox>(f, "txtState").Visible;
+					}
 					NewLocation(f, "Game Hall");
+				}
 			});
+			Assert.Equal(countries.Distinct(), countries);
+			Assert.Equal(new[] { "United States", "Canada" }, countries.Take(2));
+			Assert.True(freeState);
 			Assert.Equal(new[] { "100000009", "200000008" }, judges);
 			Assert.NotEqual("0", location);
 		}
