@@ -3,6 +3,7 @@ using System.IO;
 using System.Xml;
 using NLog;
 using System.Collections.Generic;
+using System.Linq;
 
 public class AppOptions
 {
@@ -140,15 +141,23 @@ public class AppOptions
 					
 					// Names not registered are skipped, and values of a type other than string,
 					// int or bool keep their default.
-					Option_Key opt = GetOption(key.InnerText);
+					Option_Key opt = key != null ? GetOption(key.InnerText) : Option_Key.EmptyOptionKey;
 					if (opt.Exist)
 					{
+						int iVal;
+						bool bVal;
 						if (opt.Type.Equals(typeof(string)))
 							opt.Value = value.InnerText;
 						else if (opt.Type.Equals(typeof(int)))
-							opt.Value = Int32.Parse(value.InnerText);
+						{
+							if (Int32.TryParse(value.InnerText, out iVal))
+								opt.Value = iVal;
+						}
 						else if (opt.Type.Equals(typeof(bool)))
-							opt.Value = Boolean.Parse(value.InnerText);
+						{
+							if (Boolean.TryParse(value.InnerText, out bVal))
+								opt.Value = bVal;
+						}
 					}
 				}
 			}
@@ -203,6 +212,11 @@ public class AppOptions
 			logger.Error("Failed to save Option file. Message is : {0}", e.Message);
 			return false;
 		}
+		catch (IOException e)
+		{
+			logger.Error("Failed to save Option file. Message is : {0}", e.Message);
+			return false;
+		}
 
 		return true;
 	}
@@ -232,8 +246,11 @@ public class AppOptions
 			Func<XmlNodeList, string, XmlNode> findNodeWithKeyName = delegate(XmlNodeList lst, string keyname)
 			{
 				foreach (XmlNode opt in lst)
-					if(opt.SelectSingleNode("name").InnerText.Equals(keyname))
+				{
+					XmlNode optName = opt.SelectSingleNode("name");
+					if(optName != null && optName.InnerText.Equals(keyname))
 						return opt;
+				}
 
 				return null;
 			};
@@ -245,7 +262,7 @@ public class AppOptions
 			XmlNode	root = xdoc.SelectSingleNode("/options");
 			
 			// 1. 기존 xml 파일중 option이 없으면 삭제
-			foreach (XmlNode node in root.SelectNodes("option"))
+			foreach (XmlNode node in root.SelectNodes("option").Cast<XmlNode>().ToList())
 			{
 				XmlNode key = node.SelectSingleNode("name");
 				// Option nodes without a name element are kept.
