@@ -76,7 +76,10 @@ namespace MainGUI
             // The jobs call this from their BackgroundWorker handlers, so a new TopMost form is
             // passed as the owner instead of an existing window. That owner form is never shown
             // itself.
-            MessageBox.Show(new Form { WindowState = FormWindowState.Maximized, TopMost = true }, strMsg, "ERROR");
+            using (Form owner = new Form { WindowState = FormWindowState.Maximized, TopMost = true })
+            {
+                MessageBox.Show(owner, strMsg, "ERROR");
+            }
         }
 
         /// <summary>
@@ -311,6 +314,7 @@ namespace MainGUI
                 nTotal += nInputBlock;
 
                 // OUTPUT
+                bool inputResult = result;
                 result = true;
 
                 int nPos3 = 0;
@@ -415,7 +419,7 @@ namespace MainGUI
                 // the last device handled.
                 if (e != null)
                 {
-                    e.Result = result;      // 리턴
+                    e.Result = result && inputResult;      // 리턴
                 }
             }
         }
