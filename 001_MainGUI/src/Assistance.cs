@@ -52,12 +52,12 @@ namespace MainGUI
         {
             // The owner is a new maximized, topmost Form, so the box opens above every other
             // window, including while a progress dialog is up.
-            MessageBox.Show(
-                new Form
+            using (Form owner = new Form
                 {
                     WindowState = FormWindowState.Maximized,
                     TopMost = true
-                }, strMsg, "ERROR");
+                })
+                MessageBox.Show(owner, strMsg, "ERROR");
         }
         #endregion
 
