@@ -45,7 +45,7 @@ namespace MainGUI
             int cnt = 0;
             bool bRealchk = false;
             // Only rows that exist in both the file selection list and the list view are
-            // considered. An unchecked row keeps its earlier m_bCheck value.
+            // considered. An unchecked row has its m_bCheck value cleared.
             for (int i = 0; i < m_AllDataMng.listLoadAllDataSelectFileName.Count; i++)
             {
                 if (i < ComboboxListView1.Items.Count)
@@ -57,11 +57,17 @@ namespace MainGUI
                         // The changed entry is written back so the list itself holds the new flag,
                         // not only the local copy.
                         m_AllDataMng.listLoadAllDataSelectFileName[i] = select_File;
-                        if (m_AllDataMng.listLoadAllDataSelectFileName[i].m_strFileName != "NULL")
+                        if (ComboboxListView1.Items[i].SubItems[1].Text != "NULL")
                         {
                             cnt++;
                             bRealchk = true;
                         }
+                    }
+                    else
+                    {
+                        Motion_LoadSaveAllFile.SELECT_FILE select_File = m_AllDataMng.listLoadAllDataSelectFileName[i];
+                        select_File.m_bCheck = false;
+                        m_AllDataMng.listLoadAllDataSelectFileName[i] = select_File;
                     }
                 }
             }
