@@ -69,11 +69,17 @@ namespace MainGUI
                         m_AllDataMng.listLoadAllDataSelectFileName[i] = select; // 리스트에 값을 적용시킴
                         // A checked row counts toward the load only when its file name is not the
                         // "NULL" placeholder.
-                        if (m_AllDataMng.listLoadAllDataSelectFileName[i].m_strFileName != "NULL")
+                        if (ComboboxListView1.Items[i].SubItems[(int)Column_List.Column_FileList].Text != "NULL")
                         {
                             iCnt++;
                             bCheck = true;
                         }
+                    }
+                    else
+                    {
+                        Motion_LoadSaveAllFile.SELECT_FILE select = m_AllDataMng.listLoadAllDataSelectFileName[i];
+                        select.m_bCheck = false;
+                        m_AllDataMng.listLoadAllDataSelectFileName[i] = select;
                     }
                 }
             }
