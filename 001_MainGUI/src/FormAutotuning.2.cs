@@ -134,6 +134,10 @@ namespace MainGUI
                     e.Cancel = true;
                 }
             }
+            else
+            {
+                _alleriaAutotuning.Stop();
+            }
         }
 
         private void FormAutotuning_Load(object sender, EventArgs e)
