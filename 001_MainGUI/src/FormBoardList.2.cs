@@ -411,7 +411,10 @@ namespace MainGUI
             }
             // Returning here happens before status reads are stopped, so no restart is needed.
             if (romwriter.Devices.Count <= 0)
+            {
+                romwriter.Dispose();
                 return;
+            }
 
             // Cyclic status reads are paused while the modal ROM writer runs. Each written device
             // is reconnected before polling resumes.
@@ -425,6 +428,7 @@ namespace MainGUI
             }
 
             m_Network.Start_ReadStatus();
+            romwriter.Dispose();
         }
 
         private void menuitemBootloaderUpdate_Click(object sender, EventArgs e)
@@ -438,12 +442,16 @@ namespace MainGUI
                 romwriter.Devices.Add(d);
             }
             if (romwriter.Devices.Count <= 0)
+            {
+                romwriter.Dispose();
                 return;
+            }
 
             // Unlike firmware update, no reconnect follows; polling simply resumes.
             m_Network.Stop_ReadStatus();
             romwriter.ShowDialog();
             m_Network.Start_ReadStatus();
+            romwriter.Dispose();
         }
 
         private void menuitemNetbaseUpdate_Click(object sender, EventArgs e)
@@ -457,11 +465,15 @@ namespace MainGUI
                 romwriter.Devices.Add(d);
             }
             if (romwriter.Devices.Count <= 0)
+            {
+                romwriter.Dispose();
                 return;
+            }
 
             m_Network.Stop_ReadStatus();
             romwriter.ShowDialog();
             m_Network.Start_ReadStatus();
+            romwriter.Dispose();
         }
 
         private void menuitemDownloadMotorDB_Click(object sender, EventArgs e)
