@@ -361,6 +361,7 @@ namespace MainGUI
                         {
                             iogate.TriggerConfig = dlg.Config;
                         }
+                        dlg.Dispose();
                     }
                 }
             }
@@ -419,7 +420,13 @@ namespace MainGUI
         #region Private Method
         private void InitializeIOPinList()      //ターゲットが変わると呼ばれる
         {
+            Control[] oldControls = flowLayoutPanel1.Controls.Cast<Control>().ToArray();
             flowLayoutPanel1.Controls.Clear();
+            foreach (Control oldControl in oldControls)
+            {
+                oldControl.Dispose();
+            }
+            m_lstIOGates = new List<ISingleDeviceForm>();
 
             if (m_TargetDevice != null)
             {
