@@ -16,6 +16,7 @@ namespace MainGUI
 
         private IOGate m_TargetDevice = null;
         private List<IIOSettingForm> m_lstIOSettings = new List<IIOSettingForm>();
+        private NetworkModule.IOGATE_TYPE? m_CurrentIOType = null;
 
         #region Constructors
         public FormIOGateSetting()
@@ -113,16 +114,22 @@ namespace MainGUI
 
         public bool InitializeViewData()
         {
-            // Controls are rebuilt only when the pin count differs from the current list, so a
-            // device with the same count reuses the existing controls. With a null target nothing
+            // Controls are rebuilt only when the pin count or I/O type differs from the current
+            // controls, so a device with the same count and type reuses the existing controls. With a null target nothing
             // is rebuilt, and the existing controls get null through SelectDevice.
-            if ((m_TargetDevice != null) && (m_lstIOSettings.Count() != m_TargetDevice.IOPinNumber))
+            if ((m_TargetDevice != null) && ((m_lstIOSettings.Count() != m_TargetDevice.IOPinNumber) || (m_CurrentIOType != m_TargetDevice.IO_Type)))
             {
                 List<Control> lstCtrl = new List<Control>();
+                m_CurrentIOType = m_TargetDevice.IO_Type;
 
                 // 기존 Control들 정리
+                Control[] oldCtrls = flowLayoutPanel1.Controls.Cast<Control>().ToArray();
                 m_lstIOSettings.Clear();
                 flowLayoutPanel1.Controls.Clear();
+                foreach (Control oldCtrl in oldCtrls)
+                {
+                    oldCtrl.Dispose();
+                }
                 flowLayoutPanel1.PerformLayout();
                 this.PerformLayout();
 
