@@ -68,7 +68,13 @@ namespace MainGUI
         public bool InitializeViewData()
         {
             // The panel is emptied and rebuilt from m_Network.Devices on every call.
+            Control[] oldControls = new Control[flowLayoutPanel1.Controls.Count];
+            flowLayoutPanel1.Controls.CopyTo(oldControls, 0);
             flowLayoutPanel1.Controls.Clear();
+            foreach (Control oldControl in oldControls)
+            {
+                oldControl.Dispose();
+            }
 
             IList<IDevice> devices = m_Network.Devices;
             if (m_option.GetOption("Ezi-IO Summary Sorting").Boolean == false)
