@@ -81,6 +81,8 @@ namespace MainGUI
         {
             // The old tiles are cleared first, so every call rebuilds the whole panel from the
             // current device list.
+            while (flowLayoutPanel1.Controls.Count > 0)
+                flowLayoutPanel1.Controls[0].Dispose();
             flowLayoutPanel1.Controls.Clear();
 			var network_list = m_Network.Devices;
 			
