@@ -45,7 +45,7 @@ namespace MainGUI
 			// 
 			resources.ApplyResources(this.ipaddrGateway, "ipaddrGateway");
 			this.ipaddrGateway.Name = "ipaddrGateway";
-			this.ipaddrGateway.ReadOnly = true;
+			this.ipaddrGateway.ReadOnly = false;
 			// 
 			// label3
 			// 
@@ -56,7 +56,7 @@ namespace MainGUI
 			// 
 			resources.ApplyResources(this.ipaddrSubnet, "ipaddrSubnet");
 			this.ipaddrSubnet.Name = "ipaddrSubnet";
-			this.ipaddrSubnet.ReadOnly = true;
+			this.ipaddrSubnet.ReadOnly = false;
 			// 
 			// label2
 			// 
@@ -67,7 +67,7 @@ namespace MainGUI
 			// 
 			resources.ApplyResources(this.ipaddrIP, "ipaddrIP");
 			this.ipaddrIP.Name = "ipaddrIP";
-			this.ipaddrIP.ReadOnly = true;
+			this.ipaddrIP.ReadOnly = false;
 			// 
 			// label1
 			// 
