@@ -156,6 +156,11 @@ namespace MainGUI
 			{
 				if (worker.CancellationPending == true)
 				{
+					foreach (var pending in device_list)
+					{
+						pending.Close();
+					}
+					device_list.Clear();
 					break;
 				}
 
