@@ -133,6 +133,11 @@ namespace MainGUI
 		{
 			// All three collections are cleared together so they stay in step.
 			this.m_lstTargetDevices.Clear();
+			foreach (UCMiniMotionTest mt in this.lstMotionTest)
+			{
+				mt.MotionTestClosed -= new EventHandler(this.FlowLayout_MotionTestClosed);
+				mt.Dispose();
+			}
 			this.lstMotionTest.Clear();
 			this.flowLayoutPanelMotionTest.Controls.Clear();
 		}
@@ -326,6 +331,8 @@ namespace MainGUI
 						this.lstMotionTest.Remove(mt);
 						// UI에서 제거하기
 						this.flowLayoutPanelMotionTest.Controls.Remove(mt);
+						mt.MotionTestClosed -= new EventHandler(this.FlowLayout_MotionTestClosed);
+						mt.Dispose();
 						// Returning right after the removal keeps the loop from running over the
 						// shifted list.
 						return;
