@@ -180,6 +180,10 @@ namespace MainGUI
 			// hidden. The other two lists are cleared directly, without going through
 			// RemoveDevice.
 			this.m_lstTargetDevices.Clear();
+			foreach (UCMiniMotionTest item in lstMotionTest.ToArray())
+			{
+				item.Dispose();
+			}
 			lstMotionTest.Clear();
 			flowLayoutPanelMotionTest.Controls.Clear();
 		}
@@ -351,6 +355,7 @@ namespace MainGUI
                     {
                         lstMotionTest.Remove(item);
                         flowLayoutPanelMotionTest.Controls.Remove(item);
+                        item.Dispose();
                         break;
                     }
                 }
