@@ -146,16 +146,21 @@ namespace MainGUI
 				IDevice device = null;
 				Motion motiondevice = null;
 				int index = -1;
+				int motionindex = 0;
 				for ( int i=0; i<m_lstTargetDevices.Count; ++i )
 				{
 					device = m_lstTargetDevices[i];
+					if ( device == null )
+						continue;
 					if ( e.Target == device.TargetID )
 					{
 						motiondevice = device as Motion;
 						if ( motiondevice != null )
-							index = i;
+							index = motionindex;
 						break;
 					}
+					if ( device.DeviceType == DEVICETYPE.D_MOTION )
+						++motionindex;
 				}
 
 				if ( index >= 0 && motiondevice != null )
