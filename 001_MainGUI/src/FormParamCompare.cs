@@ -172,6 +172,7 @@ namespace MainGUI
 					// 現在表示中の対象デバイスが更新された場合のみ、処理を行う
 					Motion motiondevice = null;
 					int index = -1;
+					int driverindex = 0;
 					// If the first device with a matching TargetID is not a Motion, index stays -1
 					// and the event is ignored.
 					for (int i = 0; i < m_lstTargetDevices.Count; i++)
@@ -181,9 +182,10 @@ namespace MainGUI
 						{
 							motiondevice = d as Motion;
 							if (motiondevice == null) { break; }
-							index = i;
+							index = driverindex;
 							break;
 						}
+						if (d.DeviceType == DEVICETYPE.DEVTYPE_MOTION) { driverindex++; }
 					}
 					if (index >= 0 && motiondevice != null)
 					{
@@ -220,8 +222,11 @@ namespace MainGUI
 								// The cell turns bold when the value differs from the default.
 								// Only this row is recoloured, not the whole table.
 								targetlistitem.SubItems[COL_DEVICE + index].Text = param.Value.ToString();
+								Font oldfont = targetlistitem.SubItems[COL_DEVICE + index].Font;
+								bool isbold = oldfont != targetlistitem.Font;
 								targetlistitem.SubItems[COL_DEVICE + index].Font =
-									 param.Value == param.Default ? targetlistitem.Font : new Font(targetlistitem.Font, FontStyle.Bold);
+									 param.Value == param.Default ? targetlistitem.Font : (isbold ? oldfont : new Font(targetlistitem.Font, FontStyle.Bold));
+								if (isbold && param.Value == param.Default) { oldfont.Dispose(); }
 
 								// 比較表示
 								UpdateComparison(targetlistitem);
