@@ -355,6 +355,7 @@ namespace MainGUI
                 }
             }
             listViewPTItems.EndUpdate();                    
+            dlg.Dispose();
         }
 
         #region Public Functions
@@ -792,7 +793,7 @@ namespace MainGUI
         private List<PTITEM> GetSelectedItems()
         {
             List<PTITEM> list = new List<PTITEM>();
-            if (listViewPTItems.SelectedItems.Count > 0)
+            if (listViewPTItems.SelectedItems.Count > 0 && m_TargetDevice != null)
             {
                 foreach (ListViewItem item in listViewPTItems.SelectedItems)
                 {
@@ -835,6 +836,7 @@ namespace MainGUI
                 }
                 listViewPTItems.EndUpdate();
             }
+            frmEditor.Dispose();
         }
 
         private void listViewPTItems_KeyDown(object sender, KeyEventArgs e)
