@@ -1335,7 +1335,10 @@ namespace MainGUI
         {
             foreach (IDeviceForm item in m_lstForms)
             {
-                item.InitializeViewData();
+                if (item != null && item.IsAlive)
+                {
+                    item.InitializeViewData();
+                }
             }
         }
 
