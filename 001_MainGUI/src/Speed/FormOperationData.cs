@@ -358,6 +358,10 @@ namespace MainGUI.Speed
 						if(result == false)
 						{
 							Assistance.ShowNetworkMessage(m_TargetDevice.LastErrorFunction, m_TargetDevice.LastErrorCode, m_TargetDevice.IsSTEPDrive);
+							row.Cells[0].Value = item.Speed; // 回復成原來的資料
+							row.Cells[1].Value = item.TorqueLimit;
+							row.Cells[2].Value = item.AccTime;
+							row.Cells[3].Value = item.DecTime;
 						}
 					}
 				}
