@@ -118,7 +118,7 @@ namespace MainGUI
                 case 2:	// Plus-E
                     foreach (DescFileNode node in NetworkManager.DescriptionFiles)
                     {
-                        if (node.Network.Equals("ETHERNET"))
+                        if (node.Network.Equals("ETHERNET") && node.Protocol == 1)
                         {
                             this.comboBoxModel.Items.Add(node.Name);
                             lstSelectedDescFiles.Add(node);
@@ -129,7 +129,7 @@ namespace MainGUI
                 case 3: // Modbus
                     foreach (DescFileNode node in NetworkManager.DescriptionFiles)
                     {
-                        if (node.Network.Equals("MODBUS"))
+                        if (node.Network.Equals("MODBUS") && node.Protocol == 1)
                         {
                             this.comboBoxModel.Items.Add(node.Name);
                             lstSelectedDescFiles.Add(node);
