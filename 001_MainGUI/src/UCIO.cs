@@ -55,6 +55,7 @@ namespace MainGUI
                     if (!m_TargetDevice.SetOutput(m_iLogicNo, value))
                     {
                         Assistance.ShowNetworkMessage(m_TargetDevice.LastErrorFunction, m_TargetDevice.LastErrorCode, m_TargetDevice.IsSTEPDrive);
+                        return;
                     }
                 }
                 else
@@ -62,6 +63,7 @@ namespace MainGUI
                     if (!m_TargetDevice.SetInput(m_iLogicNo, value))
                     {
                         Assistance.ShowNetworkMessage(m_TargetDevice.LastErrorFunction, m_TargetDevice.LastErrorCode, m_TargetDevice.IsSTEPDrive);
+                        return;
                     }
                 }
             }
