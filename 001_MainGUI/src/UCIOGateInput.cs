@@ -40,12 +40,16 @@ namespace MainGUI
 
         private void buttonMainStatus_Click(object sender, EventArgs e)
         {
+            if (m_TargetDevice == null)
+                return;
             if (!m_TargetDevice.ClearLatch(m_iPinNo))
                 Assistance.ShowNetworkMessage(m_TargetDevice.LastErrorFunction, m_TargetDevice.LastErrorCode, false);
         }
 
         private void buttonAction_Click(object sender, EventArgs e)
         {
+            if (m_TargetDevice == null)
+                return;
             if (!m_TargetDevice.ClearLatchCount(m_iPinNo))
                 Assistance.ShowNetworkMessage(m_TargetDevice.LastErrorFunction, m_TargetDevice.LastErrorCode, false);
         }
