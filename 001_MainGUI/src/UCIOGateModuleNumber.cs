@@ -87,6 +87,10 @@ namespace MainGUI
                 // stays empty, and the loops never read the backup arrays because they run over
                 // m_lstIOs.Count.
                 flowLayoutPanel1.Controls.Clear();
+                foreach (Label oldLabel in m_lstIOs)
+                {
+                    oldLabel.Dispose();
+                }
                 m_lstIOs.Clear();
                 if (m_TargetDevice.IOPinNumber > 0)
                 {
