@@ -127,7 +127,7 @@ namespace MainGUI
             if (m_TargetDevice != null)
             {
                 if (!m_TargetDevice.ConfigChannel(m_PinNo,
-                    (ushort)comboBoxRange.SelectedIndex,
+                    (ushort)(comboBoxRange.SelectedIndex >= 0 ? comboBoxRange.SelectedIndex : (int)m_TargetDevice.ValueRange[m_PinNo]),
                     (ushort)ccRangeTextBoxFilterLen.Value,
                     (Int16)ccRangeTextBoxADOffset.Value))
                 {
