@@ -66,11 +66,12 @@ namespace MainGUI
             // an IOGateCounter. For any other device m_TargetDevice stays null, and UpdateViewData
             // and Apply then do nothing.
             m_TargetDevice = device as IOGateCounter;
-            // An out-of-range pin only clears the title. The lists and parameters stay as they
-            // were.
+            // An out-of-range pin clears the title and the target device. The lists and
+            // parameters stay as they were.
             if (device == null || m_PinNo >= device.IOPinNumber)
             {
                 groupBoxCh.Text = "";
+                m_TargetDevice = null;
             }
             else
             {
