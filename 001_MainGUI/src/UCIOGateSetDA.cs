@@ -38,6 +38,7 @@ namespace MainGUI
             m_TargetDevice = device as IOGateAnalogOut;
             if (device == null || m_PinNo >= device.IOPinNumber)
             {
+                m_TargetDevice = null;
                 labelName.Text = "";
                 return;
             }
@@ -48,14 +49,17 @@ namespace MainGUI
             // all three must be present.
             if (device.IOSettingItems.Count < 3)
             {
+                m_ParamRange = null;
+                m_ParamCalibLow = null;
+                m_ParamCalibHigh = null;
+                comboBoxRange.Items.Clear();
                 return;
             }
 
             m_ParamRange = device.IOSettingItems[0];
             List<string> strComments = new List<string>();
-            // Only values with a non-empty comment are listed. Apply sends the list position as
-            // the range value, so with Min 0 and every comment present, position 2 stands for
-            // value 2.
+            // Only values with a non-empty comment are listed. Apply maps the list position back
+            // to the range value it stands for.
             for(int param=m_ParamRange.Min; param<=m_ParamRange.Max; param++)
             {
                 string comment = m_ParamRange.GetComment(param);
@@ -139,11 +143,15 @@ namespace MainGUI
         {
             if (m_TargetDevice != null)
             {
-                // With nothing selected, SelectedIndex is -1, and the ushort cast turns it into
-                // 65535.
+                // With nothing selected, the device's current range is sent.
+                int range = m_TargetDevice.ValueRange[m_PinNo];
+                if (m_ParamRange != null && comboBoxRange.SelectedIndex >= 0)
+                {
+                    range = RangeValueAt(comboBoxRange.SelectedIndex);
+                }
                 if(!m_TargetDevice.ConfigChannel(
                     m_PinNo,
-                    (ushort)comboBoxRange.SelectedIndex,
+                    (ushort)range,
                     ccRangeTextBoxCalibLow.Value,
                     ccRangeTextBoxCalibHigh.Value))
                 {
@@ -152,6 +160,18 @@ namespace MainGUI
             }
 
             ((IIOSettingForm)this).UpdateViewData();
+        }
+
+        private int RangeValueAt(int index)
+        {
+            for (int param = m_ParamRange.Min; param <= m_ParamRange.Max; param++)
+            {
+                if (!string.IsNullOrEmpty(m_ParamRange.GetComment(param)) && index-- == 0)
+                {
+                    return param;
+                }
+            }
+            return m_TargetDevice.ValueRange[m_PinNo];
         }
 
         private System.ComponentModel.IContainer components = null;
