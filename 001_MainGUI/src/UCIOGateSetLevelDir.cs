@@ -40,7 +40,7 @@ namespace MainGUI
 
         public void UpdateViewData()
         {
-            if (m_TargetDevice != null)
+            if (m_TargetDevice != null && m_PinNo < m_TargetDevice.IOPinNumber)
             {
                 // Setting Checked below raises CheckedChanged; this flag keeps those handlers from
                 // writing the device's own state back to it.
