@@ -144,6 +144,10 @@ namespace MainGUI
                     this.labelTarget.Text = MainGUI.Properties.Resources.StringText_Target_Disconnected;
                 }
             }
+            else if (this.m_TargetDevice != null)
+            {
+                this.labelTarget.Text = this.m_TargetDevice.TargetIDString;
+            }
             // bDisable only greys the buttons; the stored availability flags stay, so the next
             // call without it restores them.
             this.buttonPrev.Enabled = this.m_PrevAvailable && !bDisable;
