@@ -291,6 +291,8 @@ namespace NetworkModule.Axis.Speed
 
             if (logic != null)
             {
+                if (logic.pinSelected != null && logic.pinSelected.logicSelected == logic)
+                    logic.pinSelected.logicSelected = null;
                 logicSelected = logic;
                 logic.pinSelected = this;
             }
