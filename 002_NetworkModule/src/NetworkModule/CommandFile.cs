@@ -209,7 +209,8 @@ namespace NetworkModule
                                 // first one is used. For example, "2a" gives "2" and "rc10" gives
                                 // "10".
                                 var chars = Regex.Split(versionsplit[ii], @"\D+").Where(s => !string.IsNullOrWhiteSpace(s)).ToArray();
-                                ver = byte.Parse(chars[0]);
+                                if (chars.Length == 0 || !byte.TryParse(chars[0], out ver))
+                                    ver = 0;
                             }
                             VersionNo[ii] = ver;
                         }
