@@ -605,7 +605,7 @@ namespace NetworkModule
         {
             int nRtn = FAS_MoveStop(m_nPortNo, m_iSlaveNo);
             _LogMsg((nRtn == 0) ? LogLevel.Info : LogLevel.Error, nRtn, "FAS_MoveStop({0}, {1})", m_nPortNo, m_iSlaveNo);
-            return true;
+            return nRtn == 0;
         }
         public bool CmdEmergencyStop()
         {
@@ -865,6 +865,7 @@ namespace NetworkModule
             else
             {
                 logger.Error("CmdSetIOOutput({0}, {1}) called. Do nothing.", outputno, bSet);
+                return false;
             }
             return (nRtn == 0);
         }
