@@ -476,11 +476,10 @@ namespace NetworkModule
                             if (byte.TryParse(arrayver[i], out prefixbyte) == false)
                             {
                                 // This is the fallback for fields with non-digit characters. It
-                                // takes the first run of digits, so "3b" becomes 3. It throws when
-                                // the field contains no digits, and byte.Parse throws for values
-                                // above 255.
-                                prefixbyte = byte.Parse(Regex.Split(arrayver[i], @"\D+").Where(s => !string.IsNullOrWhiteSpace(s))
-                                                                                                .ToArray()[0]);
+                                // takes the first run of digits, so "3b" becomes 3. A field with
+                                // no digits, or with a value above 255, leaves zero.
+                                byte.TryParse(Regex.Split(arrayver[i], @"\D+").Where(s => !string.IsNullOrWhiteSpace(s))
+                                                                                                .FirstOrDefault(), out prefixbyte);
                             }
                             prefixver[i] = prefixbyte;
                         }
