@@ -63,6 +63,7 @@ namespace NetworkModule
                     // but change the fragmentation behavior.
                     options.DontFragment = true;
                     pingSender.SendAsync(m_IPAddress, m_nPingTimeOut, waiter);
+                    return false;
                 }
                 else
                 {
@@ -97,7 +98,7 @@ namespace NetworkModule
         private void PingCompletedCallback(object sender, PingCompletedEventArgs e)
         {
             
-            if(e.Reply.Status == IPStatus.Success)
+            if(e.Reply != null && e.Reply.Status == IPStatus.Success)
             {
                 Console.WriteLine("Ping found {0}", m_IPAddress.ToString());
 
