@@ -52,7 +52,7 @@ namespace NetworkModule
         /// <returns></returns>
         protected bool Ping(bool bAsync = false)
         {
-            // Starting from STATE_NO_CONNECT means an exception, or the async branch, ends with
+            // Starting from STATE_NO_CONNECT means an exception ends with
             // that state and a false result.
             CONNECTIONSTATE tempstate = CONNECTIONSTATE.STATE_NO_CONNECT;
 
@@ -75,6 +75,7 @@ namespace NetworkModule
                     ping.SendAsync(this.m_IPAddress
                             , this.m_nPingTimeOut
                             , waiter);
+                    return false;
                 }
                 else
                 {
@@ -83,6 +84,7 @@ namespace NetworkModule
                             this.m_IPAddress
                             , this.m_nPingTimeOut
                             );
+                    ping.Dispose();
 
                     if (reply.Status == IPStatus.Success)
                     {
@@ -114,7 +116,12 @@ namespace NetworkModule
 
         private void PingCompletedCallback(object sender, PingCompletedEventArgs e)
         {
-            if (e.Reply.Status == IPStatus.Success)
+            var ping = (System.Net.NetworkInformation.Ping)sender;
+            ping.PingCompleted -= PingCompletedCallback;
+            ping.Dispose();
+            ((IDisposable)e.UserState).Dispose();
+
+            if (e.Reply != null && e.Reply.Status == IPStatus.Success)
             {
                 Console.WriteLine("Ping found {0}", this.m_IPAddress.ToString());
                 this.m_connectionstate = CONNECTIONSTATE.STATE_PING_RECEIVED;
