@@ -1048,8 +1048,9 @@ namespace NetworkModule
             }
             else
             {
-                _file.WriteCell(_file.EndPoint.Row + 1, 1, (object)iParamNo);
-                _file.WriteCell(_file.EndPoint.Row + 1, 2, value);
+                int row = _file.EndPoint.Row + 1;
+                _file.WriteCell(row, 1, (object)iParamNo);
+                _file.WriteCell(row, 2, value);
             }
         }
 
