@@ -87,7 +87,7 @@ namespace NetworkModule
             get {
                 // Integer arithmetic, so the result is whole: pos 1 in range 0..3 gives 33, not
                 // 33.33.
-                return (this.m_pos * 100) / (m_max - m_min);
+                return ((this.m_pos - m_min) * 100) / (m_max - m_min);
             }
         }
 
