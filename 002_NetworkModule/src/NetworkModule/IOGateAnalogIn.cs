@@ -183,6 +183,7 @@ namespace NetworkModule
                         while (m_iPinNumber - 8 * drive_no > 0)
                         {
                             ret = m_command.CmdReadADAllValue(drive_no, out adbuffer);
+                            if (!ret) break;
                             max = Math.Min((ushort)8, m_iPinNumber - 8 * drive_no);
                             for (UInt16 i = 0; i < max; i++)
                             {
@@ -294,7 +295,7 @@ namespace NetworkModule
 
         override public void SetIOSettingsToDefaultWork(object sender, System.ComponentModel.DoWorkEventArgs e)
         {
-            System.ComponentModel.BackgroundWorker worker = null;
+            System.ComponentModel.BackgroundWorker worker = sender as System.ComponentModel.BackgroundWorker;
             bool bResult = true;
 
             int val = 0;
