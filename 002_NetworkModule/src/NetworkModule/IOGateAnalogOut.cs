@@ -153,7 +153,12 @@ namespace NetworkModule
             {
                 if (m_ChannelEnable[m_DAReadIndex])
                 {
-                    ret = m_command.CmdGetDACValue(0, ref isenable, ref val);
+                    ret = m_command.CmdGetDACValue((byte)m_DAReadIndex, ref isenable, ref val);
+                    if (ret)
+                    {
+                        m_ChannelEnable[m_DAReadIndex] = isenable;
+                        m_DAValue[m_DAReadIndex] = val;
+                    }
                 }
 
                 // Advances to the next index, wrapping to 0 after the last channel.
@@ -299,7 +304,7 @@ namespace NetworkModule
 
         override public void SetIOSettingsToDefaultWork(object sender, System.ComponentModel.DoWorkEventArgs e)
         {
-            System.ComponentModel.BackgroundWorker worker = null;
+            System.ComponentModel.BackgroundWorker worker = sender as System.ComponentModel.BackgroundWorker;
             bool bResult = true;
 
             int val = 0;
@@ -307,6 +312,15 @@ namespace NetworkModule
 
             for (Byte pinno = 0; pinno < m_iPinNumber; pinno++)
             {
+                if (worker != null && worker.CancellationPending)
+                {
+                    if (e != null)
+                    {
+                        e.Cancel = true;
+                    }
+                    bResult = false;
+                    break;
+                }
                 // Defaults are taken by position: item 0 for range, 1 for calibration high, 2 for
                 // calibration low. A missing item sends 0. High is written before low here.
                 val = this.IOSettingItems.Count > 0 ? this.IOSettingItems[0].Default : 0;
@@ -323,7 +337,7 @@ namespace NetworkModule
                     bResult = false;
                     break;
                 }
-                this.m_nCalib_High[pinno] = (UInt16)pres;
+                this.m_nCalib_High[pinno] = (Int16)pres;
 
                 val = this.IOSettingItems.Count > 2 ? this.IOSettingItems[2].Default : 0;
                 if (!this.m_command.CmdSetDACConfig(pinno, IO_DAC_CONFIG.DAC_CALIBRATION_LOW, val, ref pres))
