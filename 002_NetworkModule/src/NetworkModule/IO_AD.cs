@@ -72,7 +72,7 @@ namespace NetworkModule
                 this.range[i] = (char)buff[i * 7];
                 // BitConverter reads in the machine byte order.
                 this.rawdata[i] = System.BitConverter.ToInt16(buff, i * 7 + 1);
-                this.converted[i] = (Int16)System.BitConverter.ToSingle(buff, i * 7 + 3);
+                this.converted[i] = System.BitConverter.ToSingle(buff, i * 7 + 3);
             }
         }
 
