@@ -930,7 +930,7 @@ namespace NetworkModule
                                 case (int)POSITION_INDEX.POSITION_CURPTITEM:
                                     {
                                         this.m_uCurrentPTITEMNO = (ushort)this.m_StatusValues[(int)POSITION_INDEX.POSITION_CURPTITEM];
-                                        this.m_StatusValueText[(int)POSITION_INDEX.POSITION_ABSCURPTIEM] = this.m_uCurrentPTITEMNO.ToString();
+                                        this.m_StatusValueText[(int)POSITION_INDEX.POSITION_CURPTITEM] = this.m_uCurrentPTITEMNO.ToString();
                                         break;
                                     }
                                 case (int)POSITION_INDEX.POSITION_ALARMTYPE:
@@ -2003,7 +2003,7 @@ namespace NetworkModule
                 if (m_command.CmdDrive2GetParam(8, out param))
                 {
                     this.MotorDbDriveSpeedMax = (ushort)(param & 0xFFFF);
-                    this.MotorDbDriveSpeedMin = (ushort)((param >> 8) & 0xFFFF);
+                    this.MotorDbDriveSpeedMin = (ushort)((param >> 16) & 0xFFFF);
                 }
 
             }
