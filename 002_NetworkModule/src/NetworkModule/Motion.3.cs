@@ -2503,7 +2503,8 @@ namespace NetworkModule
         /// <summary>Write position table item in device</summary>
         public bool WritePosTableItem(UInt16 wItemNo, PTITEM ptitem)
         {
-            bool bResult = true;
+            // an item past the table is skipped, as in a paste; a failed write returns false
+            bool bResult = wItemNo >= m_lstPTItems.Count;
             if (wItemNo < m_lstPTItems.Count && m_command.CmdPosTableWriteItem(wItemNo, ptitem) == true)
             {
                 PTITEM item = m_lstPTItems[wItemNo];
