@@ -1895,7 +1895,7 @@ namespace NetworkModule
         /// </summary>
         private static bool GetAttribute(XmlNode attrNode, string attrName, string defValue, out string attrValue)
         {
-            var attribute = attrNode.Attributes[attrName];
+            var attribute = attrNode?.Attributes?[attrName];
             if(attribute != null && !string.IsNullOrWhiteSpace(attribute.Value))
             {
                 attrValue = attribute.Value;
@@ -1933,7 +1933,7 @@ namespace NetworkModule
         private static bool GetAttributeInt(XmlNode attrNode, string attrName, int defValue, out int attrValue)
         {
             bool result = true;
-            var attribute = attrNode.Attributes[attrName];
+            var attribute = attrNode?.Attributes?[attrName];
             if (attribute != null && !string.IsNullOrWhiteSpace(attribute.Value))
             {
                 result = Int32.TryParse(attribute.Value, out attrValue);
@@ -3780,7 +3780,8 @@ namespace NetworkModule
 
             if (wItemNo < m_lstPTItems.Count)
             {
-                if (this.m_command.CmdPosTableWriteItem(wItemNo, ptitem))
+                bRet = this.m_command.CmdPosTableWriteItem(wItemNo, ptitem);
+                if (bRet)
                 {
                     PTITEM item = m_lstPTItems[wItemNo];
                     bRet = this.m_command.CmdPosTableReadItem(wItemNo, ref item);
