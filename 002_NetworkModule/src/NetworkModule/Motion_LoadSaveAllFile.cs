@@ -209,6 +209,7 @@ namespace NetworkModule
             if (!networkParamDataFile.Save())
             {
                 logger.Debug("Failed to save Parameter file.");
+                if (e != null) e.Result = false;
                 return;
             }
         }
@@ -259,6 +260,7 @@ namespace NetworkModule
             if (!networkIODataFile.Save())
             {
                 logger.Debug("Failed to save IO AssignMap file.");
+                if (e != null) e.Result = false;
                 return;
             }
         }
@@ -290,6 +292,7 @@ namespace NetworkModule
             if (!networkPTDataFile.Save())
             {
                 logger.Debug("Failed to save PT (text) file.");
+                if (e != null) e.Result = false;
                 return;
             }
         }
@@ -329,10 +332,13 @@ namespace NetworkModule
                 // then .fit and .txt made by Replace.
                 string paramfilename = System.IO.Path.Combine(m_strAllDataRoot, "ALL_" + lstMotions[SubDevicenIndex].TargetIDShortString + ".fpt");
                 AllDataSave_Param(lstMotions[SubDevicenIndex], SubDevicenIndex, lstMotions.Count, paramfilename, ref bw, ref e, ref fPercent);
+                if (Equals(e.Result, false)) return;
                 string iofilename = paramfilename.Replace(".fpt", ".fit");
                 AllDataSave_InOutput(lstMotions[SubDevicenIndex], SubDevicenIndex, lstMotions.Count, iofilename, ref bw, ref e, ref fPercent);
+                if (Equals(e.Result, false)) return;
                 string ptfilename = iofilename.Replace(".fit", ".txt");
                 AllDataSave_PosTable(lstMotions[SubDevicenIndex], SubDevicenIndex, lstMotions.Count, ptfilename, ref bw, ref e, ref fPercent);
+                if (Equals(e.Result, false)) return;
             }
             #endregion
 
@@ -757,7 +763,7 @@ namespace NetworkModule
                 }
             }
 
-            e.Result = true;
+            if (!Equals(e.Result, false)) e.Result = true;
         }
         #endregion
     }
