@@ -236,6 +236,9 @@ namespace NetworkModule
 
         public override void SetParameterValue(UInt32 iParamNo, int value)
         {
+            if(_file.SelectSheet(NetworkDataFile.KEYWORD_SECTION_PARAM) == false)
+                _file.CreateSheet(KEYWORD_SECTION_PARAM);
+
             var point = _file.FindRowCell(1, iParamNo.ToString());
             if(point != null)
             {
@@ -245,8 +248,9 @@ namespace NetworkModule
             {
                 // A parameter number not yet on the sheet gets a new row below the sheet's current
                 // end point.
-                _file.WriteCell(this._file.EndPoint.Row + 1, 1, iParamNo);
-                _file.WriteCell(this._file.EndPoint.Row + 1, 2, value);
+                int row = this._file.EndPoint.Row + 1;
+                _file.WriteCell(row, 1, iParamNo);
+                _file.WriteCell(row, 2, value);
             }
         }
         public override void SetPTValue(ushort wItemNo, PTITEM ptitem)
