@@ -339,6 +339,8 @@ namespace NetworkModule
                 {
                     // The existing target is deleted first because File.Move throws when the
                     // destination already exists. Any I/O exception makes Save return false.
+                    if(System.IO.File.Exists(this.sTempFileName) == false)
+                        return true;
                     if(System.IO.File.Exists(this.sOutputFileName))
                         System.IO.File.Delete(this.sOutputFileName);
                     System.IO.File.Move(this.sTempFileName, this.sOutputFileName);
