@@ -99,6 +99,7 @@ namespace NetworkModule
             if (recvfrom(udpsocket, ref remoteEP, 1, 0x100, new byte[0]) && this.m_IPAddress.Equals(remoteEP.Address))
             {
                 state = CustomEthernetDevice.CONNECTIONSTATE.STATE_CONNECTED;
+                flag = true;
             }
             udpsocket.Close();
             this.m_connectionstate = state;
