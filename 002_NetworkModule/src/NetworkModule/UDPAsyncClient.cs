@@ -196,6 +196,7 @@ namespace NetworkModule
                 if (m_IPAddress.Equals(ipUdpRemoteEP.Address))
                 {
                     newstate = CONNECTIONSTATE.STATE_CONNECTED;
+                    res = true;
                 }
             }
 
