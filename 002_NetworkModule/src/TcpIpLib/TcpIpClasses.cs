@@ -388,6 +388,10 @@ namespace TcpIpLib
 		/// dedicated client socket listening thread
 		/// </summary>
 		private Thread		threadReceive = null;
+		/// <summary>
+		/// keeps the prefix and body of one frame together on the socket
+		/// </summary>
+		private readonly object sendLock = new object();
 
 
 		/// <summary>
@@ -482,16 +486,19 @@ namespace TcpIpLib
 			// machine's byte order.
 			bytArray = BitConverter.GetBytes(numTotalBytes);
 
-			numBytes = sockHandle.Send(bytArray);
-
-			while(n < numTotalBytes)
+			lock(sendLock)
 			{
-				// Loops until every byte is written, since each Send may take only part of the
-				// remainder.
-				numBytes = sockHandle.Send(byteOut, n, numBytesToWrite, SocketFlags.None);
-				n += numBytes;
-				numBytesToWrite -= numBytes;
-			}  
+				numBytes = sockHandle.Send(bytArray);
+
+				while(n < numTotalBytes)
+				{
+					// Loops until every byte is written, since each Send may take only part of the
+					// remainder.
+					numBytes = sockHandle.Send(byteOut, n, numBytesToWrite, SocketFlags.None);
+					n += numBytes;
+					numBytesToWrite -= numBytes;
+				}
+			}
 
 			lPacketsSent++; 
 
@@ -546,7 +553,15 @@ namespace TcpIpLib
 						byte [] bytArray = new byte[4];
 						// Reads the 4-byte length prefix written by the peer. A negative value is
 						// rejected before any buffer is sized from it.
-						n = sockHandle.Receive(bytArray,0,4, SocketFlags.None);
+						while(n < 4)
+						{
+							int r = sockHandle.Receive(bytArray, n, 4 - n, SocketFlags.None);
+							if(r == 0)
+								break;
+							n += r;
+						}
+						if(n < 4)
+							break;
 						int numTotalBytes = BitConverter.ToInt32(bytArray,0);
 						if(numTotalBytes < 0)
 						{
@@ -633,16 +648,19 @@ namespace TcpIpLib
 			bytArray = BitConverter.GetBytes(numTotalBytes);
  
 			// Uses the same length-prefixed framing as Send, but is not counted in lPacketsSent.
-			numBytes = sockHandle.Send(bytArray);
-
 			int bytesSent = 0;
 
-			// write byte stream
-			while(n < numTotalBytes) 
+			lock(sendLock)
 			{
-				numBytes = sockHandle.Send(byteOut, n, numBytesToWrite, SocketFlags.None);
-				n += numBytes;
-				numBytesToWrite -= numBytes;
+				numBytes = sockHandle.Send(bytArray);
+
+				// write byte stream
+				while(n < numTotalBytes) 
+				{
+					numBytes = sockHandle.Send(byteOut, n, numBytesToWrite, SocketFlags.None);
+					n += numBytes;
+					numBytesToWrite -= numBytes;
+				}
 			}
 			if (n < 1) 
 			{
