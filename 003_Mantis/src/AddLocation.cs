@@ -175,6 +175,7 @@ namespace Mantis{
 			this.listSearchResult.Size = new System.Drawing.Size(536, 184);
 			this.listSearchResult.TabIndex = 0;
 			this.listSearchResult.MouseUp += new System.Windows.Forms.MouseEventHandler(this.listSearchResult_MouseUp);
+			this.listSearchResult.ItemCheck += new System.Windows.Forms.ItemCheckEventHandler(this.listSearchResult_ItemCheck);
 			// 
 			// btnAddLocationSearch
 			// 
@@ -445,6 +446,7 @@ namespace Mantis{
 
 			// Clearing first drops earlier results, including previously checked items.
 			listSearchResult.Items.Clear();
+			EnableControls();
 
 			if ( Globals.DBT.load_records(sql.ToString()) > 0 )
 			{
@@ -509,6 +511,7 @@ namespace Mantis{
 				listSearchResult.Items.Add(newLocForm.loc, CheckState.Checked);
 				EnableControls();
 			}
+			newLocForm.Dispose();
 		}
 
 		private void AddLocation_Paint(object sender, System.Windows.Forms.PaintEventArgs e)
@@ -530,6 +533,12 @@ namespace Mantis{
 			EnableControls();
 		}
 
+		private void listSearchResult_ItemCheck(object sender, System.Windows.Forms.ItemCheckEventArgs e)
+		{
+			// ItemCheck fires before the new state is applied, so the count is read afterwards.
+			BeginInvoke(new MethodInvoker(EnableControls));
+		}
+
 		private void mantisButtonDownloadLocations_Click(object sender, System.EventArgs e)
 		{
 			UplinkForm displayUplink = new UplinkForm();
@@ -541,6 +550,7 @@ namespace Mantis{
 				MessageBox.Show(this, objGlobal.GetString ("location_global_locations_download"), 
 					this.Text, MessageBoxButtons.OK);
 			}
+			displayUplink.Dispose();
 		}
 	}
 }
