@@ -146,7 +146,7 @@ namespace Mantis
             MainError = error;
             // Message and at least one caption must be set first; otherwise the caller is told
             // "null" and no window is shown.
-            if (m_Message != null && m_BtnText.Length > 0)
+            if (m_Message != null && m_BtnText != null && m_BtnText.Length > 0)
             {
                 lblAlertMessage.Text = m_Message;
                 IntPtr ptr = new IntPtr();
@@ -182,7 +182,7 @@ namespace Mantis
             int SizeOfBtn = m_BtnWidth + (2 * m_BtnOffset);
             // Integer division already floors: a 400-pixel form with 20-pixel padding gives (400 -
             // 40) / 95 = 3 per line, and five captions then need Ceiling(5 / 3) = 2 lines.
-            double BtnPerLine = System.Math.Floor((double)((this.Width - this.DockPadding.Left - this.DockPadding.Right)/ SizeOfBtn));
+            double BtnPerLine = System.Math.Max(1, System.Math.Floor((double)((this.Width - this.DockPadding.Left - this.DockPadding.Right)/ SizeOfBtn)));
             double NoOfLines = System.Math.Ceiling((double)BtnCount / BtnPerLine);
             int NoOfBtns = BtnCount;
             int BtnStartX = this.BtnStartx;
@@ -265,9 +265,11 @@ namespace Mantis
             StringFormat stringFormat = new StringFormat();
             int shownCharacters, shownLines;
             g.MeasureString(text, font, size, stringFormat, out shownCharacters, out shownLines);
+            stringFormat.Dispose();
             // Line count times font height; if font.Height is 13, three lines give 39 pixels,
             // which the next check raises to the 48-pixel minimum.
             int LabelHeight = shownLines * font.Height;
+            font.Dispose();
             this.lblAlertMessage.Height = LabelHeight;
             if (this.lblAlertMessage.Height < this.AlertMsgMinHeight)
             {
