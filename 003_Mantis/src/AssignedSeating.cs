@@ -377,7 +377,7 @@ namespace Mantis
 			// Both bounds are checked because CurrentRowIndex is -1 when no row is current.
 			if ((seatlist != null) && (dgExisting.CurrentRowIndex >= 0) && (dgExisting.CurrentRowIndex < seatlist.Rows.Count))
 			{
-				seatlist.Rows.RemoveAt(dgExisting.CurrentRowIndex);
+				seatlist.Rows.Remove(seatlist.DefaultView[dgExisting.CurrentRowIndex].Row);
 				dgExisting.DataSource = seatlist;
 				// Only while rows are left (with none Mono's grid fails).
 				if (dgExisting.VisibleRowCount > 0)
