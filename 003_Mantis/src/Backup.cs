@@ -168,6 +168,7 @@ namespace Mantis
 		
 			if(Globals.DBT.load_records(sbTournamentUIDCheck.ToString()) > 0)
 			{
+				Globals.DBT.CloseRecordSet();
 				StringBuilder sb = new StringBuilder();
 				sb.Append("UPDATE Tournament Set");
 				sb.AppendFormat(" ActiveRound = '{0}',", Globals.DBOut(tourny["ActiveRound"]));
@@ -367,7 +368,7 @@ namespace Mantis
 						sqlb.Append(")");
 						Globals.DBT.process_SQL(sqlb.ToString());
 
-						var playerID = Globals.DBOut(trny_player["PlayerID"].ToString());
+						var playerID = Globals.PID.IsTempID(trny_player["PlayerID"]) ? Globals.DBOut(slNewTempId[trny_player["PlayerID"]].ToString()) : Globals.DBOut(trny_player["PlayerID"].ToString());
 						sql = string.Format("update player set IsLocal = {1} where playerid = '{0}'", playerID, 1); 
 						Globals.DBT.process_SQL(sql);
 					}
@@ -459,6 +460,7 @@ namespace Mantis
 			}
 			
 
+			if (ds.Tables["TournamentTeamPlayer"] != null)
 			foreach (DataRow trny_player in ds.Tables["TournamentTeamPlayer"].Rows)
 			{
 				try
@@ -651,7 +653,7 @@ namespace Mantis
 				sbSQLInsert.Append(Utility.ConvertToInt(m_TournamentID) + ",");
 				sbSQLInsert.Append(Utility.ConvertToInt(Globals.DBOut(fine["active_round"].ToString())) + ",");
 				sbSQLInsert.Append(Utility.ConvertToInt(Globals.DBOut(fine["sanctioning_id"].ToString())) + ",");
-				sbSQLInsert.Append("'" + Globals.DBOut(fine["player_id"].ToString()) + "',");
+				sbSQLInsert.Append("'" + Globals.DBOut(Globals.PID.IsTempID(fine["player_id"].ToString()) && slNewTempId != null && slNewTempId.ContainsKey(fine["player_id"].ToString()) ? slNewTempId[fine["player_id"].ToString()].ToString() : fine["player_id"].ToString()) + "',");
 				sbSQLInsert.Append("'" + Globals.DBOut(fine["judge_id"].ToString()) + "',");
 				sbSQLInsert.Append(Utility.ConvertToInt(Globals.DBOut(fine["infraction_id"].ToString())) + ",");
 				sbSQLInsert.Append(Utility.ConvertToInt(Globals.DBOut(fine["penalty_type_id"].ToString())) + ",");
@@ -757,7 +759,7 @@ namespace Mantis
 			foreach (DataRow goal in ds.Tables["CompletedGoal"].Rows)
 			{
 				description = Globals.DBOut(goal["Description"].ToString());
-				playerid = Globals.DBOut(goal["PlayerID"].ToString());
+				playerid = Globals.DBOut(Globals.PID.IsTempID(goal["PlayerID"].ToString()) && slNewTempId != null && slNewTempId.ContainsKey(goal["PlayerID"].ToString()) ? slNewTempId[goal["PlayerID"].ToString()].ToString() : goal["PlayerID"].ToString());
 				
 
 				sql = string.Format("insert into GoalsCompleted (TournamentID, Description, PlayerID) values ('{0}', '{1}', '{2}')", m_TournamentID, description, playerid);
@@ -808,6 +810,7 @@ namespace Mantis
 						new_location = true;
 				}
 				
+				Globals.DBT.CloseRecordSet();
 				//if there is no location, add it
 				if (new_location)
 				{
