@@ -293,6 +293,11 @@ namespace Mantis
 			System.Resources.ResourceManager manLang = new System.Resources.ResourceManager("Mantis.resources.mantislang", typeof(MantisMainForm).Assembly);
 			Globalize objGlobal = new Globalize(manLang);
 			string strLangHex = objGlobal.GetRegistryKey("Mantis", "Config", "Language");
+			// no language set yet so default to English
+			if (strLangHex == null || strLangHex.Length == 0)
+			{
+				return new System.Globalization.CultureInfo("en-US").LCID;
+			}
 			// The registry string is read as hexadecimal, e.g. "1A" gives 26.
 			int iLangHex = int.Parse(strLangHex, System.Globalization.NumberStyles.HexNumber);
 			return iLangHex;
