@@ -41,8 +41,8 @@ namespace Mantis
 				{
 					if (val == System.DBNull.Value || val.ToString().EndsWith("***"))
 					{
-						backBrush = new SolidBrush(Color.DarkSeaGreen);
-						foreBrush = new SolidBrush(Color.White);
+						backBrush = Brushes.DarkSeaGreen;
+						foreBrush = Brushes.White;
 					}
 				}				
 				if (val == System.DBNull.Value || val.ToString().StartsWith("***"))
@@ -50,8 +50,8 @@ namespace Mantis
 					if (Globals.CurTournament.IsPlayoffs || Globals.CurTournament.IsSingleElim)
 					{
 	
-						backBrush = new SolidBrush(Color.DarkSeaGreen);
-						foreBrush = new SolidBrush(Color.White);
+						backBrush = Brushes.DarkSeaGreen;
+						foreBrush = Brushes.White;
 					}
 				}
 
