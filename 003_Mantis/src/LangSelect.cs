@@ -127,9 +127,10 @@ namespace Mantis
 					Globals.DBT.read_field("Lang", ref objRecVal, "");
 					strLang = objRecVal.ToString();
 					// FindString is a prefix match on display text and returns -1 when nothing
-					// matches, which leaves no item selected.
+					// matches, in which case the current selection is kept.
 					int intPos = ddlLanguages.FindString(strLang.ToString()); 
-					ddlLanguages.SelectedIndex = intPos;  
+					if (intPos >= 0)
+						ddlLanguages.SelectedIndex = intPos;  
 					Globals.DBT.CloseRecordSet();
 				}
 				catch
