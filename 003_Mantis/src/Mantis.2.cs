@@ -638,7 +638,7 @@ namespace Mantis
 			int start = LastName.Length + sep.Length + FirstName.Length + ProString.Length + FactionString.Length + HonorString.Length;
 
 			string target = FitName(start);
-			while(g.MeasureString(target, f).Width > print_width)
+			while(g.MeasureString(target, f).Width > print_width && start > 0)
 				target = FitName(--start);
 			return target;
 		}
@@ -666,7 +666,7 @@ namespace Mantis
 			object[] bindvars = { 
 									Globals.DBOut(ID),
 									Globals.DBOut(FirstName, Globals.CONST.DBLEN.Player.FirstName),
-									Globals.DBOut(LastName, Globals.CONST.DBLEN.Player.FirstName),
+									Globals.DBOut(LastName, Globals.CONST.DBLEN.Player.LastName),
 									islocal,
 									isamateur,
 									Utility.ConvertToShortDateTimeString(BirthDay),
