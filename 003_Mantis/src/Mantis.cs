@@ -95,6 +95,7 @@ namespace Mantis
 			this.txtSanctID.TabIndex = 9;
 			this.txtSanctID.Text = "";
 			this.txtSanctID.KeyUp += new System.Windows.Forms.KeyEventHandler(this.txtSanctID_KeyUp);
+			this.txtSanctID.TextChanged += new System.EventHandler(this.txtSanctID_TextChanged);
 			// 
 			// lblSanctID
 			// 
@@ -189,6 +190,11 @@ namespace Mantis
 		private void txtSanctID_KeyUp(object sender, System.Windows.Forms.KeyEventArgs e)
 		{
 			this.ValidateInput();		
+		}
+
+		private void txtSanctID_TextChanged(object sender, System.EventArgs e)
+		{
+			this.ValidateInput();
 		}
 
 		private void ChangeSanctID_Load(object sender, System.EventArgs e)
