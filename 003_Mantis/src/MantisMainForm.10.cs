@@ -992,7 +992,10 @@ namespace Mantis
 			}
 			else if (e.KeyCode == Keys.Space)
 			{
-				this.CheckedEnrolledPlayers.SetItemCheckState(intCurrIndex, this.enrolledplayerlist_prev_check_state);
+				if (intCurrIndex >= 0)
+				{
+					this.CheckedEnrolledPlayers.SetItemCheckState(intCurrIndex, this.enrolledplayerlist_prev_check_state);
+				}
 			}
 
 			this.CheckedEnrolledPlayers.ClearSelected();
@@ -1089,7 +1092,9 @@ namespace Mantis
 			updTimer.Name = string.Format("timer_updn_interval_{0}", data.TimerID);
 			// The up/down steps in 5-minute units and starts at the remaining whole minutes.
 			updTimer.Increment = 5;
-			updTimer.Value = Utility.ConvertToInt(data.spanTimeRemaining.TotalMinutes);
+			int intMinutes = Math.Max(0, Utility.ConvertToInt(data.spanTimeRemaining.TotalMinutes));
+			updTimer.Maximum = Math.Max(updTimer.Maximum, intMinutes);
+			updTimer.Value = intMinutes;
 			panelTimerTournList.Controls.Add(updTimer);
 			data.UINumericUpDown = updTimer;
 
