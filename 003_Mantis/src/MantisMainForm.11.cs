@@ -160,6 +160,13 @@ namespace Mantis
 				panelTimerTournList.Controls.Remove(timer.UIStartButton);
 				panelTimerTournList.Controls.Remove(timer.UITimeSpan);
 				panelTimerTournList.Controls.Remove(timer.UITournamentName);
+				timer.UIDeleteButton.Dispose();
+				timer.UINumericUpDown.Dispose();
+				timer.UIProgressbar.Dispose();
+				timer.UISetButton.Dispose();
+				timer.UIStartButton.Dispose();
+				timer.UITimeSpan.Dispose();
+				timer.UITournamentName.Dispose();
 				RedrawTimers();
 			}
 
@@ -544,10 +551,10 @@ namespace Mantis
 
 		private void chkTeamList_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
 		{
-			if(Globals.currentTeam != null)
+			if(Globals.currentTeam != null && !team_modified)
 			{
 				// The stored copy of the current team is found in the tournament by its integer id
-				// and loaded back into the form, which drops any edits not yet saved.
+				// and loaded back into the form when it has no unsaved edits.
 				TeamClass saved_team = Globals.CurTournament.Teams.Find(Utility.ConvertToInt(Globals.currentTeam.ID));
 				// A current team whose ID is "-1" has its row unchecked.
 				if((Globals.currentTeam.ID == (-1).ToString()))
@@ -615,7 +622,7 @@ namespace Mantis
 
 			TeamClass original_team_list_item = Globals.currentTeam;
 			// True when the clicked team has the same ID as the current team.
-			bool is_new_team = original_team_list_item.ID == team.ID;
+			bool is_new_team = original_team_list_item != null && original_team_list_item.ID == team.ID;
 
 			// When the tournament already holds this team, its stored copy replaces the list entry
 			// so enrollment uses the saved data.
