@@ -38,7 +38,7 @@ namespace Mantis
 
             // The button reads as an update when a team is loaded, and shows the other label when
             // the editor is empty.
-            if (txtTeamName.Text.Length > 0)
+            if (chkTeamList.SelectedItem != null)
             {
                 btnTeamsUpdate.Text = objGlobal.GetString("tab5_btn_update");
             }
@@ -254,7 +254,7 @@ namespace Mantis
             btnTeamsUpdate.Text = objGlobal.GetString("tab1_Error_Title3_teams");
             // An ID of "-1" marks a team that has never been saved, so its list check is cleared
             // as well as the editor.
-            if (Globals.currentTeam.ID == "-1")
+            if (Globals.currentTeam != null && Globals.currentTeam.ID == "-1")
             {
                 SetTeamCheckState(Globals.currentTeam, CheckState.Unchecked);
             }
