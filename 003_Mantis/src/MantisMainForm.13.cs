@@ -315,8 +315,11 @@ namespace Mantis
 			string tab2_txt_table = objGlobal.GetString("tab2_txt_table");
 			while(yPos <= rightMargin && moreLines != false) 
 			{
-				if(Globals.CurTournament.Teams.Count < seatno)
-					continue;
+				if(Globals.CurTournament.Teams.Count <= seatno)
+				{
+					moreLines = false;
+					break;
+				}
 
 				TeamClass team = (TeamClass) Globals.CurTournament.Teams[seatno];
 				// A team is printed only if its whole block fits: name, players and a blank line,
@@ -381,6 +384,8 @@ namespace Mantis
 			// number.
 			ev.HasMorePages = moreLines;
 			pageno = pageno + 1;
+			teamFont.Dispose();
+			playerFont.Dispose();
 		}
 
 		private void CheckedEnrolledPlayers_Resize(object sender, System.EventArgs e)
@@ -702,14 +707,20 @@ namespace Mantis
 					// create the connection
 					string sConnection = string.Format(@"Provider=Microsoft.Jet.OLEDB.4.0;Data Source=""{0}"";Extended Properties=""Text;HDR=No;FMT=Delimited;IMEX=1;""", System.IO.Path.GetTempPath());
 					OleDbConnection objConn = new OleDbConnection(sConnection);
-					objConn.Open();
-					OleDbDataAdapter adapter = new OleDbDataAdapter(string.Format("Select * from [{0}]", System.IO.Path.GetFileName(tmp_file_name)), objConn);
-					adapter.Fill(dsExcel);
-					objConn.Close();
+					try
+					{
+						objConn.Open();
+						OleDbDataAdapter adapter = new OleDbDataAdapter(string.Format("Select * from [{0}]", System.IO.Path.GetFileName(tmp_file_name)), objConn);
+						adapter.Fill(dsExcel);
+					}
+					finally
+					{
+						objConn.Close();
 
-					// we are done, so remove the temporary files and move on.
-					System.IO.File.Delete(tmp_file_name);
-					System.IO.File.Delete(schema_name);
+						// we are done, so remove the temporary files and move on.
+						System.IO.File.Delete(tmp_file_name);
+						System.IO.File.Delete(schema_name);
+					}
 				}
 				catch (Exception ex)
 				{
@@ -718,11 +729,11 @@ namespace Mantis
 				}
 			
 				// if there aren't any players, let them know
-				if(dsExcel.Tables.Count < 1)
-					throw new Exception("No players found");
-
-				if(dsExcel.Tables[0].Rows.Count < 1)
-					throw new Exception("No players found");
+				if(dsExcel.Tables.Count < 1 || dsExcel.Tables[0].Rows.Count < 1)
+				{
+					MessageBox.Show("No players found", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+					return;
+				}
 			
 				// track how many enrolled/found
 				int enrollcount = 0;
@@ -842,11 +853,11 @@ namespace Mantis
 							for(int i = 0; i < output.Length; i++)
 							{
 								// if there's a quote in this string, replace it with two quotes
-								if(output[i].IndexOf('"') > 0)
+								if(output[i].IndexOf('"') >= 0)
 									output[i] = output[i].Replace("\"", "\"\"");
 
 								// if we had to replace a quote, or there's a comma in the string, we need to add double quotes too
-								if(output[i].IndexOf('"') > 0 || output[i].IndexOf(',') > 0)
+								if(output[i].IndexOf('"') >= 0 || output[i].IndexOf(',') >= 0)
 									output[i] = string.Format("\"{0}\"", output[i]);
 							}
 							string line = string.Join(",", output);
