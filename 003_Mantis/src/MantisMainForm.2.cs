@@ -158,17 +158,17 @@ namespace Mantis {
             int SelectedIndex=0;
             Tournament SelectedTournament;
 
-            // The empty catch swallows any exception from UpdateDoc or from the reload. That
-            // includes a null SelectedItem when the index is -1, and in every such case the
-            // remaining captions are still applied.
+            // The empty catches swallow any exception from UpdateDoc or from the reload, and in
+            // every such case the remaining captions are still applied.
             try {
                 UpdateDoc();
-
-                // At index 0 the list is reloaded with an empty ID. Any other index takes the
-                // selected tournament's ID before LoadTournaments rebuilds the list, so that
-                // tournament can be shown again afterwards.
+            } catch {}
+            try {
+                // At index 0, or with nothing selected, the list is reloaded with an empty ID. Any
+                // other index takes the selected tournament's ID before LoadTournaments rebuilds
+                // the list, so that tournament can be shown again afterwards.
                 SelectedIndex = this.cboTournamentList.SelectedIndex;
-                if (SelectedIndex == 0) {
+                if (SelectedIndex <= 0) {
                     LoadTournaments("");
                 }
                 else {
