@@ -630,7 +630,8 @@ namespace Mantis
 		{
 			// Records the selected item's check state before the key press changes it, in
 			// enrolledplayerlist_prev_check_state.
-			this.enrolledplayerlist_prev_check_state = this.CheckedEnrolledPlayers.GetItemCheckState(this.CheckedEnrolledPlayers.SelectedIndex);
+			if (this.CheckedEnrolledPlayers.SelectedIndex >= 0)
+				this.enrolledplayerlist_prev_check_state = this.CheckedEnrolledPlayers.GetItemCheckState(this.CheckedEnrolledPlayers.SelectedIndex);
 		}
 
 		private void txtPlayerId_Leave( object sender, System.EventArgs e )
@@ -861,6 +862,7 @@ namespace Mantis
 			// gets the incremented pageno.
 			ev.HasMorePages = morePages;
 			this.pageno++;
+			printFontBold.Dispose();
 		}
 
 		private void listSearchResult_DoubleClick(object sender, System.EventArgs e)
@@ -995,14 +997,14 @@ namespace Mantis
 			// matches "Smith".
 			if (Len > 0)
 			{
-				WSQL.Append(" AND left(NameLast," + Len + ") = '" + Globals.DBOut(this.txtSearchLastName.Text) + "'");
+				WSQL.Append(" AND left(NameLast," + Len + ") = '" + Globals.DBOut(this.txtSearchLastName.Text.Trim()) + "'");
 			}
 
 			// parse the First name and then add to search criteria
 			Len = this.txtSearchFirstName.Text.Trim().Length;
 			if (Len > 0)
 			{
-				WSQL.Append(" AND left(NameFirst," + Len + ") = '" + Globals.DBOut(this.txtSearchFirstName.Text) + "'");
+				WSQL.Append(" AND left(NameFirst," + Len + ") = '" + Globals.DBOut(this.txtSearchFirstName.Text.Trim()) + "'");
 			}
 
 			WSQL.Append(" ORDER BY NameLast, NameFirst");
