@@ -169,10 +169,10 @@ namespace Mantis
 						return;
 					}
 
-					// For goals, nCols has one entry per row of the first table, with a minimum of
+					// For goals, nCols has one entry per column of the first table, with a minimum of
 					// one. The first entry is 40% and the remaining 60% is split evenly. Example:
-					// 4 rows gives 40, 20, 20, 20.
-					nCols = new double[Math.Max (dsData.Tables [0].Rows.Count, 1)];
+					// 4 columns gives 40, 20, 20, 20.
+					nCols = new double[Math.Max (dsData.Tables [0].Columns.Count, 1)];
 					nCols [0] = 40;
 					double dblTemp = (100.0 - nCols [0]) / (nCols.Length - 1);
 					for (int i = 1; i < nCols.Length; i++) {
@@ -629,6 +629,8 @@ namespace Mantis
 					}
 					catch (System.Exception exc) {
 						String aa = exc.Message;
+						MessageBox.Show (aa, this.Text, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
+						LoadPairing ();
 					}
 				}
 			}
@@ -718,7 +720,7 @@ namespace Mantis
 					try {
 						DataSet dsData;
 						dsData = (DataSet)dgListPairings.DataSource;
-						if (hitTestInfo.Row < dsData.Tables["Goals"].Rows.Count) {
+						if (hitTestInfo.Row < dsData.Tables["Goals"].Rows.Count && hitTestInfo.Column > 0) {
 							DataRow aRow = dsData.Tables["Goals"].Rows [hitTestInfo.Row];
 							// In the goals table, column 0 holds the enrollee object and column c
 							// stands for goal c-1. The toggle is saved and the cell is set to
@@ -734,6 +736,7 @@ namespace Mantis
 					}
 					catch (System.Exception exc) {
 						String aa = exc.Message;
+						MessageBox.Show (aa, this.Text, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
 					}
 				}
 				else if (Globals.ShowStandings == Globals.DisplayType.Pairings) {
