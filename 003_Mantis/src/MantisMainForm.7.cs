@@ -865,8 +865,11 @@ namespace Mantis
             listClosedTournaments.Items.Clear();
             // The named mutex can be held by other threads or processes; WaitOne blocks until it
             // is free, and it is released after the record set is closed.
-            var m = new Mutex(false, "mantis_max_player_downloads");
+            using (var m = new Mutex(false, "mantis_max_player_downloads"))
+            {
             m.WaitOne();
+            try
+            {
             if (Globals.DBT.load_records(strSQL) > 0)
             {
                 char[] charsToTrim = {',', ' '};
@@ -920,8 +923,13 @@ namespace Mantis
                     recordset = Globals.DBT.next_record();
                 }
             }
+            }
+            finally
+            {
             Globals.DBT.CloseRecordSet();
             m.ReleaseMutex();
+            }
+            }
         }
 
         private void btnClosedOpen_Click(object sender, EventArgs e)
@@ -947,6 +955,7 @@ namespace Mantis
                 {
                     MessageBox.Show(objGlobal.GetString("error_open_reported_tournament"),
                                     objGlobal.GetString("tabHistoric"), MessageBoxButtons.OK);
+                    Globals.DBT.CloseRecordSet();
                     return;
                 }
             }
