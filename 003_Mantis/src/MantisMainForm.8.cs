@@ -37,6 +37,7 @@ namespace Mantis
             if (Globals.CurTournament.JudgeList.Count == 0)
             {
                 MessageBox.Show(objGlobal.GetString("penalty_judges_required"), dlgPenalty.Text, MessageBoxButtons.OK);
+                dlgPenalty.Dispose();
                 return;
             }
             dlgPenalty.judges = Globals.CurTournament.JudgeList;
@@ -134,6 +135,7 @@ namespace Mantis
                     }
                 }
             }
+            dlgPenalty.Dispose();
         }
 
         #endregion
