@@ -645,8 +645,7 @@ namespace Mantis
         {
             if (CheckedEnrolledPlayers.InvokeRequired)
             {
-                CheckedEnrolledPlayers.Invoke(new MultiThread_AddToCheckedPlayerList(AddToCheckedPlayerList), new object[]{player, state});
-                return -1;
+                return (int)CheckedEnrolledPlayers.Invoke(new MultiThread_AddToCheckedPlayerList(AddToCheckedPlayerList), new object[]{player, state});
             }
             RemovePlayerFromCheckedList(player);
 
@@ -1074,7 +1073,9 @@ namespace Mantis
                             PlayerPacket pp = new PlayerPacket(Commands.PlayerUpdate, SubCommands.Update, p.ID, p.FirstName, p.LastName);
                             pp.draft_pod = p.DraftPod;
                             pp.draft_seat = p.DraftSeat;
+                            mp.Packets.Add(pp);
                         }
+                        Networking_Send_Packet(mp);
                     }
                     // Pairings, controls and the status bar are refreshed only when the pod dialog
                     // returns OK. Cancel leaves the display as it was.
