@@ -464,7 +464,7 @@ namespace Mantis
 						File.Move(newDBLocation, backupName);
 					}
 					daError.WriteErrorLog(String.Format("Copying Mantis DB to {0}", newDBLocation));
-					File.Copy(@"mantis.mdb", newDBLocation);
+					File.Copy(defaultDBLocation, newDBLocation);
 					// The fresh copy is opened with the same three-password sequence as the check
 					// above. Failures are reported under their own error ID.
 					OleDbConnection newDB = null;
