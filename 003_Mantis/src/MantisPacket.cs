@@ -81,6 +81,8 @@ namespace Mantis
 		{
 			command					= source.command;
 			sub_command				= source.sub_command;
+			player_ude				= source.player_ude;
+			judge_ude				= source.judge_ude;
 			penalty					= new Penalty();
 			penalty.Copy			(source.penalty);
 		}
@@ -337,7 +339,7 @@ namespace Mantis
 				bf.Serialize(ms, command);
 				ms.Seek(0, SeekOrigin.Begin);
 
-				retval							= new byte[ms.Length + 1];
+				retval							= new byte[ms.Length];
 				ms.Read(retval, 0, (int) ms.Length);
 			}
 			catch (Exception e)
