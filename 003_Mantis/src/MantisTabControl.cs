@@ -110,10 +110,10 @@ namespace Mantis
 			System.Drawing.StringFormat sf=new StringFormat();
 			sf.Alignment=StringAlignment.Center;
 			sf.FormatFlags=StringFormatFlags.NoWrap;
-			MantisTabPage ctp=(MantisTabPage)this.TabPages[e.Index];			
+			MantisTabPage ctp=this.TabPages[e.Index] as MantisTabPage;			
 			
-			this.brTabForeColorBrush.Color=ctp.TabForeColor;
-			this.brTabBackColorBrush.Color=ctp.TabBackColor;
+			this.brTabForeColorBrush.Color=(ctp!=null)?ctp.TabForeColor:this.TabPages[e.Index].ForeColor;
+			this.brTabBackColorBrush.Color=(ctp!=null)?ctp.TabBackColor:this.TabPages[e.Index].BackColor;
 
 			//calculate the rect being inflated.
 			Rectangle rectback=this.GetTabRect(e.Index);
@@ -205,6 +205,7 @@ namespace Mantis
                     TextureBrush textureBrush = new TextureBrush(croppedBitmap, WrapMode.Tile);
                     g.FillRectangle(textureBrush, upperRightRect);
                     textureBrush.Dispose();
+                    croppedBitmap.Dispose();
                 }
                 catch
                 {
