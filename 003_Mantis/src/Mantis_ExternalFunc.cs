@@ -846,7 +846,8 @@ namespace Mantis
 
             //Open Database To Load Players In The Tournement 
             int num = Globals.DBT.load_records(tempstring);
-			// When the query returns no rows, the current list is left as it was.
+			// The current list is emptied even when the query returns no rows.
+			Clear();
 			if (num > 0)
 			{
 				//Put a temp record in the hashtable - we'll sort it out later!
