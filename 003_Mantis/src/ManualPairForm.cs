@@ -440,8 +440,8 @@ namespace Mantis
                     }
                     else if (pair1.enrollee.HasFixedSeat || pair2.enrollee.HasFixedSeat)
                     {
-                        // Use the lower fixed seat, but never below zero
-                        table = Math.Max(0, Math.Min(pair1.enrollee.FixedSeat, pair2.enrollee.FixedSeat));
+                        // Use the seat of the entrant that has one
+                        table = pair1.enrollee.HasFixedSeat ? pair1.enrollee.FixedSeat : pair2.enrollee.FixedSeat;
                     }
                     else if (lblTableNo.Text == "")
                     {
