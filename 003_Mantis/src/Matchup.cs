@@ -208,14 +208,14 @@ namespace Mantis
 			int table_max = 0;
 			if ( this.IsIndividual )
 			{
-				// With one fixed seat the range is the larger FixedSeat value alone; the assigned
-				// table is not compared here.
+				// With one fixed seat the range is the largest of the assigned table and both
+				// FixedSeat values, as DisplayTable shows it.
 				if ( enrollee_1.HasFixedSeat || enrollee_2.HasFixedSeat )
 				{
 					if ( enrollee_1.HasFixedSeat && enrollee_2.HasFixedSeat )
 						table_min = table_max = Math.Min(enrollee_1.FixedSeat, enrollee_2.FixedSeat);
 					else
-						table_min = table_max = Math.Max(enrollee_1.FixedSeat, enrollee_2.FixedSeat);
+						table_min = table_max = Math.Max(this.table, Math.Max(enrollee_1.FixedSeat, enrollee_2.FixedSeat));
 				}
 				else
 					table_min = table_max = this.table;
@@ -227,7 +227,7 @@ namespace Mantis
 					if ( enrollee_1.HasFixedSeat && enrollee_2.HasFixedSeat )
 						table_min = Math.Min(enrollee_1.FixedSeat, enrollee_2.FixedSeat);
 					else
-						table_min = Math.Max(enrollee_1.FixedSeat, enrollee_2.FixedSeat);
+						table_min = Math.Max(this.table, Math.Max(enrollee_1.FixedSeat, enrollee_2.FixedSeat));
 					
 					table_max = table_min + Math.Max(team1.PlayerCount - 1, team2.PlayerCount - 1);
 				}
@@ -275,10 +275,10 @@ namespace Mantis
 		/// </summary>
 		public void Copy(Matchup source)
 		{
-			player1 = new PlayerClass(source.player1);
-			player2 = new PlayerClass(source.player2);
-			team1 = new TeamClass(source.team1.ID);
-			team2 = new TeamClass(source.team2.ID);
+			player1 = source.player1 == null ? null : new PlayerClass(source.player1);
+			player2 = source.player2 == null ? null : new PlayerClass(source.player2);
+			team1 = source.team1 == null ? null : new TeamClass(source.team1.ID);
+			team2 = source.team2 == null ? null : new TeamClass(source.team2.ID);
 			table = source.table;
 			round = source.round;
 			player1_gameswon = source.player1_gameswon;
