@@ -1160,6 +1160,8 @@ namespace Mantis
 			catch	
 			{
 			}	
+			if (ddlLanguages.SelectedIndex < 0 && ddlLanguages.Items.Count > 0)
+				ddlLanguages.SelectedIndex = 0;
 		}
 
 		/// <summary>
@@ -1494,12 +1496,14 @@ namespace Mantis
 		/// </summary>
 		private string GetUserText(string title, string caption, string text)
 		{
-			TextEntryDialog dlg = new TextEntryDialog();
-			dlg.Caption = caption;
-			dlg.EntryText = text;
-			dlg.Title = title;
-			dlg.ShowDialog();
-			return dlg.EntryText;
+			using (TextEntryDialog dlg = new TextEntryDialog())
+			{
+				dlg.Caption = caption;
+				dlg.EntryText = text;
+				dlg.Title = title;
+				dlg.ShowDialog();
+				return dlg.EntryText;
+			}
 		}
 
 		private void chkAlert_Clicked(object sender, System.EventArgs e)
@@ -1536,6 +1540,7 @@ namespace Mantis
 				}
 				else if(res == DialogResult.No)
 				{
+					options_changed = false;
 					DialogResult = DialogResult.No;
 					this.Close();
 				}
