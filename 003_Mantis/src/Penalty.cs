@@ -43,6 +43,7 @@ namespace Mantis
 			infraction_id	= source.infraction_id;	
 			penalty_type_id = source.penalty_type_id;	
 			penalty_note	= source.penalty_note;		
+			penalty_date	= source.penalty_date;
 		}
 		  
 		
@@ -84,7 +85,7 @@ namespace Mantis
 		private static string FormatJudgeId(string value)
 		{
 			if(value == null)
-				return null;
+				return "NULL";
 			long number;
 			if(long.TryParse(value.Trim(), System.Globalization.NumberStyles.Integer, System.Globalization.CultureInfo.InvariantCulture, out number))
 				return number.ToString(System.Globalization.CultureInfo.InvariantCulture);
