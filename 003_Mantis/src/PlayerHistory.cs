@@ -357,6 +357,7 @@ namespace Mantis
                 printHistory.PrinterSettings = d.PrinterSettings;
                 printHistory.Print();
             }
+            d.Dispose();
         }
 
         private void printHistory_PrintPage(object sender, System.Drawing.Printing.PrintPageEventArgs e)
@@ -446,6 +447,8 @@ namespace Mantis
 
             // The whole history is drawn on one page, so PrintPage runs once for each print job.
             e.HasMorePages = false;
+            TheFont.Dispose();
+            TheBoldFont.Dispose();
 
         }
 
