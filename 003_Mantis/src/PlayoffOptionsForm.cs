@@ -344,16 +344,17 @@ namespace Mantis
 
         private void rdoDefaultCutoffs_Click(object sender, EventArgs e)
         {
-            // The radio buttons only switch which input can be edited; OK's state is left to the
-            // input handlers.
+            // The radio buttons switch which input can be edited and match OK's state to it.
             txtCustomCutoff.Enabled = false;
             ddlPlayoffCount.Enabled = true;
+            btnOK.Enabled = ddlPlayoffCount.SelectedIndex > 0;
         }
 
         private void rdoCustomCutoffs_Click(object sender, EventArgs e)
         {
             txtCustomCutoff.Enabled = true;
             ddlPlayoffCount.Enabled = false;
+            btnOK.Enabled = txtCustomCutoff.Text.Length > 0;
         }
 
         private void txtCustomCutoff_TextChanged(object sender, EventArgs e)
