@@ -570,7 +570,7 @@ namespace Mantis
       // The name column gets whatever width is left inside the margins, and FitName shortens names
       // to that width.
       float xpos_name = xpos_seat + Utility.MeasureDisplayStringWidth(e.Graphics, strPodSeat, printFont10);
-      float name_width = e.MarginBounds.Width - xpos_name;
+      float name_width = e.MarginBounds.Right - xpos_name;
 
       // Calculate the number of lines per page
       int lineheight = e.MarginBounds.Height;
@@ -792,6 +792,8 @@ namespace Mantis
       PrintDialog PrintDialog1 = new PrintDialog();
       PrintDialog1.PrinterSettings = new PrinterSettings();
 
+      if (printFont10 != null) printFont10.Dispose();
+      if (printFont12Bold != null) printFont12Bold.Dispose();
       printFont10 = new Font("Arial", 10);
       printFont12Bold = new Font("Arial", 12, FontStyle.Bold);
 
@@ -821,6 +823,8 @@ namespace Mantis
       PrintDialog PrintDialog1 = new PrintDialog();
       PrintDialog1.PrinterSettings = new PrinterSettings();
 
+      if (printFont10 != null) printFont10.Dispose();
+      if (printFont12Bold != null) printFont12Bold.Dispose();
       printFont10 = new Font("Arial", 10);
       printFont12Bold = new Font("Arial", 12, FontStyle.Bold);
 
@@ -1026,6 +1030,7 @@ namespace Mantis
       // and 4 give 3, and seats 1, 2 and 3 give 4.
       int newseat = 1;
 
+      PodPlayers.SortbyPodSeat();
       foreach (PlayerClass player in PodPlayers.playerList)
       {
         // The count rises only on an exact match, so a gap in the seat numbers stops the search.
