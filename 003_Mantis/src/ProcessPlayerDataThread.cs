@@ -66,10 +66,14 @@ namespace Mantis
 
 						//  write it to the database
 						Globals.DBT.process_SQL(sql);
-						mutex_database_writing.ReleaseMutex();
 					}
-					catch (Exception)
+					catch (Exception exp)
 					{
+						e.WriteErrorLog(string.Format("--> ProcessPlayerDataThread.ThreadProc() player {0} not stored: {1}", fields[0], exp.Message));
+					}
+					finally
+					{
+						mutex_database_writing.ReleaseMutex();
 					}
 
 					// give up our timeslice
