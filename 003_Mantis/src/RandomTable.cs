@@ -342,10 +342,10 @@ namespace Mantis
       float head_xpos_2 = (float)Utility.MeasureDisplayStringWidth(e.Graphics,names_head, print_font) + head_xpos_1;
       // head_xpos_3 is the width of the versus text, not a position. Example: left 100, margin
       // width 650, table heading 50 wide and versus text 30 wide give head_xpos_2 = 150 and
-      // col_width = (650 - 150 - 30) / 2 = 235. The versus text then starts at 385 and the
-      // opponent at 415.
+      // col_width = (750 - 150 - 30) / 2 = 285. The versus text then starts at 435 and the
+      // opponent at 465.
       float head_xpos_3 = (float)Utility.MeasureDisplayStringWidth(e.Graphics,names_head2, print_font);
-      float col_width = (e.MarginBounds.Width - head_xpos_2 - head_xpos_3)/2;
+      float col_width = (e.MarginBounds.Right - head_xpos_2 - head_xpos_3)/2;
       float head_xpos_4 = head_xpos_2 + col_width;
       float head_xpos_5 = head_xpos_4 + head_xpos_3;
 
@@ -403,6 +403,8 @@ namespace Mantis
 
       // Tell the printer to end the page.
       e.HasMorePages = false;
+      print_font.Dispose();
+      print_font_b.Dispose();
     }
 
 		private void printSelectedTables_BeginPrint(object sender, System.Drawing.Printing.PrintEventArgs e)
