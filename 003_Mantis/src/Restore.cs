@@ -368,7 +368,12 @@ namespace Mantis
 							// Only the first line is read, to tell the formats apart: newer
 							// backups start with a <Mantis root element.
 							StreamReader read = new StreamReader(File.OpenRead(strFile));
+							try
+							{
 							string strReadLine = read.ReadLine();
+							// An empty file has no first line and is left out of the list.
+							if(strReadLine == null)
+								continue;
 
 							if(strReadLine.StartsWith("<Mantis"))		// Version 1.2.1 and greater Matis backups
 							{
@@ -436,6 +441,11 @@ namespace Mantis
 
 								ds.Tables["Tournament"].Rows[x]["Filename"] = Path.GetFileName(strFile);
 								ds.Tables["Tournament"].Rows[x]["auto"] = 0;
+							}
+							}
+							finally
+							{
+								read.Close();
 							}
 
 							x++;
