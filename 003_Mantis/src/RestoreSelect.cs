@@ -124,13 +124,21 @@ namespace Mantis
 
 			objCmd.SelectCommand = new OleDbCommand(strSQL,objConn);
 
-			objConn.Open();
 			DataSet ds = new DataSet();
-			objCmd.Fill(ds);
-			string conStat = objConn.State.ToString();
-			if(conStat == "Open")
+			try
 			{
-				objConn.Close();
+				objConn.Open();
+				objCmd.Fill(ds);
+			}
+			finally
+			{
+				string conStat = objConn.State.ToString();
+				if(conStat == "Open")
+				{
+					objConn.Close();
+				}
+				objCmd.SelectCommand.Dispose();
+				objConn.Dispose();
 			}
 
 			// dv holds every row whose name and date match exactly, and PopulateListView reads it,
