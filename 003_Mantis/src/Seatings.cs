@@ -493,6 +493,7 @@ namespace Mantis
 			// intIndex at 30, the next call resumes at player 30.
 			ev.HasMorePages = (count > intIndex);
 			pageno++;
+			listFont.Dispose();
 		}
 
 		private void btnPrint_Click(object sender, System.EventArgs e)
