@@ -225,7 +225,7 @@ namespace Mantis
 			{
 				// If no row matches, _id keeps its previous value (-1 from the constructors) and
 				// the name stays empty.
-				string Command = String.Format("Select TeamName, Locked from Team where TeamID = {0}",id);
+				string Command = String.Format("Select TeamName, Locked, Active from Team where TeamID = {0}",id);
 				if (Globals.DBT.load_records(Command)>0)
 				{
 					_id = id;
@@ -233,7 +233,8 @@ namespace Mantis
 					object val0 = 0;
 					object val1 = 1;
 					Globals.DBT.read_field("TeamName",ref o,"No Name"); this.team_name = o.ToString();
-					Globals.DBT.read_field("Active",ref o,val1); locked = (o.ToString()=="0");
+					Globals.DBT.read_field("Locked",ref o,val0); locked = (o.ToString()=="1");
+					Globals.DBT.read_field("Active",ref o,val1); if (o.ToString()=="0") {locked = true;}
 					// The team recordset is closed before the roster query reuses Globals.DBT.
 					Globals.DBT.CloseRecordSet();
 					// load players
@@ -327,7 +328,7 @@ namespace Mantis
 			// SaveToDB runs first so a new team has its TeamID before the update refers to it.
 			try 
 			{ 
-				SaveToDB();
+				if (!SaveToDB()) {return false;}
 				string Command = String.Format("Update Team set Locked = 1 where TeamID = {0}", ID);
 				Globals.DBT.process_SQL(Command);
 				locked = true;
@@ -346,7 +347,7 @@ namespace Mantis
 			// in-memory roster.
 			try 
 			{
-				SaveToDB();
+				if (!SaveToDB()) {return false;}
 				string Command = String.Format("Update Team set Active = 0 where TeamID = {0}", ID );
 				Globals.DBT.process_SQL(Command);
 				locked = true;
