@@ -480,7 +480,7 @@ namespace Mantis
 			DateHeld = field.ToString(); 
 			DB.read_field("OpenFlag",ref field,false);
 			IsOpen = (bool) field; 
-            Globals.DBT.read_field("ParticipationOnly", ref field, false);
+            DB.read_field("ParticipationOnly", ref field, false);
             ParticipationOnly = Convert.ToBoolean(field);
         }
 		
@@ -1408,7 +1408,10 @@ namespace Mantis
             sql.AppendFormat(" WHERE Tournament = '{0}' AND Matchno = {1} AND TableNo = {2}", TournamentID, m.round, m.table);
             sql.AppendFormat(" AND Placement = {0}", m.placement);
             if (Globals.DBT.load_records(sql.ToString()) == 0)
+            {
+                Globals.DBT.CloseRecordSet();
                 return m;
+            }
 
 
             object field = null;
@@ -1422,7 +1425,10 @@ namespace Mantis
             int old_p2wins = (int)field;
 
             if (p1wins == old_p1wins && p2wins == old_p2wins)
+            {
+                Globals.DBT.CloseRecordSet();
                 return m;
+            }
 
             int matchDelta = 0;
             if (p1wins > p2wins) matchDelta++;
@@ -1819,7 +1825,7 @@ namespace Mantis
                     Globals.DBT.process_SQL(sql);
 
                     object[] f2 = { match.player2.ID, match.player1.ID, match.player2_gameswon, match.player1_gameswon,
-						      (Globals.PID.IsValidPid(match.player2.ID))? match.player2.MatchPts+1: match.player2.MatchPts, 
+						      (Globals.PID.IsValidPid(match.player1.ID))? match.player2.MatchPts+1: match.player2.MatchPts, 
                               this.CurrentPodGroup, TournamentID, match.round, match.table, (match.placement==1)? 2:1 };
                     sql = String.Format("Update TournamentMatch set PlayerID = '{0}', OpponentID = '{1}', GamesWon = {2}, GamesLost = {3}, MatchPts = {4}, PodGroup = {5} where Tournament = '{6}' and MatchNo = {7} and TableNo = {8} and Placement = {9}", f2);
                     Globals.DBT.process_SQL(sql);
@@ -2088,6 +2094,7 @@ namespace Mantis
                     string sql = String.Format("DELETE FROM TournamentPlayer WHERE TournamentId = '{0}' AND PlayerId = '{1}'", TournamentID, p.ID);
                     Globals.DBT.process_SQL(sql);
                     players.RemovePlayer(p);
+                    this.RemoveFromSeatings(p.ID);
                 }
                 else
                 {
@@ -2095,7 +2102,6 @@ namespace Mantis
                     Globals.DBT.process_SQL(sql);
                     players = new PlayerList();
                 }
-                this.RemoveFromSeatings(p.ID);
             }
             catch
             {
@@ -2792,6 +2798,8 @@ namespace Mantis
                     more = Globals.DBT.next_record();
                 }
             }
+
+            Globals.DBT.CloseRecordSet();
 
             foreach (int teamID in team_data.Keys)
             {
