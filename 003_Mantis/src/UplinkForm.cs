@@ -596,7 +596,16 @@ namespace Mantis
 			Stream streamResponse = null;
 			streamResponse = response.GetResponseStream();
 
-			this.ParseAndCopyStream(streamResponse, msgPath);
+			try
+			{
+				this.ParseAndCopyStream(streamResponse, msgPath);
+			}
+			catch
+			{
+				if (response != null) response.Close();
+				if (streamResponse != null) streamResponse.Close();
+				throw;
+			}
 		
 			if (response != null) response.Close();
 			if (streamResponse != null) streamResponse.Close();		
@@ -613,8 +622,10 @@ namespace Mantis
 				{
 					p.Start();
 				}
-				catch
+				catch (Exception ex)
 				{
+					this.AddMessage(String.Format("{0}: {1}", objGlobal.GetString("uplink_exception_dl_mantis"), ex.Message));
+					return;
 				}
 
 				Utility.AppShutDown();
@@ -630,22 +641,29 @@ namespace Mantis
 			Byte[] buffer = new Byte[4096];
 			int bytesRead;
 
-			FileStream fs = File.Open(filePath, FileMode.Create, FileAccess.ReadWrite);
-			progressBar.Visible = true;
-			progressBar.Maximum = 50;
-			progressBar.Step = 1;
-
-			bytesRead = respStream.Read(buffer, 0, 4096);
-			while (bytesRead > 0)
+			FileStream fs = null;
+			try
 			{
-				progressBar.PerformStep();
-				fs.Write(buffer, 0, bytesRead);
-				bytesRead = respStream.Read(buffer, 0, 4096);
-			}
-			fs.Close();
+				fs = File.Open(filePath, FileMode.Create, FileAccess.ReadWrite);
+				progressBar.Visible = true;
+				progressBar.Maximum = 50;
+				progressBar.Step = 1;
 
-			UplinkActive(false);
-			progressBar.Visible = false;
+				bytesRead = respStream.Read(buffer, 0, 4096);
+				while (bytesRead > 0)
+				{
+					progressBar.PerformStep();
+					fs.Write(buffer, 0, bytesRead);
+					bytesRead = respStream.Read(buffer, 0, 4096);
+				}
+			}
+			finally
+			{
+				if (fs != null) fs.Close();
+
+				UplinkActive(false);
+				progressBar.Visible = false;
+			}
 		}		
 
 		private void DocumentDownload()
@@ -761,6 +779,7 @@ namespace Mantis
 			}
 			catch (Exception)
 			{
+				throw;
 			}
 		}
 		
@@ -990,7 +1009,8 @@ namespace Mantis
 
 						    event_player_download_complete.Reset();
 						    Globals.player_download_canceled = false;
-						    // the first request differs from what was last received, so it can start
+						    // nothing is received yet, so the first request differs and can start
+						    most_recent_player_received = DateTime.MinValue;
 						    most_recent_player_requested = start_date;
 
 						    // start off to the races.
@@ -1352,7 +1372,7 @@ namespace Mantis
 					string team_faction;
 					Globals.DBT.read_field("TeamID", ref value, 0);
 					team_id = Utility.ConvertToInt(value, 0);
-					Globals.DBT.read_field("Name", ref value, "");
+					Globals.DBT.read_field("TeamName", ref value, "");
 					team_name = value.ToString();
 					Globals.DBT.read_field("Faction", ref value, "");
 					team_faction = value.ToString();
@@ -1664,8 +1684,13 @@ namespace Mantis
                 {
                     ProcessPlayerDataThread ppd_thread = new ProcessPlayerDataThread(data, new DownloadedPlayersAddedCallback(this.DownloadedPlayersAdded));
                     Thread t = new Thread(new ThreadStart(ppd_thread.ThreadProc));
-                    t.Start();
-                    this.PlayerDownloadThreads.Add(t);
+                    lock (this.PlayerDownloadThreads)
+                    {
+                        if (Globals.player_download_canceled)
+                            return;
+                        t.Start();
+                        this.PlayerDownloadThreads.Add(t);
+                    }
                 }
                 catch (Exception ex)
                 {
@@ -1680,8 +1705,7 @@ namespace Mantis
                 player_download_complete = true;
                 this.AddMessage(data.strStatusMessage);
                 this.event_player_download_complete.Set();
-                this.btnCancelDownload.Enabled = false;
-                this.btnCancelDownload.Visible = false;
+                HideCancelDownload();
             }
         }
 
@@ -1725,8 +1749,7 @@ namespace Mantis
             if (player_download_complete)
 			{
                 this.event_player_download_complete.Set();
-                this.btnCancelDownload.Enabled = false;
-                this.btnCancelDownload.Visible = false;
+                HideCancelDownload();
 			}
         }
 
@@ -2070,7 +2093,7 @@ namespace Mantis
 		{
 			Mantis.WebReference1.datasetResponse dr = link.WS_GetCurrentGameList(AuthString, mstrLanguage);
 			AddMessage(dr.strStatusMessage);
-			if (dr.intStatusCode > 0)
+			if (dr.intStatusCode == 0)
 			{
 				foreach(DataRow row in dr.ds.Tables[0].Rows)
 				{
@@ -2144,12 +2167,15 @@ namespace Mantis
             this.btnCancelDownload.Enabled = false;
             this.btnCancelDownload.Visible = false;
 
-            foreach (Thread t in PlayerDownloadThreads)
+            lock (this.PlayerDownloadThreads)
             {
-                if (t.IsAlive)
-                    t.Abort();
+                foreach (Thread t in PlayerDownloadThreads)
+                {
+                    if (t.IsAlive)
+                        t.Abort();
+                }
+                this.PlayerDownloadThreads.Clear();
             }
-            this.PlayerDownloadThreads.Clear();
 
             System.Threading.Thread.Sleep(100);
 
@@ -2185,6 +2211,17 @@ namespace Mantis
             mutex_max_downloads.WaitOne();
             player_download_count = Math.Max(0, player_download_count - 1);
             mutex_max_downloads.ReleaseMutex();
+        }
+
+        private void HideCancelDownload()
+        {
+            if (this.btnCancelDownload.InvokeRequired)
+            {
+                this.btnCancelDownload.BeginInvoke(new MethodInvoker(HideCancelDownload));
+                return;
+            }
+            this.btnCancelDownload.Enabled = false;
+            this.btnCancelDownload.Visible = false;
         }
 
 		private static string SqlText(string value)
