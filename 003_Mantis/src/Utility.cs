@@ -72,6 +72,10 @@ namespace Mantis
 			format.SetMeasurableCharacterRanges(ranges);
 			Region[] regions = graphics.MeasureCharacterRanges(text, font, rect, format);
 			rect = regions[0].GetBounds(graphics);
+			foreach (Region region in regions) {
+				region.Dispose();
+			}
+			format.Dispose();
 			// The extra unit is a margin; a region whose bounds end at 57.3 gives 58.3.
 			return rect.Right + 1f;
 		}
@@ -257,7 +261,7 @@ namespace Mantis
 				// box and returns null, which callers must handle.
 				ResourceManager resxmantis = new ResourceManager("Mantis.resources.mantislang", typeof(MantisMainForm).Assembly);
 				Globalize global = new Globalize(resxmantis);
-				System.Windows.Forms.MessageBox.Show("Mantis", global.GetString("error_in_page_breaks"), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
+				System.Windows.Forms.MessageBox.Show(global.GetString("error_in_page_breaks"), "Mantis", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
 				return null;
 			}
 		}
