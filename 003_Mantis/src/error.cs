@@ -57,8 +57,8 @@ namespace Mantis
         public void Application_ThreadException(object sender, 
             ThreadExceptionEventArgs e)
         {
-            // Anything thrown while building or showing the friendly alert, including a null
-            // active form, drops into the fallback below instead of escaping the handler.
+            // Anything thrown while building or showing the friendly alert drops into the
+            // fallback below instead of escaping the handler.
             try
             {
                 ShowThreadExceptionDialog(e.Exception);
@@ -115,6 +115,10 @@ namespace Mantis
         {
             //store form globally
             frm = Form.ActiveForm;
+            if (frm == null)
+            {
+                frm = new Form();
+            }
 
             //Creat alert box object
             AlertBox showAlert = new AlertBox();
@@ -136,9 +140,9 @@ namespace Mantis
             //Message to display in the alert box
             showAlert.Message = Message;
     
-            // Form.ActiveForm is null when no form of this application is active, and then this
-            // line throws and Application_ThreadException takes its fatal fallback; otherwise the
-            // form stays disabled until DialogResult enables it again.
+            // Form.ActiveForm is null when no form of this application is active, and then a
+            // placeholder form is used instead; the form stays disabled until DialogResult
+            // enables it again.
             frm.Enabled = false;
 
             //Show the alert box
@@ -277,8 +281,14 @@ namespace Mantis
                 }
 
                 StreamWriter sw = System.IO.File.AppendText(logFile);
-                sw.WriteLine(DateTime.Now.ToString() + " -- " + strErrMsg);
-                sw.Close();
+                try
+                {
+                    sw.WriteLine(DateTime.Now.ToString() + " -- " + strErrMsg);
+                }
+                finally
+                {
+                    sw.Close();
+                }
             }
             catch (Exception ex)
             {
