@@ -1624,6 +1624,7 @@ namespace Mantis
                     // The number of penalty rows this judge has recorded in this tournament
                     // decides whether removal is allowed.
                     record_count = Globals.DBT.load_records(sql);
+                    Globals.DBT.CloseRecordSet();
 
                     // If judge has no penalties delete
                     if (record_count == 0)
