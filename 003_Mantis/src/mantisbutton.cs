@@ -34,8 +34,14 @@ namespace Mantis
             int nWidth  = ClientRectangle.Width;
             int nHeight = ClientRectangle.Height;
 
+            if (nHeight < 3)
+                return;
+
             // Regenerate the button smooth look for the new size.
+            Image oldImage = BackgroundImage;
             BackgroundImage = CreateMantisButton(nWidth, nHeight);
+            if (oldImage != null)
+                oldImage.Dispose();
         }
 
         /// -----------------------------------------------------------------------------
