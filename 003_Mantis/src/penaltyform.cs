@@ -250,7 +250,7 @@ namespace Mantis
 			// Setting SelectedIndex fires cboInfractionType_SelectedIndexChanged, but during Load
 			// the penalty list is still empty at this point, so no default penalty is chosen here.
 			if(this.penalty != null) {
-				cboInfractionType.SelectedIndex = this.penalty.infraction_id;
+				cboInfractionType.SelectedIndex = 0;
 			} else {
 				cboInfractionType.SelectedIndex = 0;
 			}
@@ -277,7 +277,7 @@ namespace Mantis
 				cboPenaltyType.Items.Add(d);
 			}
 			if(this.penalty != null) {
-				cboPenaltyType.SelectedIndex = this.penalty.penalty_type_id;
+				cboPenaltyType.SelectedIndex = 0;
 			} else {
 				cboPenaltyType.SelectedIndex = 0;
 			}
@@ -406,6 +406,7 @@ namespace Mantis
 					cbo.DropDownWidth		= Utility.ConvertToInt(size.Width) +25;
 				}
 			}
+			g.Dispose();
 		}
 
 		/// <summary>
