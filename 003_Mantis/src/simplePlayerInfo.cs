@@ -120,7 +120,11 @@ namespace Mantis
 			get { return _honor; }
 			set
 			{
-				_honor = value;
+				if (_honor != value)
+				{
+					_honor = value;
+					SetDisplayName();
+				}
 				return;
 			}
 		}
