@@ -572,6 +572,8 @@ namespace NetworkModule
             {
                 try
                 {
+                    if (!File.Exists(sTempFileName))
+                        return true;
                     if (File.Exists(sOutputFileName))
                     {
                         File.Delete(sOutputFileName);
