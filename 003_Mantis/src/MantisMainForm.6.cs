@@ -221,9 +221,11 @@ namespace Mantis
 				return;
 			}
 			System.Windows.Forms.GridColumnStylesCollection myGridCols = ts.GridColumnStyles;
-			// The 4 pixels are subtracted from the width along with the row header. The scroll bar
-			// width is also removed when there are more rows than fit on screen.
-			int visibleWidth = dgListPairings.Size.Width - headerWidth - 4;
+			// The 4 pixels are subtracted from the width along with the row header, and one more
+			// because Mono's grid scrolls sideways, past its scroll bar's end, to a cell of columns
+			// that fill it exactly. The scroll bar width is also removed when there are more rows
+			// than fit on screen.
+			int visibleWidth = dgListPairings.Size.Width - headerWidth - 5;
 			int totalWidth = 0;
 			if (dgListPairings.VisibleRowCount < dsData.Tables[0].Rows.Count) {
 				visibleWidth -= SystemInformation.VerticalScrollBarWidth;
@@ -234,8 +236,8 @@ namespace Mantis
 			// other columns have been sized.
 			myGridCols [lastColumn].Width = 0;
 			double dblWidth = 0.0;
-			// Example: a width of 500 and a header of 20 give 476 pixels. The columns at 14, 33
-			// and 33 percent get 66, 157 and 157, and the last column gets 476-380=96.
+			// Example: a width of 500 and a header of 20 give 475 pixels. The columns at 14, 33
+			// and 33 percent get 66, 156 and 156, and the last column gets 475-378=97.
 			for (int columnIndex = 0; columnIndex < lastColumn; columnIndex++) {
 				dblWidth = visibleWidth * (nCols [columnIndex] / 100.0);
 				myGridCols [columnIndex].Width = (int)Math.Floor (dblWidth);
