@@ -58,6 +58,12 @@ namespace Tests.MainGUI
                 new MDIMainWnd().Dispose();
                 Assert.True(AppOptions.Instance.GetOption("RecoverLastSession").Boolean);
                 Assert.Equal(250, AppOptions.Instance.GetOption("OutputLogCount").Integer);
+
+                // A value edited by hand that doesn't parse, and an option with no name, don't stop the next start.
+                File.WriteAllText(AppOptions.FilePath, File.ReadAllText(AppOptions.FilePath)
+                    .Replace("<value>250</value>", "<value>many</value>").Replace("</options>", "<option /></options>"));
+                new MDIMainWnd().Dispose();
+                Assert.True(AppOptions.Instance.GetOption("RecoverLastSession").Boolean);
             });
         }
 

@@ -272,6 +272,14 @@ namespace Tests.MainGUI
 
                 Assert.Equal(1111, BoardParameter(m_motion1, 0));
                 Assert.Equal(2222, BoardParameter(m_motion2, 0));
+
+                // A drive unchecked after a load is left as it is at the next load.
+                Assert.True(m_motion1.SetParameter(0, 1));
+                Assert.True(m_motion2.SetParameter(0, 2));
+                list.Items[1].Checked = false;
+                Field<Button>(dialog, "ButtonLoadAll").PerformClick();
+                Assert.Equal(1111, BoardParameter(m_motion1, 0));
+                Assert.Equal(2, BoardParameter(m_motion2, 0));
                 dialog.Dispose();
             });
         }
