@@ -97,6 +97,35 @@ namespace MantisTests
 			Assert.Equal(matches, Rows("SELECT * FROM TournamentMatch WHERE Tournament = '" + id + "' ORDER BY TableNo, PlayerID", "PlayerID", "OpponentID", "MatchNo", "TableNo", "GamesWon", "GamesLost", "MatchPts"));
 			Assert.Equal(new[] { "Ann|Lee" }, Rows("SELECT NameFirst, NameLast FROM Player WHERE PlayerID = '100000009'", "NameFirst", "NameLast"));
 		}
+
+		[Fact]
+		public void PenaltyAndGoalOfATemporaryPlayerFollowItsNewIdOnRestore()
+		{
+			Tournament(db);
+			db.process_SQL("INSERT INTO Player (PlayerID, NameFirst, NameLast, IsLocal) VALUES ('ATMP00001', 'Ed', 'Fox', 1)");
+			db.process_SQL("INSERT INTO TournamentPlayer (TournamentID, PlayerID, DropRound, GrandMeleePoints, AssignedSeat) VALUES ('3', 'ATMP00001', 0, 0, -1)");
+			db.process_SQL("INSERT INTO penalty (tournament_id, active_round, player_id, infraction_id, penalty_type_id, penalty_note, penalty_date) VALUES (3, 1, 'ATMP00001', 1, 1, 'late', '10/3/2026')");
+			db.process_SQL("INSERT INTO GoalsCompleted (TournamentID, Description, PlayerID) VALUES ('3', 'Win with a trade', 'ATMP00001')");
+			string file = Path.Combine(folder, "Fall Cup.mb2");
+			Sta.Run(() => MotionBoards.WithMessageBoxes(() =>
+			{
+				Globals.CurTournament = new Tournament("3");
+				Globals.CurTournament.Load();
+				new Backup(file).CreateBackup();
+			}));
+
+			Open("b.mdb");
+			Globals.UpdateControl("TempPlayerID", 5);
+			bool restored = false;
+			Sta.Run(() => restored = new Backup(file).Restore(true));
+			Assert.True(restored);
+
+			string temp = Rows("SELECT PlayerID FROM TournamentPlayer WHERE PlayerID LIKE 'ATMP%'", "PlayerID").Single();
+			Assert.NotEqual("ATMP00001", temp);
+			Assert.Equal(new[] { temp }, Rows("SELECT player_id FROM penalty", "player_id"));
+			Assert.Equal(new[] { temp }, Rows("SELECT PlayerID FROM GoalsCompleted", "PlayerID"));
+		}
+
 			/// <summary>Opens the restore dialog on the test folder, sets Show All Backups, picks the row of this file (if given) and clicks Restore; OK is answered to each message box. Gives the list and the messages.</summary>
 		string[] RestoreDialog(string pick, out string[] listed, bool showAll = true)
 		{
