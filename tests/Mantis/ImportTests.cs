@@ -50,15 +50,18 @@ namespace MantisTests
 		public void ImportedCsvEnrollsItsPlayers()
 		{
 			File.WriteAllText(csv, "100000047,Eve,Hart,,0\r\n\"100000054\",\"Al\",\"Ng\",,0\r\n");
-			string[] shown = null, enrolled = null;
+			string[] shown = null, enrolled = null, none = null;
 			PrintTests.WithMainWindow(main =>
 			{
 				shown = WithFile(csv, () => MotionBoards.Click(main, "menuItemTournamentImportPlayers_Click"));
 				enrolled = ((CheckedListBox)main.Controls.Find("CheckedEnrolledPlayers", true)[0]).Items.Cast<object>().Select(o => o.ToString()).ToArray();
+				File.WriteAllText(csv, "");
+				none = WithFile(csv, () => MotionBoards.Click(main, "menuItemTournamentImportPlayers_Click"));
 			}, "DELETE FROM TournamentMatch", "UPDATE Tournament SET ActiveRound = 0");   // not paired yet
 			File.Delete(csv);
 
 			Assert.Contains("2/2", shown.Single());
+			Assert.Equal(new[] { "No players found" }, none);
 			Assert.Contains("100000047 - Hart, Eve", enrolled);
 			Assert.Contains("100000054 - Ng, Al", enrolled);
 		}
