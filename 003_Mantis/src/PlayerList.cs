@@ -1340,6 +1340,8 @@ namespace Mantis
    
 			// incount starts as the row count and loses one for each dropped player read below.
 			incount = x;
+			// The list is emptied even when the query returns no rows.
+			playerList = new ArrayList();
    
 			if(x > 0)
 			{
@@ -1348,7 +1350,6 @@ namespace Mantis
 				// so we don't have to handle all cuture logic
 				System.Globalization.CultureInfo provider 
 					= new System.Globalization.CultureInfo( "en-US" );
-				playerList = new ArrayList();
 				
 				for(int i=0; i<x; i++)
 				{
