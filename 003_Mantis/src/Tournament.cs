@@ -2777,9 +2777,10 @@ namespace Mantis
             else
                 sql = String.Format("Select TeamID, DropRound, Faction from TournamentTeams where TournamentID = '{0}' and DropRound < {1}", TournamentID, round);
 
+            // The player list is emptied even when no teams are found.
+            players = new PlayerList();
             if (Globals.DBT.load_records(sql) > 0)
             {
-                players = new PlayerList();
                 bool more = true;
                 object field = null;
                 object dft = 0;
