@@ -87,10 +87,16 @@ namespace Mantis
 
 				// lock access to SQL
 				mutex_database_writing.WaitOne();
+				try
+				{
 					// grab latest player check date to maintain thru opening/closing game
 					int uplink = Math.Max(uplinkdate, Globals.GetControl("UplinkDate"));
 					Globals.UpdateControl("UplinkDate", uplink);
-				mutex_database_writing.ReleaseMutex();
+				}
+				finally
+				{
+					mutex_database_writing.ReleaseMutex();
+				}
 				
 				string db_all_complete_message = data.ds.Tables["extra"].Rows[0]["db_update_complete_msg"].ToString();
 				if (callback != null)
