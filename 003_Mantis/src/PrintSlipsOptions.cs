@@ -2060,7 +2060,7 @@ namespace Mantis
             // Column layout: names get winsOffset units, then the suffix width, then "vs". For
             // example, with remainingWidth 500 and winsWidth 60, winsOffset is 190. The "vs"
             // starts at x_player + 250 and the opponent column right after it.
-            float remainingWidth = e.MarginBounds.Width - (x_player + vsWidth);
+            float remainingWidth = e.MarginBounds.Right - (x_player + vsWidth);
             float winsOffset = remainingWidth/2 - winsWidth;
 
             float x_name1 = x_player + winsOffset;
