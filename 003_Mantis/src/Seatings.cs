@@ -530,6 +530,7 @@ namespace Mantis
 				this.intIndex = 0;
 				printPlayerList.Print();
 			}
+			printFont.Dispose();
 		}
 
 		/// <summary>
