@@ -452,7 +452,7 @@ namespace Mantis
 						}
 					}
 					// This add is for version 2 and eariler backup files
-					if(ds.Tables["Tournament"].Columns["TournamentGuid"] == null)
+					if(ds.Tables["Tournament"] != null && ds.Tables["Tournament"].Columns["TournamentGuid"] == null)
 					{
 						System.Data.DataColumn myDataColumnTG = new DataColumn("TournamentGuid");
 						ds.Tables["Tournament"].Columns.Add(myDataColumnTG);
