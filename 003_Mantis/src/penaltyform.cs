@@ -158,6 +158,7 @@ namespace Mantis
 			// matters.
 			cmd.Parameters.AddWithValue("@TournamentID", Convert.ToString(Globals.CurTournament.TournamentID));
 			Cn.Open();
+			try{
 			OleDbDataReader	reader	= cmd.ExecuteReader();
 			while(reader.Read()){
 				f					= new PlayerInfo();
@@ -170,7 +171,9 @@ namespace Mantis
 				cboPlayerName.Items.Add(f);
 			}
 			reader.Close();
+			}finally{
 			Cn.Close();
+			}
 			// Index 0 is the placeholder, so a new penalty starts with no player chosen.
 			cboPlayerName.SelectedIndex			= 0;
 		}
@@ -207,12 +210,15 @@ namespace Mantis
 			SQLStatement2.Append(" FROM penalty_type");
 			SQLStatement2.Append(" ORDER BY penalty_type_id");
 			Cn.Open();
+			try{
 			da.SelectCommand		= new OleDbCommand(SQLStatement.ToString(),Cn);
 			da.Fill(ds, "infraction");
 			da.SelectCommand		= new OleDbCommand(SQLStatement2.ToString(),Cn);
 			da.Fill(ds, "penalty_type");
+			}finally{
 			if(Cn.State.ToString() == "Open"){
 				Cn.Close();
+			}
 			}
 		}
 		/// <summary>
