@@ -34,7 +34,7 @@ namespace Mantis
             int nWidth  = ClientRectangle.Width;
             int nHeight = ClientRectangle.Height;
 
-            if (nHeight < 3)
+            if (nWidth < 1 || nHeight < 3)
                 return;
 
             // Regenerate the button smooth look for the new size.
