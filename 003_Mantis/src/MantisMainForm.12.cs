@@ -101,7 +101,10 @@ namespace Mantis
             else if (e.KeyCode == Keys.Space)
             {
                 // Space puts back the check state kept in enrolledteamlist_prev_check_state.
-                chkTeamList.SetItemCheckState(selected_index, enrolledteamlist_prev_check_state);
+                if (selected_index >= 0)
+                {
+                    chkTeamList.SetItemCheckState(selected_index, enrolledteamlist_prev_check_state);
+                }
             }
 
             // Clearing first makes the assignment below reselect the item, even when the index has
