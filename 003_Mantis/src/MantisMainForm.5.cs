@@ -801,7 +801,7 @@ namespace Mantis
 			string table = objGlobal.GetString("tab2_txt_table");
 			while ((fTop <= fBottom) && morePages != false)
 			{
-				if (Globals.CurTournament.players.playerList.Count >= seatno)
+				if (Globals.CurTournament.players.playerList.Count > seatno)
 				{
 					PlayerClass pc = (PlayerClass)Globals.CurTournament.players.playerList[seatno];
 					
@@ -855,6 +855,11 @@ namespace Mantis
 					{
 						morePages = seatno < Globals.CurTournament.PlayerCountTotal;
 					}
+				}
+				else
+				{
+					morePages = false;
+					break;
 				}
 			}
 
