@@ -753,6 +753,7 @@ namespace Mantis
 				// teams.
 				player_history.player = (BaseEnrolleeClass)selected_player_label[0];
 				player_history.ShowDialog();
+				player_history.Dispose();
 			}
 		}
 
@@ -1075,6 +1076,7 @@ namespace Mantis
 		{
 			VersionForm aboutbox = new VersionForm();
 			aboutbox.ShowDialog();
+			aboutbox.Dispose();
 		}
 		#endregion
 
