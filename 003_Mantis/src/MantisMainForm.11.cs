@@ -302,6 +302,7 @@ namespace Mantis
         {
             PlayerHistory frmPlayerHistory = new PlayerHistory();
             frmPlayerHistory.ShowDialog();
+            frmPlayerHistory.Dispose();
         }
             
 
