@@ -180,6 +180,7 @@ namespace Mantis
 				if(Globals.ShowStandings == Globals.DisplayType.Pairings)
 					LoadPairing();
 			}
+			frmAssigned.Dispose();
 		}
 
 		/// <summary>
@@ -210,6 +211,7 @@ namespace Mantis
 		{
 			RandomTable frmRandomTable = new RandomTable();
 			frmRandomTable.ShowDialog();
+			frmRandomTable.Dispose();
 		}
 		
 		private void ddlTeamFaction_SelectedIndexChanged(object sender, System.EventArgs e)
@@ -561,10 +563,12 @@ namespace Mantis
 						{
 							entering_player = new simplePlayerInfo(ude_number, frmNew.firstname, frmNew.lastname);
 							entering_player.faction = frmNew.faction;
+							frmNew.Dispose();
 						}
 						else
 						{
 							// whoops...they can bail now
+							frmNew.Dispose();
 							return;
 						}
 
