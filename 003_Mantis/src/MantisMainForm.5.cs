@@ -904,6 +904,7 @@ namespace Mantis
 				this.LoadPlayers(true);
 				this.LoadPairing();
 			}
+			tempForm.Dispose();
 		}
 
 		// this function checks for a legal ID.
