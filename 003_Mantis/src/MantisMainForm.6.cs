@@ -551,9 +551,11 @@ namespace Mantis
 			if (boolPlayoff) {
 				PlayoffOptionsForm playoffOptionsForm = new PlayoffOptionsForm (nCountAll);
 				if (playoffOptionsForm.ShowDialog () != DialogResult.OK) {
+					playoffOptionsForm.Dispose ();
 					return retval;
 				}
 				nCount = playoffOptionsForm.PlayoffPlayerCount;
+				playoffOptionsForm.Dispose ();
 				if (nCount < 1) {
 					return retval;
 				}
@@ -635,6 +637,7 @@ namespace Mantis
 						LoadPairing ();
 					}
 				}
+				dlg.Dispose ();
 			}
 		}
 
