@@ -1083,6 +1083,7 @@ namespace Mantis
                     EnableControls();
                     UpdateStatusbar();
                 }
+                pods.Dispose();
             }
         }
         #endregion
