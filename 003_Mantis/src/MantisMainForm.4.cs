@@ -335,6 +335,7 @@ namespace Mantis
             UplinkForm upld = new UplinkForm();
 
             upld.ShowDialog();
+            upld.Dispose();
 
             if (Globals.CurTournament != null)
             {
