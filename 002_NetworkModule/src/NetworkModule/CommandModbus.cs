@@ -469,11 +469,11 @@ namespace NetworkModule
                         for (int i = 0; i < Math.Min(arrVerTemp.Length, arrResult.Length); i++)
                         {
                             // A part that is not a plain byte uses its first run of digits
-                            // instead. For example, "3a" gives 3. Values must still fit in 0..255.
+                            // instead. For example, "3a" gives 3. No digits, or a value above 255, gives 0.
                             if (!byte.TryParse(arrVerTemp[i], out nVersion))
                             {
-                                nVersion = byte.Parse(
-                                    Regex.Split(arrVerTemp[i], @"\D+").Where(s => !string.IsNullOrWhiteSpace(s)).ToArray()[0]);
+                                byte.TryParse(
+                                    Regex.Split(arrVerTemp[i], @"\D+").Where(s => !string.IsNullOrWhiteSpace(s)).FirstOrDefault(), out nVersion);
                             }
 
                             arrResult[i] = nVersion;
