@@ -101,6 +101,8 @@ namespace NetworkModule
 
             if (logic != null)
             {
+                if (logic.pinSelected != null && logic.pinSelected.logicSelected == logic)
+                    logic.pinSelected.logicSelected = null;
                 this.logicSelected = logic;
                 logic.pinSelected = this;
             }
