@@ -1660,8 +1660,7 @@ namespace NetworkModule
         /// <summary>
         /// Reads two drive2 parameters. Bit 1 of parameter 2 gives autotuning availability.
         /// Parameter 8 packs the speed limits: the maximum is the low 16 bits, and the minimum is
-        /// the value shifted right by 8 and masked to 16 bits. For example, 0x00001234 gives a
-        /// maximum of 4660 and a minimum of 18.
+        /// the high 16 bits. For example, 0x00121234 gives a maximum of 4660 and a minimum of 18.
         /// </summary>
         private void ReadMotorDB()
         {
@@ -1676,7 +1675,7 @@ namespace NetworkModule
                 if (m_command.CmdDrive2GetParam(8, out nRet))
                 {
                     MotorDbDriveSpeedMax = (ushort)(nRet & 0xFFFF);
-                    MotorDbDriveSpeedMin = (ushort)((nRet >> 8) & 0xFFFF);
+                    MotorDbDriveSpeedMin = (ushort)((nRet >> 16) & 0xFFFF);
                 }
             }
         }
