@@ -3636,7 +3636,12 @@ namespace NetworkModule
         {
             bool bResult = true;
 
-            if (wItemNo < this.m_lstPTItems.Count && this.m_command.CmdPosTableWriteItem(wItemNo, ptitem))
+            if (wItemNo < this.m_lstPTItems.Count)
+            {
+                bResult = this.m_command.CmdPosTableWriteItem(wItemNo, ptitem);
+            }
+
+            if (wItemNo < this.m_lstPTItems.Count && bResult)
             {
                 // After a write, the item is read back into the cached list entry. PTItemChanged
                 // fires only when that read succeeds.
