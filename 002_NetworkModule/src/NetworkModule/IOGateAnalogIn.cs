@@ -303,6 +303,15 @@ namespace NetworkModule
 
             for (Byte pinno = 0; pinno < m_iPinNumber; pinno++)
             {
+                if (worker != null && worker.CancellationPending)
+                {
+                    if (e != null)
+                    {
+                        e.Cancel = true;
+                    }
+                    bResult = false;
+                    break;
+                }
                 // Defaults are taken by position: item 0 for range, 1 for filter length, 2 for
                 // offset. A missing item sends 0.
                 val = this.IOSettingItems.Count > 0 ? this.IOSettingItems[0].Default : 0;
