@@ -319,6 +319,14 @@ namespace NetworkModule
 
 			for (byte i = 0; i < m_iPinNumber; i++)
 			{
+				if (worker != null && worker.CancellationPending)
+				{
+					if (e != null)
+						e.Cancel = true;
+					breturn = false;
+					break;
+				}
+
 				for (int cfg_id = 0; cfg_id < 10; cfg_id++)
 				{
 					// The default comes from the setting item at the same index; ids with no item
