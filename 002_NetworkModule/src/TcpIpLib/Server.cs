@@ -324,16 +324,19 @@ namespace TcpIpLib
 					// TcpIpServerClient.ReceiveFunc reads it back with BitConverter.ToInt32.
 					bytArray = BitConverter.GetBytes(numTotalBytes);
 
-					numBytes = handlerSocket.Send(bytArray);
-
-					// write byte stream
-					while(n < numTotalBytes)
+					lock(client.sendLock)
 					{
-						// Send may write less than asked, so the offset advances by what was
-						// written and the remaining count shrinks until every byte is out.
-						numBytes = handlerSocket.Send(byteOut, n, numBytesToWrite, SocketFlags.None);
-						n += numBytes;
-						numBytesToWrite -= numBytes;
+						numBytes = handlerSocket.Send(bytArray);
+
+						// write byte stream
+						while(n < numTotalBytes)
+						{
+							// Send may write less than asked, so the offset advances by what was
+							// written and the remaining count shrinks until every byte is out.
+							numBytes = handlerSocket.Send(byteOut, n, numBytesToWrite, SocketFlags.None);
+							n += numBytes;
+							numBytesToWrite -= numBytes;
+						}
 					}
 
 					// If nothing was written, a TcpIpGeneralExc carrying the byte count is thrown

@@ -391,7 +391,7 @@ namespace TcpIpLib
 		/// <summary>
 		/// keeps the prefix and body of one frame together on the socket
 		/// </summary>
-		private readonly object sendLock = new object();
+		internal readonly object sendLock = new object();
 
 
 		/// <summary>
