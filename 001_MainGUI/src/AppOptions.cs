@@ -198,7 +198,7 @@ public class AppOptions
 					XmlNode key = node.SelectSingleNode("name");
 					XmlNode value = node.SelectSingleNode("value");
 					
-					Option_Key opt = GetOption(key.InnerText);
+					Option_Key opt = key != null ? GetOption(key.InnerText) : Option_Key.EmptyOptionKey;
 					if (opt.Exist)
 						value.InnerText = opt.Value.ToString();
 					
