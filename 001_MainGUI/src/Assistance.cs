@@ -270,8 +270,8 @@ namespace MainGUI
                     }
                 }
                 dValue3 = dValue3 + dValue4;
-                // Reset so an input-pin failure does not carry into the output phase. e.Result is
-                // taken from bSaveResult after the outputs, so it reflects the output pins only.
+                // The input result is kept aside and joined with the output result into e.Result.
+                bool bInputResult = bSaveResult;
                 bSaveResult = true;
                 j = 0;
                 foreach (IOPINS iopin in lstMotions[k].OutputPins)
@@ -366,7 +366,7 @@ namespace MainGUI
                 // Assigned once per motion, so the value left after the loop is the one from the
                 // last motion handled.
                 if (e != null)
-                    e.Result = bSaveResult;
+                    e.Result = bSaveResult && bInputResult;
             }
         }
 
