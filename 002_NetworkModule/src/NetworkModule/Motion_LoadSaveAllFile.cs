@@ -347,7 +347,7 @@ namespace NetworkModule
 
         /// <summary>
         /// Returns true only when the device is non-null, its list entry is checked, the name isn't
-        /// "NULL", the file loads as a device and the ProductID matches. The device created here
+        /// "NULL.fpt", the file loads as a device and the ProductID matches. The device created here
         /// serves only this check.
         /// </summary>
         public bool AllDataLoad_ListCheck(List<Motion> lstMotions, int iIndex)
@@ -358,7 +358,7 @@ namespace NetworkModule
                 return false;
             }
 
-            if (listLoadAllDataSelectFileName[iIndex].m_bCheck == false || listLoadAllDataSelectFileName[iIndex].m_strFileName == "NULL")
+            if (listLoadAllDataSelectFileName[iIndex].m_bCheck == false || listLoadAllDataSelectFileName[iIndex].m_strFileName == "NULL.fpt")
             {
                 return false;
             }
