@@ -25,6 +25,7 @@ namespace MainGUI
 
         private static Logger logger = LogManager.GetCurrentClassLogger();
         private List<IIOSettingForm> m_lstIOSettings = new List<IIOSettingForm>();
+        private IOGATE_TYPE? m_CurrentIOType = null;
         public FormIOGateSetting()
         {
             InitializeComponent();
@@ -143,11 +144,12 @@ namespace MainGUI
 
         public bool InitializeViewData()
         {
-			// Controls are rebuilt only when their count differs from IOPinNumber. Going from a
-			// 16-pin module to an 8-pin one rebuilds them. Two modules with equal pin counts reuse
-			// the existing controls, whatever their IO_Type.
-			if (m_TargetDevice != null && m_lstIOSettings.Count() != m_TargetDevice.IOPinNumber)
+			// Controls are rebuilt only when their count differs from IOPinNumber or the IO_Type
+			// differs. Going from a 16-pin module to an 8-pin one rebuilds them. Two modules with
+			// equal pin counts and IO_Type reuse the existing controls.
+			if (m_TargetDevice != null && (m_lstIOSettings.Count() != m_TargetDevice.IOPinNumber || m_CurrentIOType != m_TargetDevice.IO_Type))
 			{
+				m_CurrentIOType = m_TargetDevice.IO_Type;
 				// The new controls are collected first and added with one AddRange, so the panel
 				// gets them all at once.
 				List<Control> lstIOSettings = new List<Control>();
