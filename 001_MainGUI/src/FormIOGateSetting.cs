@@ -153,8 +153,13 @@ namespace MainGUI
 				// The new controls are collected first and added with one AddRange, so the panel
 				// gets them all at once.
 				List<Control> lstIOSettings = new List<Control>();
+				Control[] oldCtrls = flowLayoutPanel1.Controls.Cast<Control>().ToArray();
 				m_lstIOSettings.Clear();
 				this.flowLayoutPanel1.Controls.Clear();
+				foreach (Control oldCtrl in oldCtrls)
+				{
+					oldCtrl.Dispose();
+				}
 				flowLayoutPanel1.PerformLayout();
 				this.PerformLayout();
 
