@@ -122,6 +122,8 @@ namespace MainGUI
 
                 // Rebuilds every pin button on each call, so pin count, type and direction changes
                 // take effect.
+                while (flowLayoutPanel1.Controls.Count > 0)
+                    flowLayoutPanel1.Controls[0].Dispose();
                 flowLayoutPanel1.Controls.Clear();
                 m_lstIOs.Clear();
                 for(int i=0; i<m_TargetDevice.IOPinNumber; i++)
