@@ -74,6 +74,7 @@ namespace MainGUI
             }
             else
             {
+                m_TargetDevice = null;
                 labelName.Text = "";
             }
         }
