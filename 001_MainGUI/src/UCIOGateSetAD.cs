@@ -52,8 +52,8 @@ namespace MainGUI
                     // range
                     m_ParamRange = device.IOSettingItems[0];
                     List<string> names = new List<string>();
-                    // Only values with a non-empty comment are listed. Apply sends the list
-                    // position as the range value, so position i must stand for range value i.
+                    // Only values with a non-empty comment are listed. Apply maps the list
+                    // position back to the range value it stands for.
                     for (int i = m_ParamRange.Min; i <= m_ParamRange.Max; i++)
                     {
                         string desc = m_ParamRange.GetComment(i);
@@ -128,7 +128,7 @@ namespace MainGUI
             if (m_TargetDevice != null)
             {
                 if (!m_TargetDevice.ConfigChannel(m_PinNo,
-                    (ushort)(comboBoxRange.SelectedIndex >= 0 ? comboBoxRange.SelectedIndex : (int)m_TargetDevice.ValueRange[m_PinNo]),
+                    (ushort)(comboBoxRange.SelectedIndex >= 0 ? RangeValueAt(comboBoxRange.SelectedIndex) : (int)m_TargetDevice.ValueRange[m_PinNo]),
                     (ushort)ccRangeTextBoxFilterLen.Value,
                     (Int16)ccRangeTextBoxADOffset.Value))
                 {
@@ -138,6 +138,18 @@ namespace MainGUI
             // Reloads the device's values whether or not the write succeeded, which also disables
             // Apply.
             UpdateViewData();
+        }
+
+        private int RangeValueAt(int index)
+        {
+            for (int i = m_ParamRange.Min; i <= m_ParamRange.Max; i++)
+            {
+                if (!String.IsNullOrEmpty(m_ParamRange.GetComment(i)) && index-- == 0)
+                {
+                    return i;
+                }
+            }
+            return (int)m_TargetDevice.ValueRange[m_PinNo];
         }
     }
 }
