@@ -90,9 +90,9 @@ namespace MainGUI
                     m_ParamInputMode = device.IOSettingItems[0];
                     comments.Clear();
                     // Values run from Min to Max inclusive, and values without a comment are
-                    // skipped. Apply sends the list position, not the value. Positions therefore
-                    // match values only while Min is 0 and no comment in the range is empty; with
-                    // Min 1, value 1 sits at position 0. The same holds for all ten lists below.
+                    // skipped, so with Min 1, value 1 sits at position 0. Apply maps each list
+                    // position back to the value it stands for. The same holds for all ten
+                    // lists below.
                     for (int i = m_ParamInputMode.Min; i <= m_ParamInputMode.Max; ++i)
                     {
                         string comment = m_ParamInputMode.GetComment(i);
@@ -344,24 +344,41 @@ namespace MainGUI
             if (m_TargetDevice != null)
             {
                 // Arguments follow setting positions 0 to 9, with the three modes before the three
-                // logics. A list with nothing selected passes -1.
+                // logics. A list with nothing selected passes the current value.
                 if (!m_TargetDevice.ConfigChannel(m_PinNo,
-                comboBoxInputMode.SelectedIndex,
-                comboBoxDirection.SelectedIndex,
-                comboBoxLTCAMode.SelectedIndex,
-                comboBoxLTCBMode.SelectedIndex,
-                comboBoxZLTCMode.SelectedIndex,
-                comboBoxLTCALogic.SelectedIndex,
-                comboBoxLTCBLogic.SelectedIndex,
-                comboBoxZLTCLogic.SelectedIndex,
-                comboBoxResetLogic.SelectedIndex,
-                comboBoxCPLogic.SelectedIndex))
+                ValueAt(m_ParamInputMode, comboBoxInputMode, 0),
+                ValueAt(m_ParamDirection, comboBoxDirection, 1),
+                ValueAt(m_ParamLatchAMode, comboBoxLTCAMode, 2),
+                ValueAt(m_ParamLatchBMode, comboBoxLTCBMode, 3),
+                ValueAt(m_ParamZLatchMode, comboBoxZLTCMode, 4),
+                ValueAt(m_ParamLatchALogic, comboBoxLTCALogic, 5),
+                ValueAt(m_ParamLatchBLogic, comboBoxLTCBLogic, 6),
+                ValueAt(m_ParamZLatchLogic, comboBoxZLTCLogic, 7),
+                ValueAt(m_ParamResetLogic, comboBoxResetLogic, 8),
+                ValueAt(m_ParamCPLogic, comboBoxCPLogic, 9)))
                     Assistance.ShowNetworkMessage(m_TargetDevice.LastErrorFunction, m_TargetDevice.LastErrorCode, false);
             }
 
             // Re-read after the write, whether it succeeded or failed, so the lists show the
             // values in Config again and Apply is disabled.
             UpdateViewData();
+        }
+
+        // The value the list's selected entry stands for; a list without its parameter keeps
+        // the designer's entries, which stand for their positions.
+        private int ValueAt(PARAMETER param, ComboBox comboBox, int column)
+        {
+            int index = comboBox.SelectedIndex;
+            if (index < 0)
+                return m_TargetDevice.Config[(int)m_PinNo, column];
+            if (param == null)
+                return index;
+            for (int i = param.Min; i <= param.Max; ++i)
+            {
+                if (!string.IsNullOrEmpty(param.GetComment(i)) && index-- == 0)
+                    return i;
+            }
+            return m_TargetDevice.Config[(int)m_PinNo, column];
         }
 
         protected override void Dispose(bool disposing)
