@@ -31,9 +31,8 @@ namespace MainGUI
 
         private void buttonCounterClear_Click(object sender, EventArgs e)
         {
-            // A device must be set through Device or ChangeTargetDevice before any button is
-            // clicked.
-            m_TargetDevice.SetClearCounterValue(this.m_iPinNo);
+            // Without a device set through Device or ChangeTargetDevice, the buttons do nothing.
+            m_TargetDevice?.SetClearCounterValue(this.m_iPinNo);
         }
 
         private void buttonChEnable_Click(object sender, EventArgs e)
@@ -42,11 +41,11 @@ namespace MainGUI
             // read here. The other enable buttons follow the same rule.
             if ((this.m_uCounterStatus & (uint)IOGateCounter.CNTSTATUS_CH1_ENABLED) != 0)
             {
-                this.m_TargetDevice.SetChannelEnable(this.m_iPinNo, false);
+                this.m_TargetDevice?.SetChannelEnable(this.m_iPinNo, false);
             }
             else
             {
-                this.m_TargetDevice.SetChannelEnable(this.m_iPinNo, true);
+                this.m_TargetDevice?.SetChannelEnable(this.m_iPinNo, true);
             }
         }
 
@@ -54,52 +53,52 @@ namespace MainGUI
         {
             if ((this.m_uCounterStatus & (uint)IOGateCounter.CNTSTATUS_CH1_LTCA_EN) != 0)
             {
-                this.m_TargetDevice.SetLatchAEnable(this.m_iPinNo, false);
+                this.m_TargetDevice?.SetLatchAEnable(this.m_iPinNo, false);
             }
             else
             {            
-                this.m_TargetDevice.SetLatchAEnable(this.m_iPinNo, true);
+                this.m_TargetDevice?.SetLatchAEnable(this.m_iPinNo, true);
             }
         }
 
         private void buttonLTCAClear_Click(object sender, EventArgs e)
         {
-            this.m_TargetDevice.SetClearLatchALatched(this.m_iPinNo);
+            this.m_TargetDevice?.SetClearLatchALatched(this.m_iPinNo);
         }
 
         private void buttonLTCBEnable_Click(object sender, EventArgs e)
         {
             if ((this.m_uCounterStatus & (uint)IOGateCounter.CNTSTATUS_CH1_LTCB_EN) != 0)
             {
-                this.m_TargetDevice.SetLatchBEnable(this.m_iPinNo, false);
+                this.m_TargetDevice?.SetLatchBEnable(this.m_iPinNo, false);
             }
             else
             {
-                this.m_TargetDevice.SetLatchBEnable(this.m_iPinNo, true);
+                this.m_TargetDevice?.SetLatchBEnable(this.m_iPinNo, true);
             }
         }
 
         private void buttonLTCBClear_Click(object sender, EventArgs e)
         {
-            this.m_TargetDevice.SetClearLatchBLatched(this.m_iPinNo);
+            this.m_TargetDevice?.SetClearLatchBLatched(this.m_iPinNo);
         }
 
         private void buttonZLTCEnable_Click(object sender, EventArgs e)
         {
             if ((this.m_uCounterStatus & (uint)IOGateCounter.CNTSTATUS_CH1_ZLTC_EN) != 0)
             {
-                this.m_TargetDevice.SetZLatchEnable(this.m_iPinNo, false);
+                this.m_TargetDevice?.SetZLatchEnable(this.m_iPinNo, false);
             }
             else
             {
-                this.m_TargetDevice.SetZLatchEnable(this.m_iPinNo, true);
+                this.m_TargetDevice?.SetZLatchEnable(this.m_iPinNo, true);
             }
 
         }
 
         private void buttonZLTCClear_Click(object sender, EventArgs e)
         {
-            this.m_TargetDevice.SetClearZLatchLatched(this.m_iPinNo);
+            this.m_TargetDevice?.SetClearZLatchLatched(this.m_iPinNo);
         }
 
         /// <summary>
