@@ -254,6 +254,10 @@ namespace MainGUI
 		public void ShowParameters()
 		{
 			listParamComp.BeginUpdate();
+			// The bold fonts of the old cells are disposed before their rows are dropped.
+			foreach (ListViewItem item in listParamComp.Items)
+				foreach (ListViewItem.ListViewSubItem sub in item.SubItems)
+					if (sub.Font != item.Font) { sub.Font.Dispose(); }
 			listParamComp.Items.Clear();
 
 			// 機種数のカウント
