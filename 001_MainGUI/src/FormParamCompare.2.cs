@@ -193,7 +193,10 @@ namespace MainGUI
 							listParamComp.BeginUpdate();
 							item.SubItems[COL_DEVICE+index].Text = param.Value.ToString();
 							// Bold marks a value that differs from its default.
-							item.SubItems[COL_DEVICE+index].Font = (param.Value == param.Default) ? item.Font : new Font(item.Font, FontStyle.Bold);
+							Font oldfont = item.SubItems[COL_DEVICE+index].Font;
+							bool isbold = oldfont != item.Font;
+							item.SubItems[COL_DEVICE+index].Font = (param.Value == param.Default) ? item.Font : (isbold ? oldfont : new Font(item.Font, FontStyle.Bold));
+							if ( isbold && param.Value == param.Default ) oldfont.Dispose();
 							UpdateComparison(item);
 							listParamComp.EndUpdate();
 						}
@@ -213,6 +216,10 @@ namespace MainGUI
 		public void ShowParameters()
 		{
 			listParamComp.BeginUpdate();
+			// The bold fonts of the old cells are disposed before their rows are dropped.
+			foreach ( ListViewItem cur in listParamComp.Items )
+				foreach ( ListViewItem.ListViewSubItem sub in cur.SubItems )
+					if ( sub.Font != cur.Font ) sub.Font.Dispose();
 			listParamComp.Items.Clear();
 			
 			int motioncount = 0;
