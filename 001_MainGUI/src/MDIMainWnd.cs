@@ -1721,7 +1721,7 @@ namespace MainGUI
         {
             foreach (var form in m_lstForms)
             {
-                form.InitializeViewData();
+                if (form != null && form.IsAlive) form.InitializeViewData();
             }
         }
 
