@@ -416,6 +416,7 @@ namespace MainGUI
                 }
                 this.m_Network.Start_ReadStatus();
             }
+            dlg.Dispose();
         }
 
         /// <summary>
@@ -438,6 +439,7 @@ namespace MainGUI
                 dlg.ShowDialog();
                 this.m_Network.Start_ReadStatus();
             }
+            dlg.Dispose();
         }
 
         /// <summary>
@@ -460,6 +462,7 @@ namespace MainGUI
                 dlg.ShowDialog();
                 this.m_Network.Start_ReadStatus();
             }
+            dlg.Dispose();
         }
 
         /// <summary>
@@ -516,6 +519,7 @@ namespace MainGUI
                     FormSERVO2MotorDB dlg = new FormSERVO2MotorDB();
                     dlg.Command = selected_device.Command;
                     dlg.ShowDialog();
+                    dlg.Dispose();
 
                     return;
                 }
@@ -524,6 +528,7 @@ namespace MainGUI
                     FormSERVOMotorDB dlg = new FormSERVOMotorDB();
                     dlg.Command = selected_device.Command;
                     dlg.ShowDialog();
+                    dlg.Dispose();
 
                     return;
                 }
@@ -555,6 +560,7 @@ namespace MainGUI
                     FormIDSelect dlg = new FormIDSelect();
                     dlg.SelectDevice(selected_device);
                     dlg.ShowDialog();
+                    dlg.Dispose();
 
                     return;
                 }
@@ -564,6 +570,7 @@ namespace MainGUI
                 FormIPConfig dlg = new FormIPConfig();
                 dlg.TargetDevices = GetSelectedBoards();
                 dlg.ShowDialog();
+                dlg.Dispose();
 
                 return;
             }
@@ -574,6 +581,7 @@ namespace MainGUI
                     FormIDSelect dlg = new FormIDSelect();
                     dlg.SelectDevice(selected_device);
                     dlg.ShowDialog();
+                    dlg.Dispose();
 
                     return;
                 }
