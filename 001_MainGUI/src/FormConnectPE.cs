@@ -89,6 +89,7 @@ namespace MainGUI
             FormIPRange dlg = new FormIPRange(radioTCP.Checked);
             dlg.m_listview = listViewBoards;
             dlg.ShowDialog(this);
+            dlg.Dispose();
         }
 
         private void buttonScanBroadcast_Click(object sender, EventArgs e)
