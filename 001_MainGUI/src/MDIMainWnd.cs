@@ -681,6 +681,7 @@ namespace MainGUI
         {
             FormAllDataLoading allDataFileOpen = new FormAllDataLoading();
             allDataFileOpen.ShowDialog(this);
+            allDataFileOpen.Dispose();
         }
         private void menuitemAllSaveFile_Click(object sender, EventArgs e)
         {
@@ -829,6 +830,7 @@ namespace MainGUI
         {
             FormOptions optionDialog = new FormOptions();
             optionDialog.ShowDialog();
+            optionDialog.Dispose();
             UpdateAllWnd();
             // The dialog also sets the language, so the language menu's marks follow it.
             string language = m_option.GetOption("Localization").String;
@@ -916,6 +918,7 @@ namespace MainGUI
         {
             FormAbout frmAbout = new FormAbout();
             frmAbout.ShowDialog();
+            frmAbout.Dispose();
         }
 
         /// <summary>
@@ -1098,10 +1101,10 @@ namespace MainGUI
         {
             switch(m_MainNetwork)
             {
-                case 0: new FormConnectAll { ShowInTaskbar = false }.ShowDialog(this);              break;
-                case 1: new FormConnectPR { ShowInTaskbar = false }.ShowDialog(this);               break;
-                case 2: new FormConnectPE { ShowInTaskbar = false }.ShowDialog(this);               break;
-                case 3: new FormConnectModbus { ShowInTaskbar = false }.ShowDialog(this);           break;
+                case 0: using (var dlg = new FormConnectAll { ShowInTaskbar = false }) dlg.ShowDialog(this);      break;
+                case 1: using (var dlg = new FormConnectPR { ShowInTaskbar = false }) dlg.ShowDialog(this);       break;
+                case 2: using (var dlg = new FormConnectPE { ShowInTaskbar = false }) dlg.ShowDialog(this);       break;
+                case 3: using (var dlg = new FormConnectModbus { ShowInTaskbar = false }) dlg.ShowDialog(this);   break;
 
             }
         }
