@@ -144,6 +144,7 @@ namespace MainGUI
                 // The worker overload casts e.Argument back to List<Motion>, so the argument type
                 // has to stay the same.
                 Progress.StartDialog(OnAllDataSetDefault, lstMotions);
+                Progress.Dispose();
             }
         }
 
@@ -392,6 +393,7 @@ namespace MainGUI
                 FormProgress Progress = new FormProgress();
                 Progress.ShowString(true);
                 Progress.StartDialog(OnAllDataLoadRom, lstMotions);
+                Progress.Dispose();
             }
         }
 
@@ -635,6 +637,7 @@ namespace MainGUI
                 FormProgress Progress = new FormProgress();
                 Progress.ShowString(true);
                 Progress.StartDialog(OnAllDataSaveRom, lstMotions);
+                Progress.Dispose();
             }
         }
 
@@ -757,6 +760,7 @@ namespace MainGUI
                 Progress.ShowString(true);
                 // No folder is chosen here. The load handler receives only the motion list.
                 Progress.StartDialog(m_AllDataSaveLoad.AllDataLoad_Param_IO_PT, lstMotions); // allDataLoad_Param_IO_PT
+                Progress.Dispose();
             }
         }
 
@@ -784,6 +788,7 @@ namespace MainGUI
 
                     Progress.ShowString(true);
                     Progress.StartDialog(m_AllDataSaveLoad.AllDataSave_Param_IO_PT, lstMotions);
+                    Progress.Dispose();
                 }
             }
         }
@@ -808,12 +813,14 @@ namespace MainGUI
                 Motion motion = device as Motion;
                 FormProgress progress = new FormProgress();
                 progress.StartDialog(new DoWorkEventHandler(motion.LoadParametersWork));
+                progress.Dispose();
             }
             else if (device.DeviceType == DEVICETYPE.DEVTYPE_SPEED)
             {
                 NetworkModule.Axis.Speed.DeviceSPD motion = device as NetworkModule.Axis.Speed.DeviceSPD;
                 FormProgress progress = new FormProgress();
                 progress.StartDialog(new DoWorkEventHandler(motion.LoadParametersWork));
+                progress.Dispose();
             }
         }
 
@@ -846,6 +853,7 @@ namespace MainGUI
                         MessageBoxButtons.OK,
                         MessageBoxIcon.Error);
                 }
+                progress.Dispose();
             }
             else if (device.DeviceType == DEVICETYPE.DEVTYPE_SPEED)
             {
@@ -859,6 +867,7 @@ namespace MainGUI
                         MessageBoxButtons.OK,
                         MessageBoxIcon.Error);
                 }
+                progress.Dispose();
             }
         }
 
@@ -889,6 +898,7 @@ namespace MainGUI
                         MessageBoxButtons.OK,
                         MessageBoxIcon.Error);
                 }
+                progress.Dispose();
             }
             else if (device.DeviceType == DEVICETYPE.DEVTYPE_SPEED)
             {
@@ -902,6 +912,7 @@ namespace MainGUI
                         MessageBoxButtons.OK,
                         MessageBoxIcon.Error);
                 }
+                progress.Dispose();
             }
         }
 
@@ -1041,6 +1052,7 @@ namespace MainGUI
                         MessageBoxButtons.OK,
                         MessageBoxIcon.Error);
                 }
+                progress.Dispose();
             }
             else if (device.DeviceType == DEVICETYPE.DEVTYPE_SPEED)
             {
@@ -1088,6 +1100,7 @@ namespace MainGUI
                         MessageBoxButtons.OK,
                         MessageBoxIcon.Error);
                 }
+                progress.Dispose();
             }
         }
 
@@ -1168,6 +1181,7 @@ namespace MainGUI
                 Motion motion = device as Motion;
                 FormProgress progress = new FormProgress();
                 progress.StartDialog(new DoWorkEventHandler(motion.LoadIOAssignMapsWork));
+                progress.Dispose();
             }
         }
 
@@ -1198,6 +1212,7 @@ namespace MainGUI
                         MessageBoxButtons.OK,
                         MessageBoxIcon.Error);
                 }
+                progress.Dispose();
             }
         }
 
@@ -1226,6 +1241,7 @@ namespace MainGUI
                 {
                     FormProgress progress = new FormProgress();
                     result = progress.StartDialog(new DoWorkEventHandler(motion.LoadIOAssignMapsFromROMWork)); // loadIOAssignMapsFromROMWork
+                    progress.Dispose();
                 }
                 if (result == DialogResult.Abort)
                 {
@@ -1325,6 +1341,7 @@ namespace MainGUI
                         MessageBoxButtons.OK,
                         MessageBoxIcon.Error);
                 }
+                progress.Dispose();
             }
         }
 
@@ -1381,6 +1398,7 @@ namespace MainGUI
                 Motion motion = device as Motion;
                 FormProgress progress = new FormProgress();
                 progress.StartDialog(new DoWorkEventHandler(motion.LoadPosTableItemsWork));
+                progress.Dispose();
             }
         }
 
@@ -1416,6 +1434,7 @@ namespace MainGUI
                         MessageBoxButtons.OK,
                         MessageBoxIcon.Error);
                 }
+                progress.Dispose();
             }
         }
 
@@ -1504,6 +1523,7 @@ namespace MainGUI
                     result = progress.StartDialog(new DoWorkEventHandler(motion.LoadPosTableFromExcelFileWork), strPath);
                 else
                     result = progress.StartDialog(new DoWorkEventHandler(motion.LoadPosTableFromTxtFileWork), strPath);
+                progress.Dispose();
                 if (result == DialogResult.Abort)
                 {
                     // file에 저장된 Position Table 값을 다운로드하는 도중 문제가 발생하였습니다. - warning
@@ -1613,6 +1633,7 @@ namespace MainGUI
 
                 // No prompt and no result check, as in the other plain load methods.
                 progress.StartDialog(new DoWorkEventHandler(device.LoadOperationDataItemsWork));
+                progress.Dispose();
             }
         }
 
@@ -1638,6 +1659,7 @@ namespace MainGUI
             FormProgress progress = new FormProgress();
             DialogResult result;
             result = progress.StartDialog(new DoWorkEventHandler(device.LoadOperationDataItemsWork));
+            progress.Dispose();
 
             if (result == DialogResult.Abort)
             {
@@ -1680,6 +1702,7 @@ namespace MainGUI
                     result = progress.StartDialog(new DoWorkEventHandler(motion.LoadOperationDataFromExcelFileWork), strPath);
                 else
                     result = progress.StartDialog(new DoWorkEventHandler(motion.LoadOperationDataFromTxtFileWork), strPath);
+                progress.Dispose();
                 if (result == DialogResult.Abort)
                 {
                     // file에 저장된 동작데이터를 다운로드하는 도중 문제가 발생하였습니다. - warning
@@ -1755,6 +1778,7 @@ namespace MainGUI
                 IOGate iogate = device as IOGate;
                 FormProgress progress = new FormProgress();
                 progress.StartDialog(new DoWorkEventHandler(iogate.LoadIOSettingsWork));
+                progress.Dispose();
             }
         }
 
@@ -1785,6 +1809,7 @@ namespace MainGUI
                         MessageBoxButtons.OK,
                         MessageBoxIcon.Error);
                 }
+                progress.Dispose();
             }
         }
 
@@ -1815,6 +1840,7 @@ namespace MainGUI
                         MessageBoxButtons.OK,
                         MessageBoxIcon.Error);
                 }
+                progress.Dispose();
             }
         }
 
@@ -1906,6 +1932,7 @@ namespace MainGUI
                         MessageBoxButtons.OK,
                         MessageBoxIcon.Error);
                 }
+                progress.Dispose();
             }
         }
 
