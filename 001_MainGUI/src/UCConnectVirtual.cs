@@ -148,11 +148,11 @@ namespace MainGUI
             {
                 string szModel = this.comboBoxModel.Text;
                 DescFileNode node = null;
-                foreach (DescFileNode the in lstSelectedDescFiles)
+                foreach (DescFileNode desc in lstSelectedDescFiles)
                 {
-                    if (the.Name.Equals(szModel))
+                    if (desc.Name.Equals(szModel))
                     {
-                        node = the;
+                        node = desc;
                         break;
                     }
                 }
@@ -223,11 +223,11 @@ namespace MainGUI
             }
 
             DescFileNode node = null;
-            foreach (DescFileNode the in NetworkManager.DescriptionFiles)
+            foreach (DescFileNode desc in NetworkManager.DescriptionFiles)
             {
-                if (the.Name.Equals(szModel) && the.Network.Equals(szNetworkType) && the.Protocol == nProtocolNo)
+                if (desc.Name.Equals(szModel) && desc.Network.Equals(szNetworkType) && desc.Protocol == nProtocolNo)
                 {
-                    node = the;
+                    node = desc;
                     break;
                 }
             }

@@ -715,7 +715,7 @@ namespace Mantis
 		/// Called once per printed page. seatno keeps the index of the next player across calls,
 		/// and custom_page_breaks loses its front range at each custom break.
 		/// </summary>
-		private void printPlayerList_PrintPage(System.Object skender, System.Drawing.Printing.PrintPageEventArgs ev)
+		private void printPlayerList_PrintPage(System.Object sender, System.Drawing.Printing.PrintPageEventArgs ev)
 		{
 			float x, y, height;
 			float printWidth;
