@@ -116,7 +116,7 @@ namespace Mantis
                     // The pod is reset only when the tournament uses draft pods; with PodCount 0
                     // the player's pod is left untouched.
                     if (tourn.PodCount > 0)
-                        plyr.DraftPod = 49999;
+                        plyr.DraftPod = Globals.UNASSIGNED_DRAFT_POD;
                     plyr.SaveToDB(); // will effectively perform a soft add if the player was soft dropped
 
                     wasNewPlayerAdded = true;

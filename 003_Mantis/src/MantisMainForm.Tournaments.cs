@@ -164,13 +164,13 @@ namespace Mantis
             txtSearchZip.MaxLength = 9;
             // MaxLength limits only what is typed; text set in code or pasted past the limit is
             // cut back to 9 characters in txtPlayerId_TextChanged.
-            txtPlayerId.MaxLength = 9;
-            txtTeamPlayerA_UDE.MaxLength = 9;
-            txtTeamPlayerB_UDE.MaxLength = 9;
-            txtTeamPlayerC_UDE.MaxLength = 9;
-            txtGrandMeleeUDE.MaxLength = 9;
-            txtAddPlayerID.MaxLength = 9;
-            txtPlayerId.MaxLength = 9;
+            txtPlayerId.MaxLength = Globals.constPlayerIdLength;
+            txtTeamPlayerA_UDE.MaxLength = Globals.constPlayerIdLength;
+            txtTeamPlayerB_UDE.MaxLength = Globals.constPlayerIdLength;
+            txtTeamPlayerC_UDE.MaxLength = Globals.constPlayerIdLength;
+            txtGrandMeleeUDE.MaxLength = Globals.constPlayerIdLength;
+            txtAddPlayerID.MaxLength = Globals.constPlayerIdLength;
+            txtPlayerId.MaxLength = Globals.constPlayerIdLength;
             #endregion
         }
         //-------------------------------------------------------------
@@ -1029,18 +1029,18 @@ namespace Mantis
 
             txtPlayerId.ForeColor = System.Drawing.Color.Black;
 
-            if (txtPlayerId.Text.Length > 9)
+            if (txtPlayerId.Text.Length > Globals.constPlayerIdLength)
             {
                 int selectStart = txtPlayerId.SelectionStart;
                 // Setting Text raises TextChanged again, so the nested call handles the cut
                 // 9-character value; the caret position is put back afterwards.
-                txtPlayerId.Text = txtPlayerId.Text.Substring(0, 9);
+                txtPlayerId.Text = txtPlayerId.Text.Substring(0, Globals.constPlayerIdLength);
                 txtPlayerId.SelectionStart = selectStart;
             }
 
             // Color shows validity only at exactly 9 characters: green for a valid ID, red for an
             // invalid one, black while shorter.
-            if (txtPlayerId.Text.Length == 9)
+            if (txtPlayerId.Text.Length == Globals.constPlayerIdLength)
             {
                 bool result = Globals.PID.IsValidPid(txtPlayerId.Text);
 

@@ -689,7 +689,7 @@ namespace Mantis
 			if (strCheck.StartsWith("0"))	return false;
 
 			//this checks for the right length
-			if (strCheck.Length != 9)		return false;
+			if (strCheck.Length != Globals.constPlayerIdLength)		return false;
 
 			//check for non digits - just in case someone creates a 9 position char field!!!!!!!!!!
 			try
@@ -775,12 +775,12 @@ namespace Mantis
         /// </summary>
         public bool IsTempID(string ude_number)
         {
-            if (ude_number.Length != 9) return false;
+            if (ude_number.Length != Globals.constPlayerIdLength) return false;
 
             if (ude_number.ToUpper().StartsWith("ATMP"))
             {
                 string test_string = ude_number.Substring("ATMP".Length);
-                if (test_string.Length != 9 - "ATMP".Length) return false;
+                if (test_string.Length != Globals.constPlayerIdLength - "ATMP".Length) return false;
 
                 test_string = test_string.Trim(new char[] { '0', '1', '2', '3', '4', '5', '6', '7', '8', '9' });
                 return (test_string.Length == 0);

@@ -401,7 +401,7 @@ namespace Mantis
 			{
 				if(p.DropFlag == false)
 				{
-					if(p.DraftPod == 49999)
+					if(p.DraftPod == Globals.UNASSIGNED_DRAFT_POD)
 					{	// These guys are automatically paired with a bye.
 						// Pod 49999 players never enter the pods table; their matchups carry 0
 						// games each and a final argument of 1, which is kept as placement when
@@ -1543,7 +1543,7 @@ namespace Mantis
 		public int CreateDraftPods(int min_pod_size)
 		{
 			// Delegates with 8 as the second argument.
-			return CreateDraftPods(min_pod_size, 8);
+			return CreateDraftPods(min_pod_size, Globals.IDEAL_POD_SIZE);
 		} // Create Draft Pods
 
 		// CreateDraftPods - spreads the active players, in list order, over the fewest pods
@@ -1568,7 +1568,7 @@ namespace Mantis
 			{
 				if(p.DropFlag)
 				{
-					p.DraftPod = 50000;
+					p.DraftPod = Globals.DROPPED_PLAYER_POD;
 					p.DraftSeat = 0;
 				}
 			}

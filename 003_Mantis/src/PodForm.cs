@@ -350,13 +350,13 @@ namespace Mantis
 
           // Pod numbers of 49000 and above are not numbered pods: 49999 is listed under the
           // not-assigned heading and the others under the dropped-players heading.
-          if (lastpod < 49000)
+          if (lastpod < Globals.MAX_DRAFT_POD)
           {
             strPodMsg = string.Format("{0} {1}:", objGlobal.GetString("pods_head_pod_number"), lastpod);
             listPodViewer.Items.Add(strPodMsg);
             podcount = Math.Max(podcount, lastpod);
           }
-          else if (lastpod == 49999)
+          else if (lastpod == Globals.UNASSIGNED_DRAFT_POD)
           {
             // Recording the not-assigned heading stops a second copy from being written before the
             // dropped players or after the loop.
@@ -608,10 +608,10 @@ namespace Mantis
           // value prints the pod number.
           switch (player.DraftPod)
           {
-            case 49999:
+            case Globals.UNASSIGNED_DRAFT_POD:
               strPodCode = objGlobal.GetString("pod_number_n_a");
               break;
-            case 50000:
+            case Globals.DROPPED_PLAYER_POD:
               strPodCode = "";
               break;
             case 0:
@@ -725,7 +725,7 @@ namespace Mantis
         string strPod = "";
 
         // Every pod numbered 49000 or higher is printed under the not-assigned heading.
-        if (player.DraftPod < 49000)
+        if (player.DraftPod < Globals.MAX_DRAFT_POD)
         {
           strPod = string.Format("{0} {1}", objGlobal.GetString("slips_col_pod"), player.DraftPod);
         }
@@ -755,7 +755,7 @@ namespace Mantis
 
         // When the next pod is 50000, the cursor jumps to the end, so the dropped players are
         // never printed and no further page is requested.
-        if (player.DraftPod == 50000)
+        if (player.DraftPod == Globals.DROPPED_PLAYER_POD)
         {
           playerCount = PodPlayers.playerList.Count;
           break;     // dropped players
@@ -955,7 +955,7 @@ namespace Mantis
       item2.Click += new EventHandler(PodMenuResult);
 
       PodMoveMenu.MenuItems.Add(item2);
-      cbMovePlayerDestination.Items.Add(new ddItem((49999).ToString(), objGlobal.GetString("pod_not_assigned")));
+      cbMovePlayerDestination.Items.Add(new ddItem(Globals.UNASSIGNED_DRAFT_POD.ToString(), objGlobal.GetString("pod_not_assigned")));
       
       // Choosing the placeholder raises SelectedIndexChanged with -1, which is ignored, so the
       // combo box is reset without moving anyone.
@@ -972,7 +972,7 @@ namespace Mantis
       // With podcount 3, the unassigned item at index 4 gives 5, which equals podcount+2 and is
       // mapped to 49999.
       if (value == (podcount + 2)) // unassigned
-        value = 49999;
+        value = Globals.UNASSIGNED_DRAFT_POD;
 
       MovePlayer(value);
     }

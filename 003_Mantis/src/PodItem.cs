@@ -19,7 +19,7 @@ namespace Mantis
         {
             // Seat 0, or DraftPod above 49000, gives "Last, First"; seat 3 otherwise gives "3 -
             // Last, First".
-            if (seat == 0 || player.DraftPod > 49000)
+            if (seat == 0 || player.DraftPod > Globals.MAX_DRAFT_POD)
             {
                 return string.Format("{0}, {1}", player.LastName, player.FirstName);
             }

@@ -2181,12 +2181,12 @@ namespace Mantis
 							// and 0 print nothing, and any other value prints as a number.
 							switch (mtch.player1.DraftPod)
 	                        {
-		                        case 49999:
+		                        case Globals.UNASSIGNED_DRAFT_POD:
 			                        {
 				                        podDisplay = this.objGlobal.GetString("pod_number_n_a");
 				                        break;
 			                        }
-		                        case 50000:
+		                        case Globals.DROPPED_PLAYER_POD:
 		                        case 0:
 			                        {
 				                        podDisplay = "";

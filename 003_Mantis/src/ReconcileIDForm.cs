@@ -87,7 +87,7 @@ namespace Mantis
             txtReconcile.Focus();
             // Nine is the ID length that txtReconcile_TextChanged and
             // listReconcile_SelectedIndexChanged also assume.
-            txtReconcile.MaxLength = 9;
+            txtReconcile.MaxLength = Globals.constPlayerIdLength;
         }
 
 		/// <summary>
@@ -499,7 +499,7 @@ namespace Mantis
             {
                 // Takes the first nine characters of "ID - Last, First", which is the ID part of
                 // the entry.
-                OldID = listReconcile.SelectedItem.ToString().Substring(0, 9);
+                OldID = listReconcile.SelectedItem.ToString().Substring(0, Globals.constPlayerIdLength);
             }
             else
             {
@@ -528,13 +528,13 @@ namespace Mantis
         private void txtReconcile_TextChanged(object sender, System.EventArgs e)
         {
             txtReconcile.ForeColor = Color.Black;
-            if (txtReconcile.Text.Length > 9)
+            if (txtReconcile.Text.Length > Globals.constPlayerIdLength)
             {
                 int x = txtReconcile.SelectionStart;
-                txtReconcile.Text = txtReconcile.Text.Substring(0, 9);
+                txtReconcile.Text = txtReconcile.Text.Substring(0, Globals.constPlayerIdLength);
                 txtReconcile.SelectionStart = x;
             }
-            if (txtReconcile.Text.Length == 9)
+            if (txtReconcile.Text.Length == Globals.constPlayerIdLength)
             {
                 if (Globals.PID.IsValidPid(txtReconcile.Text))
                 {

@@ -1130,7 +1130,7 @@ namespace Mantis
 
             this.pairings.Clear();
 
-            string sqlCount = String.Format("Select max(draftpod) as podcount from tournamentplayer where tournamentid = '{0}' and draftpod < {1}", TournamentID, 49000);
+            string sqlCount = String.Format("Select max(draftpod) as podcount from tournamentplayer where tournamentid = '{0}' and draftpod < {1}", TournamentID, Globals.MAX_DRAFT_POD);
             object field;
             if (Globals.DBT.load_records(sqlCount) > 0)
             {
@@ -2005,7 +2005,7 @@ namespace Mantis
             int count = p.DropRound;
 
             if (PodCount > 0)
-                p.DraftPod = 49999;
+                p.DraftPod = Globals.UNASSIGNED_DRAFT_POD;
             else
                 p.DraftPod = 0;
 
@@ -2071,7 +2071,7 @@ namespace Mantis
         public bool InsertPlayer(PlayerClass p)
         {
             if(PodCount > 0)
-                p.DraftPod = 49999;
+                p.DraftPod = Globals.UNASSIGNED_DRAFT_POD;
 
             if (players.AddPlayer(p))
             {
@@ -2391,7 +2391,7 @@ namespace Mantis
 
                 if (p1.ID != "BYE")
                 {
-                    int val = (p1.DraftPod < 49000) ? 1 : 0;
+                    int val = (p1.DraftPod < Globals.MAX_DRAFT_POD) ? 1 : 0;
                     this.AddMatch(new Matchup(p1, new PlayerClass("BYE"), tableNo, ActiveRound, val, 0));
                     p1.AddOpp(new MatchResult("BYE", val, 0, p1.DraftPod, m.round, tableNo));
                     tableNo = NextTable(ActiveRound);
@@ -2399,7 +2399,7 @@ namespace Mantis
 
                 if (p2.ID != "BYE")
                 {
-                    int val = (p2.DraftPod < 49000) ? 1 : 0;
+                    int val = (p2.DraftPod < Globals.MAX_DRAFT_POD) ? 1 : 0;
                     this.AddMatch(new Matchup(p2, new PlayerClass("BYE"), tableNo, ActiveRound, val, 0));
                     p2.AddOpp(new MatchResult("BYE", val, 0, p2.DraftPod, m.round, tableNo));
                     tableNo = NextTable(ActiveRound);
