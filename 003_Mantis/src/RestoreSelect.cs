@@ -132,8 +132,7 @@ namespace Mantis
 			}
 			finally
 			{
-				string conStat = objConn.State.ToString();
-				if(conStat == "Open")
+				if(objConn.State.ToString() == "Open")
 				{
 					objConn.Close();
 				}

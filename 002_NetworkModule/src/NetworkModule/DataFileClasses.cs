@@ -1051,7 +1051,7 @@ namespace NetworkModule
             else
             {
                 int row = _file.EndPoint.Row + 1;
-                _file.WriteCell(row, 1, (object)iParamNo);
+                _file.WriteCell(row, 1, iParamNo);
                 _file.WriteCell(row, 2, value);
             }
         }
@@ -1076,7 +1076,7 @@ namespace NetworkModule
                 location = new ExcelFile.ExcelPoint(_file.EndPoint.Row + 1, 1);
             }
 
-            _file.WriteCell(location.Row, 1, (object)ptitem.No);
+            _file.WriteCell(location.Row, 1, ptitem.No);
 
             foreach (PTITEM.VIEWINDEX view in Enum.GetValues(typeof(PTITEM.VIEWINDEX)))
             {
@@ -1103,11 +1103,11 @@ namespace NetworkModule
 
             // Columns 1 to 5 follow the header order written by WriteOperationDataInfo and read by
             // GetODValue.
-            _file.WriteCell(location.Row, 1, (object)item.No);
-            _file.WriteCell(location.Row, 2, (object)item.Speed);
-            _file.WriteCell(location.Row, 3, (object)item.AccTime);
-            _file.WriteCell(location.Row, 4, (object)item.DecTime);
-            _file.WriteCell(location.Row, 5, (object)item.TorqueLimit);
+            _file.WriteCell(location.Row, 1, item.No);
+            _file.WriteCell(location.Row, 2, item.Speed);
+            _file.WriteCell(location.Row, 3, item.AccTime);
+            _file.WriteCell(location.Row, 4, item.DecTime);
+            _file.WriteCell(location.Row, 5, item.TorqueLimit);
         }
 
         /// <summary>
