@@ -867,68 +867,68 @@ namespace Mantis
             // is free, and it is released after the record set is closed.
             using (var m = new Mutex(false, "mantis_max_player_downloads"))
             {
-            m.WaitOne();
-            try
-            {
-            if (Globals.DBT.load_records(strSQL) > 0)
-            {
-                char[] charsToTrim = {',', ' '};
-
-                while (recordset)
+                m.WaitOne();
+                try
                 {
-                    // Each entry reads "Name (date, sanction text, status text upload date,
-                    // game)". Missing parts are skipped, and any trailing comma or space is
-                    // trimmed before the closing bracket is added.
-                    var tourneyDesc = new StringBuilder();
-                    Globals.DBT.read_field("TournamentID", ref (thisValue), "");
-                    tourneyID = thisValue.ToString();
-                    Globals.DBT.read_field("TournamentName", ref (thisValue), "");
-                    tourneyDesc.Append(thisValue.ToString());
-                    tourneyDesc.Append(" (");
-                    Globals.DBT.read_field("TournamentDate", ref (thisValue), "");
-                    if (thisValue.ToString().Length > 0)
+                    if (Globals.DBT.load_records(strSQL) > 0)
                     {
-                        tourneyDesc.Append(thisValue.ToString());
-                        tourneyDesc.Append(", ");
-                    }
-                    Globals.DBT.read_field("SanctionFlag", ref (thisValue), false);
-                    if (Convert.ToBoolean(thisValue))
-                        tourneyDesc.AppendFormat("{0}",
-                                                 objGlobal.GetString("archive_tournament_status_sanctioned"));
-                    else
-                        tourneyDesc.AppendFormat("{0}",
-                                                 objGlobal.GetString("archive_tournament_status_unsanctioned"));
-                    Globals.DBT.read_field("Progress", ref (thisValue), "Active");
-                    if (thisValue.ToString().Length > 0)
-                    {
-                        // The status resource key is built from the Progress value in lower case,
-                        // so "Final" looks up archive_tournament_status_final.
-                        string field = string.Format("archive_tournament_status_{0}", thisValue.ToString()).ToLower();
-                        tourneyDesc.AppendFormat(", {0}", objGlobal.GetString(field));
-                        Globals.DBT.read_field("UploadDate", ref (thisValue), "");
-                        if (thisValue.ToString().Length > 0)
-                        {
-                            tourneyDesc.AppendFormat(" {0}", thisValue.ToString());
-                        }
-                        tourneyDesc.Append(",");
-                    }
-                    Globals.DBT.read_field("Description", ref (thisValue), "");
-                    if (thisValue.ToString().Length > 0)
-                    {
-                        tourneyDesc.AppendFormat(" {0}, ", thisValue.ToString());
-                    }
-                    tmp = string.Format("{0})", tourneyDesc.ToString().TrimEnd(charsToTrim));
+                        char[] charsToTrim = {',', ' '};
 
-                    listClosedTournaments.Items.Add(new ddItem(tourneyID, tmp));
-                    recordset = Globals.DBT.next_record();
+                        while (recordset)
+                        {
+                            // Each entry reads "Name (date, sanction text, status text upload date,
+                            // game)". Missing parts are skipped, and any trailing comma or space is
+                            // trimmed before the closing bracket is added.
+                            var tourneyDesc = new StringBuilder();
+                            Globals.DBT.read_field("TournamentID", ref (thisValue), "");
+                            tourneyID = thisValue.ToString();
+                            Globals.DBT.read_field("TournamentName", ref (thisValue), "");
+                            tourneyDesc.Append(thisValue.ToString());
+                            tourneyDesc.Append(" (");
+                            Globals.DBT.read_field("TournamentDate", ref (thisValue), "");
+                            if (thisValue.ToString().Length > 0)
+                            {
+                                tourneyDesc.Append(thisValue.ToString());
+                                tourneyDesc.Append(", ");
+                            }
+                            Globals.DBT.read_field("SanctionFlag", ref (thisValue), false);
+                            if (Convert.ToBoolean(thisValue))
+                                tourneyDesc.AppendFormat("{0}",
+                                                         objGlobal.GetString("archive_tournament_status_sanctioned"));
+                            else
+                                tourneyDesc.AppendFormat("{0}",
+                                                         objGlobal.GetString("archive_tournament_status_unsanctioned"));
+                            Globals.DBT.read_field("Progress", ref (thisValue), "Active");
+                            if (thisValue.ToString().Length > 0)
+                            {
+                                // The status resource key is built from the Progress value in lower case,
+                                // so "Final" looks up archive_tournament_status_final.
+                                string field = string.Format("archive_tournament_status_{0}", thisValue.ToString()).ToLower();
+                                tourneyDesc.AppendFormat(", {0}", objGlobal.GetString(field));
+                                Globals.DBT.read_field("UploadDate", ref (thisValue), "");
+                                if (thisValue.ToString().Length > 0)
+                                {
+                                    tourneyDesc.AppendFormat(" {0}", thisValue.ToString());
+                                }
+                                tourneyDesc.Append(",");
+                            }
+                            Globals.DBT.read_field("Description", ref (thisValue), "");
+                            if (thisValue.ToString().Length > 0)
+                            {
+                                tourneyDesc.AppendFormat(" {0}, ", thisValue.ToString());
+                            }
+                            tmp = string.Format("{0})", tourneyDesc.ToString().TrimEnd(charsToTrim));
+
+                            listClosedTournaments.Items.Add(new ddItem(tourneyID, tmp));
+                            recordset = Globals.DBT.next_record();
+                        }
+                    }
                 }
-            }
-            }
-            finally
-            {
-            Globals.DBT.CloseRecordSet();
-            m.ReleaseMutex();
-            }
+                finally
+                {
+                    Globals.DBT.CloseRecordSet();
+                    m.ReleaseMutex();
+                }
             }
         }
 

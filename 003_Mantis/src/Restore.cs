@@ -370,78 +370,78 @@ namespace Mantis
 							StreamReader read = new StreamReader(File.OpenRead(strFile));
 							try
 							{
-							string strReadLine = read.ReadLine();
-							// An empty file has no first line and is left out of the list.
-							if(strReadLine == null)
-								continue;
+								string strReadLine = read.ReadLine();
+								// An empty file has no first line and is left out of the list.
+								if(strReadLine == null)
+									continue;
 
-							if(strReadLine.StartsWith("<Mantis"))		// Version 1.2.1 and greater Matis backups
-							{
-								ds.ReadXml(strFile, XmlReadMode.InferSchema);
-
-								// The extra columns are added once, after the first file has
-								// created the Tournament table; later files merge into the same
-								// table.
-								if(x == 0)
+								if(strReadLine.StartsWith("<Mantis"))		// Version 1.2.1 and greater Matis backups
 								{
-									System.Data.DataColumn myDataColumnFN = new DataColumn("Filename");
-									ds.Tables["Tournament"].Columns.Add(myDataColumnFN);
-									System.Data.DataColumn myDataColumnAuto = new DataColumn("Auto");
-									ds.Tables["Tournament"].Columns.Add(myDataColumnAuto);
-								}
+									ds.ReadXml(strFile, XmlReadMode.InferSchema);
 
-								ds.Tables["Tournament"].Rows[x]["Filename"] = Path.GetFileName(strFile);
-								// Backups without an auto column in their Mantis table are treated
-								// as manual (0).
-								if(ds.Tables["Mantis"].Columns["auto"] != null)
-								{
-									// Maps the stored text to 1 or 0; PopulateListView checks for
-									// "1" to add the " (auto)" suffix.
-									switch(ds.Tables["Mantis"].Rows[x]["auto"].ToString())
+									// The extra columns are added once, after the first file has
+									// created the Tournament table; later files merge into the same
+									// table.
+									if(x == 0)
 									{
-										case "True": 
-											ds.Tables["Tournament"].Rows[x]["auto"] = 1;
-											break;
-										default:
-											ds.Tables["Tournament"].Rows[x]["auto"] = 0;
-											break;
+										System.Data.DataColumn myDataColumnFN = new DataColumn("Filename");
+										ds.Tables["Tournament"].Columns.Add(myDataColumnFN);
+										System.Data.DataColumn myDataColumnAuto = new DataColumn("Auto");
+										ds.Tables["Tournament"].Columns.Add(myDataColumnAuto);
 									}
+
+									ds.Tables["Tournament"].Rows[x]["Filename"] = Path.GetFileName(strFile);
+									// Backups without an auto column in their Mantis table are treated
+									// as manual (0).
+									if(ds.Tables["Mantis"].Columns["auto"] != null)
+									{
+										// Maps the stored text to 1 or 0; PopulateListView checks for
+										// "1" to add the " (auto)" suffix.
+										switch(ds.Tables["Mantis"].Rows[x]["auto"].ToString())
+										{
+											case "True": 
+												ds.Tables["Tournament"].Rows[x]["auto"] = 1;
+												break;
+											default:
+												ds.Tables["Tournament"].Rows[x]["auto"] = 0;
+												break;
+										}
+									}
+									else // Version 1.2.1 didn't have auto backup
+									{
+										ds.Tables["Tournament"].Rows[x]["auto"] = 0;
+									}
+
+									read.Close();
 								}
-								else // Version 1.2.1 didn't have auto backup
+								else		// Version 1.1 and earlier Mantis backups
 								{
+									// Older backups have no single root element. The file is wrapped
+									// in <Mantis version="1.0">…</Mantis> and rewritten in place, so
+									// from then on it reads as the newer format.
+									read.Close();
+									StringBuilder sb = new StringBuilder();
+									read = new StreamReader(File.OpenRead(strFile));
+									sb.Append("<Mantis version=\"1.0\">\r\n");
+									sb.Append(read.ReadToEnd());
+									sb.Append("\n</Mantis>");
+									read.Close();
+									StreamWriter outFile = File.CreateText(strFile);
+									outFile.Write(sb.ToString());
+									outFile.Close();
+									ds.ReadXml(strFile);
+
+									if(x == 0)
+									{
+										System.Data.DataColumn myDataColumnFN = new DataColumn("Filename");
+										ds.Tables["Tournament"].Columns.Add(myDataColumnFN);
+										System.Data.DataColumn myDataColumnAuto = new DataColumn("Auto");
+										ds.Tables["Tournament"].Columns.Add(myDataColumnAuto);
+									}
+
+									ds.Tables["Tournament"].Rows[x]["Filename"] = Path.GetFileName(strFile);
 									ds.Tables["Tournament"].Rows[x]["auto"] = 0;
 								}
-
-								read.Close();
-							}
-							else		// Version 1.1 and earlier Mantis backups
-							{
-								// Older backups have no single root element. The file is wrapped
-								// in <Mantis version="1.0">…</Mantis> and rewritten in place, so
-								// from then on it reads as the newer format.
-								read.Close();
-								StringBuilder sb = new StringBuilder();
-								read = new StreamReader(File.OpenRead(strFile));
-								sb.Append("<Mantis version=\"1.0\">\r\n");
-								sb.Append(read.ReadToEnd());
-								sb.Append("\n</Mantis>");
-								read.Close();
-								StreamWriter outFile = File.CreateText(strFile);
-								outFile.Write(sb.ToString());
-								outFile.Close();
-								ds.ReadXml(strFile);
-
-								if(x == 0)
-								{
-									System.Data.DataColumn myDataColumnFN = new DataColumn("Filename");
-									ds.Tables["Tournament"].Columns.Add(myDataColumnFN);
-									System.Data.DataColumn myDataColumnAuto = new DataColumn("Auto");
-									ds.Tables["Tournament"].Columns.Add(myDataColumnAuto);
-								}
-
-								ds.Tables["Tournament"].Rows[x]["Filename"] = Path.GetFileName(strFile);
-								ds.Tables["Tournament"].Rows[x]["auto"] = 0;
-							}
 							}
 							finally
 							{

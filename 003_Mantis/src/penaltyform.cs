@@ -159,20 +159,20 @@ namespace Mantis
 			cmd.Parameters.AddWithValue("@TournamentID", Convert.ToString(Globals.CurTournament.TournamentID));
 			Cn.Open();
 			try{
-			OleDbDataReader	reader	= cmd.ExecuteReader();
-			while(reader.Read()){
-				f					= new PlayerInfo();
-				//	We're going to populate the list of players, using PlayerClass to format the name.
-				PlayerClass	r	= new PlayerClass("BYE",reader["NameFirst"].ToString(),reader["NameLast"].ToString());
-				// The fitted name becomes the shown text, and the PlayerID string becomes the
-				// UDENumber that SetupEdit compares with penalty.player_ude.
-				f.FullName			= r.FitName(100);
-				f.UDENumber			= reader["PlayerID"].ToString();
-				cboPlayerName.Items.Add(f);
-			}
-			reader.Close();
+				OleDbDataReader	reader	= cmd.ExecuteReader();
+				while(reader.Read()){
+					f					= new PlayerInfo();
+					//	We're going to populate the list of players, using PlayerClass to format the name.
+					PlayerClass	r	= new PlayerClass("BYE",reader["NameFirst"].ToString(),reader["NameLast"].ToString());
+					// The fitted name becomes the shown text, and the PlayerID string becomes the
+					// UDENumber that SetupEdit compares with penalty.player_ude.
+					f.FullName			= r.FitName(100);
+					f.UDENumber			= reader["PlayerID"].ToString();
+					cboPlayerName.Items.Add(f);
+				}
+				reader.Close();
 			}finally{
-			Cn.Close();
+				Cn.Close();
 			}
 			// Index 0 is the placeholder, so a new penalty starts with no player chosen.
 			cboPlayerName.SelectedIndex			= 0;
@@ -211,14 +211,14 @@ namespace Mantis
 			SQLStatement2.Append(" ORDER BY penalty_type_id");
 			Cn.Open();
 			try{
-			da.SelectCommand		= new OleDbCommand(SQLStatement.ToString(),Cn);
-			da.Fill(ds, "infraction");
-			da.SelectCommand		= new OleDbCommand(SQLStatement2.ToString(),Cn);
-			da.Fill(ds, "penalty_type");
+				da.SelectCommand		= new OleDbCommand(SQLStatement.ToString(),Cn);
+				da.Fill(ds, "infraction");
+				da.SelectCommand		= new OleDbCommand(SQLStatement2.ToString(),Cn);
+				da.Fill(ds, "penalty_type");
 			}finally{
-			if(Cn.State.ToString() == "Open"){
-				Cn.Close();
-			}
+				if(Cn.State.ToString() == "Open"){
+					Cn.Close();
+				}
 			}
 		}
 		/// <summary>
