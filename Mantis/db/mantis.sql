@@ -438,7 +438,7 @@ INSERT INTO State (StateName, CountryName) VALUES ('Yukon', 'Canada');
 
 INSERT INTO DocCategory (CategoryID, CategoryDesc) VALUES ('1', 'Rules');
 -- The Documents tab selects the first document of the first category in the user's language (Documents/en/...).
--- A document is seeded only where its file ships (003_Mantis/Documents); the uplink's document download brings the rest.
+-- A document is seeded only where its file ships (Mantis/Documents); the uplink's document download brings the rest.
 INSERT INTO Document (ID, DocumentName, DocLanguage, DocumentDesc, Filename, CategoryID) VALUES (1, 'Rules', 'en', 'Rules', 'rules.html', '1');
 
 -- Penalty types 4 and 5 are the disqualifications the penalty form checks for.
