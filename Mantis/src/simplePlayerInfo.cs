@@ -257,7 +257,7 @@ namespace Mantis
 
 			ArrayList temp = new ArrayList();
 			string query = "SELECT PlayerID FROM Player WHERE IsLocal = 1 AND PlayerID <> 'BYE' ORDER by NameLast, NameFirst, PlayerID";
-			// Step 2: Load all local players
+			// Load all local players
 			var count = Globals.DBT.load_records(query);
 
 			if (count > 0)
