@@ -128,7 +128,7 @@ namespace MainGUI
             if (m_TargetDevice != null)
             {
                 if (!m_TargetDevice.ConfigChannel(m_PinNo,
-                    (ushort)(comboBoxRange.SelectedIndex >= 0 ? RangeValueAt(comboBoxRange.SelectedIndex) : (int)m_TargetDevice.ValueRange[m_PinNo]),
+                    (ushort)(comboBoxRange.SelectedIndex >= 0 ? m_ParamRange.CommentedValueAt(comboBoxRange.SelectedIndex, m_TargetDevice.ValueRange[m_PinNo]) : (int)m_TargetDevice.ValueRange[m_PinNo]),
                     (ushort)ccRangeTextBoxFilterLen.Value,
                     (Int16)ccRangeTextBoxADOffset.Value))
                 {
@@ -138,18 +138,6 @@ namespace MainGUI
             // Reloads the device's values whether or not the write succeeded, which also disables
             // Apply.
             UpdateViewData();
-        }
-
-        private int RangeValueAt(int index)
-        {
-            for (int i = m_ParamRange.Min; i <= m_ParamRange.Max; i++)
-            {
-                if (!String.IsNullOrEmpty(m_ParamRange.GetComment(i)) && index-- == 0)
-                {
-                    return i;
-                }
-            }
-            return (int)m_TargetDevice.ValueRange[m_PinNo];
         }
     }
 }

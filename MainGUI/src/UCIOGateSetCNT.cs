@@ -373,12 +373,7 @@ namespace MainGUI
                 return m_TargetDevice.Config[(int)m_PinNo, column];
             if (param == null)
                 return index;
-            for (int i = param.Min; i <= param.Max; ++i)
-            {
-                if (!string.IsNullOrEmpty(param.GetComment(i)) && index-- == 0)
-                    return i;
-            }
-            return m_TargetDevice.Config[(int)m_PinNo, column];
+            return param.CommentedValueAt(index, m_TargetDevice.Config[(int)m_PinNo, column]);
         }
 
         protected override void Dispose(bool disposing)

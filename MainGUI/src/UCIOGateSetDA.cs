@@ -147,7 +147,7 @@ namespace MainGUI
                 int range = m_TargetDevice.ValueRange[m_PinNo];
                 if (m_ParamRange != null && comboBoxRange.SelectedIndex >= 0)
                 {
-                    range = RangeValueAt(comboBoxRange.SelectedIndex);
+                    range = m_ParamRange.CommentedValueAt(comboBoxRange.SelectedIndex, range);
                 }
                 if(!m_TargetDevice.ConfigChannel(
                     m_PinNo,
@@ -162,17 +162,6 @@ namespace MainGUI
             ((IIOSettingForm)this).UpdateViewData();
         }
 
-        private int RangeValueAt(int index)
-        {
-            for (int param = m_ParamRange.Min; param <= m_ParamRange.Max; param++)
-            {
-                if (!string.IsNullOrEmpty(m_ParamRange.GetComment(param)) && index-- == 0)
-                {
-                    return param;
-                }
-            }
-            return m_TargetDevice.ValueRange[m_PinNo];
-        }
 
         private System.ComponentModel.IContainer components = null;
         private CCRangeTextBox ccRangeTextBoxCalibHigh;

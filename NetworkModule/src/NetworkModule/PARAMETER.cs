@@ -202,6 +202,20 @@ namespace NetworkModule
             return sVal;
         }
 
+        /// <summary>
+        /// The value that a list of the commented values from Min to Max shows at this position,
+        /// or fallback past its end.
+        /// </summary>
+        public int CommentedValueAt(int index, int fallback)
+        {
+            for (int i = this.min; i <= this.max; i++)
+            {
+                if (!string.IsNullOrEmpty(GetComment(i)) && index-- == 0)
+                    return i;
+            }
+            return fallback;
+        }
+
         public int[] GetAlternativeComments()
         {
             return this.lstAltCommentValues.ToArray();
