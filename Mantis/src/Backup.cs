@@ -151,6 +151,17 @@ namespace Mantis
 			}
 		}
 
+		/// <summary>
+		/// The id a restored row gives its player: the new id of a temporary player made by
+		/// CreateNewTempPlayers, else the id as it stands.
+		/// </summary>
+		private string RestoredPlayerID(string id)
+		{
+			if (Globals.PID.IsTempID(id) && slNewTempId != null && slNewTempId.ContainsKey(id))
+				return slNewTempId[id].ToString();
+			return id;
+		}
+
 
 		private bool ValidateRestore()
 		{
@@ -653,7 +664,7 @@ namespace Mantis
 				sbSQLInsert.Append(Utility.ConvertToInt(m_TournamentID) + ",");
 				sbSQLInsert.Append(Utility.ConvertToInt(Globals.DBOut(fine["active_round"].ToString())) + ",");
 				sbSQLInsert.Append(Utility.ConvertToInt(Globals.DBOut(fine["sanctioning_id"].ToString())) + ",");
-				sbSQLInsert.Append("'" + Globals.DBOut(Globals.PID.IsTempID(fine["player_id"].ToString()) && slNewTempId != null && slNewTempId.ContainsKey(fine["player_id"].ToString()) ? slNewTempId[fine["player_id"].ToString()].ToString() : fine["player_id"].ToString()) + "',");
+				sbSQLInsert.Append("'" + Globals.DBOut(RestoredPlayerID(fine["player_id"].ToString())) + "',");
 				sbSQLInsert.Append("'" + Globals.DBOut(fine["judge_id"].ToString()) + "',");
 				sbSQLInsert.Append(Utility.ConvertToInt(Globals.DBOut(fine["infraction_id"].ToString())) + ",");
 				sbSQLInsert.Append(Utility.ConvertToInt(Globals.DBOut(fine["penalty_type_id"].ToString())) + ",");
@@ -759,7 +770,7 @@ namespace Mantis
 			foreach (DataRow goal in ds.Tables["CompletedGoal"].Rows)
 			{
 				description = Globals.DBOut(goal["Description"].ToString());
-				playerid = Globals.DBOut(Globals.PID.IsTempID(goal["PlayerID"].ToString()) && slNewTempId != null && slNewTempId.ContainsKey(goal["PlayerID"].ToString()) ? slNewTempId[goal["PlayerID"].ToString()].ToString() : goal["PlayerID"].ToString());
+				playerid = Globals.DBOut(RestoredPlayerID(goal["PlayerID"].ToString()));
 				
 
 				sql = string.Format("insert into GoalsCompleted (TournamentID, Description, PlayerID) values ('{0}', '{1}', '{2}')", m_TournamentID, description, playerid);
