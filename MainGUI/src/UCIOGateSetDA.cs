@@ -162,7 +162,6 @@ namespace MainGUI
             ((IIOSettingForm)this).UpdateViewData();
         }
 
-
         private System.ComponentModel.IContainer components = null;
         private CCRangeTextBox ccRangeTextBoxCalibHigh;
         private CCRangeTextBox ccRangeTextBoxCalibLow;

@@ -3634,14 +3634,10 @@ namespace NetworkModule
 
         public bool WritePosTableItem(ushort wItemNo, PTITEM ptitem)
         {
-            bool bResult = true;
+            // an item past the table is skipped, as in a paste; a failed write returns false
+            bool bResult = wItemNo >= this.m_lstPTItems.Count;
 
-            if (wItemNo < this.m_lstPTItems.Count)
-            {
-                bResult = this.m_command.CmdPosTableWriteItem(wItemNo, ptitem);
-            }
-
-            if (wItemNo < this.m_lstPTItems.Count && bResult)
+            if (wItemNo < this.m_lstPTItems.Count && this.m_command.CmdPosTableWriteItem(wItemNo, ptitem))
             {
                 // After a write, the item is read back into the cached list entry. PTItemChanged
                 // fires only when that read succeeds.
