@@ -187,7 +187,8 @@ namespace NetworkModule
                 }
                 uint outputstatus = 0;
                 uint doutvalue = 0;
-                bRetStatus = m_command.CmdIOGateGetOutput(ref outputstatus, ref doutvalue);
+                // A failed input read keeps the result false, and the merge below waits for both.
+                bRetStatus &= m_command.CmdIOGateGetOutput(ref outputstatus, ref doutvalue);
                 if (bRetStatus)
                 {
                     m_uTrigger = doutvalue;
@@ -404,7 +405,8 @@ namespace NetworkModule
                 else
                     LoadIOSettingsWork(sender, e);
             }
-            if (e != null)
+            // The branches above end with the read-back's own result.
+            else if (e != null)
                 e.Result = true;
         }
         public override bool SaveIOGateSettingMapToFile(string sFileName)
