@@ -250,12 +250,15 @@ namespace PriraTor.Networking
             
             try
             {
-                // The byte count returned here is not used. An exception, such as the one after
-                // the socket is closed, ends listening without re-arming.
+                // The byte count returned here is not used. A failed receive, such as a datagram
+                // too large for the buffer, is dropped and the next one awaited; after Close no
+                // new receive starts.
                 sockInfo.EndReceiveFrom(ar, ref epSender);
             }
             catch
             {
+                if (!ShuttingDown)
+                    sockInfo.BeginReceiveFrom(this.mbytBuffer, 0, this.mintBufferSize, SocketFlags.None, ref remoteEP, new AsyncCallback(this.OnReceive), sockInfo);
                 return;
             }
 
