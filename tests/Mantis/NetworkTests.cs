@@ -1,9 +1,10 @@
 /*
  * Networking between copies of the tournament program through its own Communication and packets,
- * on loopback, on ports 47310-47340 that no other test uses.
+ * on loopback, on ports 47310-47350 that no other test uses.
  */
 namespace MantisTests
 {
+	using System.Net.Sockets;
 	using System.Threading;
 	using Mantis;
 	using PriraTor.Networking;
@@ -52,6 +53,34 @@ namespace MantisTests
 				Assert.Equal(Commands.PenaltyRequest, got.command);
 				Assert.Equal(new object[] { 7, 2, "100000009", "200000001", 3, "late" },
 					new object[] { got.penalty.tourn_id, got.penalty.round, got.penalty.player_ude, got.penalty.judge_ude, got.penalty.infraction_id, got.penalty.penalty_note });
+			}
+			finally
+			{
+				server.ShutDown();
+				client.ShutDown();
+			}
+		}
+
+		[Fact]
+		public void StationsThatLeaveAtOnceLeaveTheServerOpenToTheNext()
+		{
+			Communication server = new Communication { ServerAddress = "", Port = 47350 };
+			Communication client = new Communication { ServerAddress = "127.0.0.1", Port = 47350 };
+			ManualResetEvent arrived = new ManualResetEvent(false);
+			server.OnDataObjectReceived += (s, e) => arrived.Set();
+			Start(server);
+			try
+			{
+				// each resets its connection before the server's welcome reaches it
+				for (int i = 0; i < 5; i++)
+				{
+					Socket gone = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp) { LingerState = new LingerOption(true, 0) };
+					gone.Connect("127.0.0.1", 47350);
+					gone.Close();
+				}
+				Assert.Equal(Communication.NetworkMode.Client, Start(client).LocalNetworkMode);
+				client.SendObject(MantisPacket.CommandToByteArray(new MantisPacket(0, "guid-7")));
+				Assert.True(arrived.WaitOne(5000));
 			}
 			finally
 			{

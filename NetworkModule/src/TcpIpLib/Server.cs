@@ -275,87 +275,98 @@ namespace TcpIpLib
 					// Example: the third accepted client gets 0 + 3 = 3.
 					int newid = iServerId + iNextClientId;
 
-					// Only a client accepted while no backup exists becomes the backup; later
-					// clients are just told its address.
-					if(this.BackupServerClientID == -1)
+					// A client that leaves at once fails here, in its address or its welcome; the loop
+					// then goes on accepting others, and its receive thread, if started, removes it.
+					try
 					{
-						this.BackupServerClientID = newid;
-						this.BackupServerIP = handlerSocket.RemoteEndPoint.ToString();
-
-						// RemoteEndPoint renders as host:port, so everything from the first colon
-						// onward is cut and only the host is stored.
-						if(this.BackupServerIP.IndexOf(":")>0)
+						// Only a client accepted while no backup exists becomes the backup; later
+						// clients are just told its address.
+						if(this.BackupServerClientID == -1)
 						{
-							this.BackupServerIP = this.BackupServerIP.Substring(0,this.BackupServerIP.IndexOf(":"));
+							this.BackupServerClientID = newid;
+							this.BackupServerIP = handlerSocket.RemoteEndPoint.ToString();
+
+							// RemoteEndPoint renders as host:port, so everything from the first colon
+							// onward is cut and only the host is stored.
+							if(this.BackupServerIP.IndexOf(":")>0)
+							{
+								this.BackupServerIP = this.BackupServerIP.Substring(0,this.BackupServerIP.IndexOf(":"));
+							}
 						}
-					}
 
-					// get the Server Client object and start the receiving thread
-					client = new TcpIpServerClient(this, newid, handlerSocket);
-					// Hashtable.Add throws on a duplicate key; IDs come from the ever-increasing
-					// counter, so each one is new.
-					tcpServerClientColl.Add(newid, client);
-					// StartReceiving returns only after the receive thread is running, so this
-					// client's packets can reach ReceivedPacket before the welcome packet below is
-					// sent.
-					client.StartReceiving();
+						// get the Server Client object and start the receiving thread
+						client = new TcpIpServerClient(this, newid, handlerSocket);
+						// Hashtable.Add throws on a duplicate key; IDs come from the ever-increasing
+						// counter, so each one is new.
+						lock(tcpServerClientColl)
+							tcpServerClientColl.Add(newid, client);
+						// StartReceiving returns only after the receive thread is running, so this
+						// client's packets can reach ReceivedPacket before the welcome packet below is
+						// sent.
+						client.StartReceiving();
 
-					// construct the acknowledgment client packet to let the new client no which client ID
-					// is assign to him and which server port is being communicated on
-                    int packetFlag = TcpIpPacketHelper.PACKET_FLAG_NEWCLIENT;
+						// construct the acknowledgment client packet to let the new client no which client ID
+						// is assign to him and which server port is being communicated on
+	                    int packetFlag = TcpIpPacketHelper.PACKET_FLAG_NEWCLIENT;
 
-                    // SendBackupServerInfo
-                    packetFlag += TcpIpPacketHelper.PACKET_FLAG_BACKUPSERVER_IP;
+	                    // SendBackupServerInfo
+	                    packetFlag += TcpIpPacketHelper.PACKET_FLAG_BACKUPSERVER_IP;
 
-                    // Flags add as bits: NEWCLIENT 1 + BACKUPSERVER_IP 2 = 3. The packet carries
-                    // the server port, the new client ID and packet ID 0, so the client learns its
-                    // ID and the backup address from it.
-                    pack = new TcpIpPacket(mintTCPPortNumber, newid, 0, packetFlag);
-					pack.ByteBuf = TcpIpPacketHelper.StringToByteArray(BackupServerIP);
-					byte[] byteOut = TcpIpPacketHelper.PacketToByteArray(pack); 
-					int n				= 0;
-					int numTotalBytes	= byteOut.Length;
-					int numBytesToWrite	= numTotalBytes;
-					int numBytes		= 0;
+	                    // Flags add as bits: NEWCLIENT 1 + BACKUPSERVER_IP 2 = 3. The packet carries
+	                    // the server port, the new client ID and packet ID 0, so the client learns its
+	                    // ID and the backup address from it.
+	                    pack = new TcpIpPacket(mintTCPPortNumber, newid, 0, packetFlag);
+						pack.ByteBuf = TcpIpPacketHelper.StringToByteArray(BackupServerIP);
+						byte[] byteOut = TcpIpPacketHelper.PacketToByteArray(pack); 
+						int n				= 0;
+						int numTotalBytes	= byteOut.Length;
+						int numBytesToWrite	= numTotalBytes;
+						int numBytes		= 0;
 
-					// note: send the length of the byte array first
-					byte [] bytArray = new byte[4];
-					// The length prefix is the serialized size in this machine's byte order;
-					// TcpIpServerClient.ReceiveFunc reads it back with BitConverter.ToInt32.
-					bytArray = BitConverter.GetBytes(numTotalBytes);
+						// note: send the length of the byte array first
+						byte [] bytArray = new byte[4];
+						// The length prefix is the serialized size in this machine's byte order;
+						// TcpIpServerClient.ReceiveFunc reads it back with BitConverter.ToInt32.
+						bytArray = BitConverter.GetBytes(numTotalBytes);
 
-					lock(client.sendLock)
-					{
-						numBytes = handlerSocket.Send(bytArray);
-
-						// write byte stream
-						while(n < numTotalBytes)
+						lock(client.sendLock)
 						{
-							// Send may write less than asked, so the offset advances by what was
-							// written and the remaining count shrinks until every byte is out.
-							numBytes = handlerSocket.Send(byteOut, n, numBytesToWrite, SocketFlags.None);
-							n += numBytes;
-							numBytesToWrite -= numBytes;
+							numBytes = handlerSocket.Send(bytArray);
+
+							// write byte stream
+							while(n < numTotalBytes)
+							{
+								// Send may write less than asked, so the offset advances by what was
+								// written and the remaining count shrinks until every byte is out.
+								numBytes = handlerSocket.Send(byteOut, n, numBytesToWrite, SocketFlags.None);
+								n += numBytes;
+								numBytesToWrite -= numBytes;
+							}
 						}
-					}
 
-					// If nothing was written, a TcpIpGeneralExc carrying the byte count is thrown
-					// into the catch below, which ends the accept loop.
-					if(n < 1)
+						// If nothing was written, a TcpIpGeneralExc carrying the byte count is thrown
+						// into the outer catch below, which ends the accept loop.
+						if(n < 1)
+						{
+							TcpIpGeneralExc exc = new TcpIpGeneralExc("Client connection send", n);
+							throw exc;
+						}
+
+						// notify downstream consumers of a client connection
+						NotifyConsumer(client);
+					}
+					catch(Exception exc) when (exc is SocketException || exc is ObjectDisposedException)
 					{
-						TcpIpGeneralExc exc = new TcpIpGeneralExc("Client connection send", n);
-						throw exc;
+						// A backup place that it took without reaching the table goes to the next client.
+						if(this.BackupServerClientID == newid && !tcpServerClientColl.ContainsKey(newid))
+							this.BackupServerClientID = -1;
 					}
-
-					// notify downstream consumers of a client connection
-					NotifyConsumer(client);
 				}
 			}
 			catch(Exception e)
 			{
-				// Any exception here, including a failed welcome send to one client, stops
-				// accepting new clients; subscribers learn of it through OnWorkerThreadEvent with
-				// source Server.
+				// Any other exception here stops accepting new clients; subscribers learn of it
+				// through OnWorkerThreadEvent with source Server.
 				if(OnWorkerThreadEvent != null)
 				{
 					WorkerThreadEventArgs newargs = null;
@@ -462,9 +473,10 @@ namespace TcpIpLib
 				int client = Convert.ToInt32(myEnumerator.Key);
 
 				this.BackupServerClientID = client;
+				this.BackupServerIP = ((TcpIpServerClient)myEnumerator.Value).RemoteAddress;
 
-				// Announces the BackupServerIP field's current value to every client under the
-				// BACKUPSERVER_IP flag.
+				// Announces the new backup's address to every client under the BACKUPSERVER_IP
+				// flag.
 				this.SendToAllClients(this.BackupServerIP, TcpIpPacketHelper.PACKET_FLAG_BACKUPSERVER_IP);
 			}
 
@@ -487,8 +499,14 @@ namespace TcpIpLib
 
 				if(client_obj!=null)
 				{
-					// send shutdown message to client
-					this.SendToClient(client, "Server Shutdown", TcpIpPacketHelper.PACKET_FLAG_SERVER_SHUTDOWN);
+					// send shutdown message to client; one that has just left is closed all the same
+					try
+					{
+						this.SendToClient(client, "Server Shutdown", TcpIpPacketHelper.PACKET_FLAG_SERVER_SHUTDOWN);
+					}
+					catch(Exception exc) when (exc is SocketException || exc is ObjectDisposedException)
+					{
+					}
 										
 					client_obj.Close();
 					client_obj = null;
@@ -575,7 +593,7 @@ namespace TcpIpLib
 
 				TcpIpServerClient client_obj = (TcpIpServerClient)tcpServerClientColl[client];
 
-				if(client_obj != null && skipClientId != -1 && client != skipClientId)
+				if(client_obj != null && (skipClientId == -1 || client != skipClientId))
 				{
 					// Each recipient gets its own packet, so ClientId matches the receiver. Only
 					// the source packet's buffer is reused, and its flags are replaced by

@@ -13,6 +13,7 @@ namespace TcpIpLib
 	using System;
 	using System.IO;
 	using System.Text;
+	using System.Net;
 	using System.Net.Sockets;
 	using System.Threading;
 	using System.Runtime.Serialization;
@@ -392,6 +393,11 @@ namespace TcpIpLib
 		/// keeps the prefix and body of one frame together on the socket
 		/// </summary>
 		internal readonly object sendLock = new object();
+		/// <summary>
+		/// the client's host address, taken while it is connected, for when it becomes the backup
+		/// server
+		/// </summary>
+		internal readonly string RemoteAddress;
 
 
 		/// <summary>
@@ -404,6 +410,7 @@ namespace TcpIpLib
 			this.server = server;
 			this.sockHandle = sockHandle;
 			this.iClientId = iClientId;
+			this.RemoteAddress = ((IPEndPoint)sockHandle.RemoteEndPoint).Address.ToString();
 		}
 
 		/// <summary>
@@ -413,6 +420,7 @@ namespace TcpIpLib
 		{
 			get {return(this.iClientId);}
 		}
+
 
 		/// <summary>
 		/// packet ID # auto-numbering
@@ -510,8 +518,15 @@ namespace TcpIpLib
 		{
 			int n = -1;
 			// Shuts down both directions and releases the socket; ReceiveFunc's loop then ends
-			// through its Connected check or an exception.
-			this.sockHandle.Shutdown(SocketShutdown.Both);
+			// through its Connected check or an exception. A client that has already reset its
+			// connection refuses the shutdown, and its socket is released all the same.
+			try
+			{
+				this.sockHandle.Shutdown(SocketShutdown.Both);
+			}
+			catch(SocketException)
+			{
+			}
 			this.sockHandle.Close();
 			return n;
 		}
