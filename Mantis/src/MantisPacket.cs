@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.IO;
 
@@ -364,6 +365,8 @@ namespace Mantis
 				ms								= new MemoryStream();
 				bf								= new BinaryFormatter();
 				
+				bf.Binder						= new MantisPacketBinder();
+				
 				ms.Write(byteArray, 0, byteArray.Length);
 				ms.Seek(0, SeekOrigin.Begin);
 
@@ -377,6 +380,20 @@ namespace Mantis
 			return retval;
 		}
 		#endregion
+	}
+
+	/// <summary>
+	/// Restricts packet de-serialization to this program's own types and the list that holds them
+	/// </summary>
+	internal sealed class MantisPacketBinder : SerializationBinder
+	{
+		public override Type BindToType(string assemblyName, string typeName)
+		{
+			Type type = typeName == typeof(ArrayList).FullName ? typeof(ArrayList) : typeof(MantisPacket).Assembly.GetType(typeName);
+			if (type == null)
+				throw new SerializationException("Unexpected type in packet: " + typeName);
+			return type;
+		}
 	}
 	#endregion
 }

@@ -53,6 +53,10 @@ namespace MantisTests
 				Assert.Equal(Commands.PenaltyRequest, got.command);
 				Assert.Equal(new object[] { 7, 2, "100000009", "200000001", 3, "late" },
 					new object[] { got.penalty.tourn_id, got.penalty.round, got.penalty.player_ude, got.penalty.judge_ude, got.penalty.infraction_id, got.penalty.penalty_note });
+
+				// a packet carrying any type but the program's own is refused
+				packet.Packets.Add(new System.Text.StringBuilder("late"));
+				Assert.Throws<System.Runtime.Serialization.SerializationException>(() => MantisPacket.ByteArrayToCommand(MantisPacket.CommandToByteArray(packet)));
 			}
 			finally
 			{
