@@ -818,7 +818,7 @@ namespace MainGUI
         {
             IDevice device = null;
             if (m_formBoardList != null && !m_formBoardList.IsDisposed)
-                device = m_formBoardList.GetSelectedFirstBoard();
+                device = m_formBoardList.GetSelectedFirstBoard(DEVICETYPE.DEVTYPE_IOGATE);
             ShowIOGateSettingWnd(device);
         }
         
