@@ -180,9 +180,9 @@ namespace MainGUI
         /// <param name="iPinNo">Channel number</param>
         private void UpdateIOSettingValue(TARGET_ID target, UInt16 iPinNo)
         {
-            // With no device, another target or another pin, enable, value and range all reset to
-            // false and zero.
-            if (m_TargetDevice != null && m_TargetDevice.TargetID == target && iPinNo == m_iPinNo)
+            // With no device, another target, another pin or a pin the device lacks, enable, value
+            // and range all reset to false and zero.
+            if (m_TargetDevice != null && m_TargetDevice.TargetID == target && iPinNo == m_iPinNo && iPinNo < m_TargetDevice.IOPinNumber)
             {
                 m_bEnabled = m_TargetDevice.ChannelEnable[iPinNo];
                 m_nValue = m_TargetDevice.DAValue[iPinNo];
