@@ -1480,9 +1480,8 @@ namespace Mantis
         private void printGoals_PrintPage(object sender, System.Drawing.Printing.PrintPageEventArgs e) { }
 
 		/// <summary>
-		/// Resets the ranking and cursor state for a new standings run. max_player_count is
-		/// recomputed from the tournament's totals, so this value, not the list count set in
-		/// PrintStandings, limits the rows.
+		/// Resets the ranking and cursor state for a new standings run. max_player_count is set
+		/// again to the count of the list that PrintStandings loaded.
 		/// </summary>
 		private void printStandings_BeginPrint(object sender, System.Drawing.Printing.PrintEventArgs e)
 		{
@@ -1494,12 +1493,13 @@ namespace Mantis
 
 			if (this.MyTournament.IsIndividualEvent)
             {
-				// With drops included the bound is the total count, otherwise the active count.
-				this.max_player_count = this.checkBoxIncludeDrops.Checked ? this.MyTournament.PlayerCountTotal : this.MyTournament.PlayerCountActive;
+				// The bound is the whole loaded list: dropped entries in it are skipped while
+				// printing, so an active count would leave out the last active players.
+				this.max_player_count = this.MyPlayers.Count;
 			}
             else
 			{
-				this.max_player_count = this.checkBoxIncludeDrops.Checked ? this.MyTournament.TeamCountTotal : this.MyTournament.TeamCountActive;
+				this.max_player_count = this.MyTeams.TotalTeams;
 			}
 		}
 
@@ -2616,7 +2616,7 @@ namespace Mantis
 		{
 			this.MyTournament.LoadPlayers(true, -1);
 			this.MyTournament.players.SortbyGrandMeleePoints();
-			this.max_player_count = this.MyTournament.PlayerCountActive;
+			this.max_player_count = this.MyTournament.players.Count;
 			this.last_player = null;
 			this.current_player_index = 0;
 			this.last_rank = 0;
@@ -2650,11 +2650,12 @@ namespace Mantis
 				Globals.CurTournament.print_preferences.standings_includedrops = this.checkBoxIncludeDrops.Checked;
 			}
 			
-			if (Globals.CurTournament.print_preferences.standings_includedrops) 
+			// A youth pass keeps the header that PrintAllStandings set for its age group.
+			if (min_age == -1 && Globals.CurTournament.print_preferences.standings_includedrops) 
             {
 				standings_header = objGlobal.GetString("slips_head_standings_with_drops");
 			}
-            else
+            else if (min_age == -1)
             {
 				standings_header = objGlobal.GetString("slips_head_standings");
 			}

@@ -161,9 +161,20 @@ namespace MantisTests
 					MotionBoards.Field<MenuItem>(f, menu).Checked = menu == "menuStandings1518";
 			}), born.Select((b, i) => "UPDATE Player SET birthdate = '" + b.ToString("M/d/yyyy", System.Globalization.CultureInfo.InvariantCulture) + "' WHERE PlayerID = '1000000" + new[] { "09", "16", "23", "30" }[i] + "'").ToArray());
 
-			// the 15-18 pass, printed last over the full standings in the file: Ann and Cy alone
+			// the 15-18 pass, printed last over the full standings in the file: Ann and Cy alone, under its own title
 			string text = Text(output);
 			Assert.Equal(new[] { "Lee, Ann", "Dunn, Cy" }, Regex.Matches(text, @"[A-Z][a-z]+, [A-Z][a-z]+").Cast<Match>().Select(m => m.Value));
+			Assert.Contains("Players 15 to 18 Years Old - Fall Cup", Regex.Replace(text, @"\s+", " "));
+		}
+
+		[Fact]
+		public void StandingsWithoutDropsHoldEveryActivePlayer()
+		{
+			// Di, second on her win, dropped after round 1; Bob, with no game won, comes last
+			WithMainWindow(main => PrintFromQueue(main, f => MotionBoards.Field<CheckBox>(f, "cbxStandings").Checked = true),
+				"UPDATE TournamentPlayer SET DropRound = 1 WHERE PlayerID = '100000030'");
+
+			Assert.Equal(new[] { "Lee, Ann", "Dunn, Cy", "Kay, Bob" }, Regex.Matches(Text(output), @"[A-Z][a-z]+, [A-Z][a-z]+").Cast<Match>().Select(m => m.Value));
 		}
 
 		[Fact]
