@@ -163,8 +163,8 @@ namespace Mantis
 				key_id = val.ToString();
 				Globals.DBT.read_field("LocationID", ref val, "");
 				server_id = val.ToString();
-				// MyLocation is not read here, so my_location keeps its current value, which is
-				// true on a fresh object.
+				Globals.DBT.read_field("MyLocation", ref val, true);
+				my_location = Convert.ToBoolean(val);
 				_new_location = false;
 			}
 			Globals.DBT.CloseRecordSet();
