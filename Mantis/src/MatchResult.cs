@@ -79,8 +79,8 @@ namespace Mantis
 								Round,
 								Table,
 								SqlEscape(OppID),
-								GamesLost,
 								GamesWon,
+								GamesLost,
 								match_points,
 								placement };
                     
