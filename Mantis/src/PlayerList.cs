@@ -642,8 +642,8 @@ namespace Mantis
 			foreach(PlayerClass p in Globals.CurTournament.players.playerList)
 			{
 				// Walks the current tournament's player list rather than this instance's list and
-				// gives every player still unmarked a bye at the next free table.
-				if(p.IsPaired == false)
+				// gives every active player of this pod still unmarked a bye at the next free table.
+				if(p.IsPaired == false && p.DraftPod == pod && p.DropFlag == false)
 				{
 					p.IsPaired = true;
 					rtnList.AddMatchup(
@@ -719,7 +719,8 @@ namespace Mantis
 							}
 							else
 							{
-								// Pop us back up a level.
+								// Pop us back up a level, unpaired so another branch can place us.
+								to_pair.IsPaired = false;
 								return false;
 							}
 							
@@ -790,7 +791,8 @@ namespace Mantis
 				{
 					// In the forced pass the first remaining player in the pod with an allowed
 					// faction is taken even as a rematch, and that choice is final: its recursion
-					// result is returned without backtracking.
+					// result is returned without trying another partner. A failed one is taken back
+					// first, so the caller's next try starts from clean flags and tables.
 					bool facdiffs = Globals.CurTournament.EnemyFactionOnly == false ||
 									to_pair.Faction != p.Faction;
 
@@ -807,8 +809,15 @@ namespace Mantis
 						// Marks that a rematch was forced, which makes Pair show its warning.
 						repairflag = true;
 
-						return PairRecurse(pairings, tomatch - 2, table + 1, round,
+						bool done = PairRecurse(pairings, tomatch - 2, table + 1, round,
 							pod, true);
+						if(done == false)
+						{
+							pairings.DeleteMatchup(newmatch);
+							p.IsPaired = false;
+							to_pair.IsPaired = false;
+						}
+						return done;
 					}	// if
 				}	// end visiting each possible non-Drop player
 
@@ -1057,7 +1066,7 @@ namespace Mantis
                         player.DraftPod == p1.DraftPod)
 					{
 						if(Globals.CurTournament.EnemyFactionOnly == false ||
-							p1.Faction != player.Faction)
+							p2.Faction != player.Faction)
 						{
 							p1.TempPairingMatchup = mu;
 							matchups.Add(p1);
@@ -1070,7 +1079,7 @@ namespace Mantis
                         player.DraftPod == p2.DraftPod)
 					{
 						if(Globals.CurTournament.EnemyFactionOnly == false ||
-							p2.Faction != player.Faction)
+							p1.Faction != player.Faction)
 						{
 							p2.TempPairingMatchup = mu;
 							matchups.Add(p2);

@@ -898,5 +898,58 @@ namespace MantisTests
 			Assert.Equal(winners.Select(w => w + "=1").OrderBy(w => w), standings.Take(2).OrderBy(w => w));
 			Assert.Contains(round2, p => p == winners[0] + "-" + winners[1] || p == winners[1] + "-" + winners[0]);
 		}
+
+		/// <summary>
+		/// The pairer of a drafted event with enemy factions only, on standings where its first pass
+		/// fails: each active player is placed once, a dropped one not at all, and a player moved
+		/// off a second bye meets another faction. Each case is paired in the random orders (seeds
+		/// of Globals.Rnd) that went wrong before.
+		/// </summary>
+		[Fact]
+		public void EnemyFactionPairingsPlaceEachActivePlayerOnceAgainstAnotherFaction()
+		{
+			// factions by player, each round's results as winner-loser with a lone number for a bye, the dropped players, the seeds
+			var cases = new[]
+			{
+				("XXY", new[] { "2-0 1" }, new[] { 2 }, 1),                                  // a dropped player is given no bye
+				("YXWWW", new[] { "0-3 1-2 4", "0-4 3-2 1", "0-4 2-1 3" }, new int[0], 1),     // one refused a second bye is placed later
+				("WZZWWX", new[] { "0-1 5-4 3-2", "1-3 5-4 2-0" }, new int[0], 7),             // a forced table that led nowhere is taken back
+				("YXZXZ", new[] { "0-3 2-4 1", "4-2 0-1 3" }, new int[0], 5),                  // the second bye goes past his own faction
+			};
+			Tournament kept = Globals.CurTournament;
+			try
+			{
+				Sta.Run(() => MotionBoards.WithMessageBoxes(() =>
+				{
+					foreach (var (factions, rounds, dropped, seeds) in cases)
+						for (int seed = 0; seed < seeds; seed++)
+						{
+							Globals.PID = new PIDclass();
+							Globals.Rnd = new Random(seed);
+							Globals.CurTournament = new Tournament { Format = 1, Game = "WW", EnemyFactionOnly = true, ActiveRound = rounds.Length + 1 };
+							PlayerClass[] players = factions.Select((f, i) => new PlayerClass("P" + i) { Faction = f.ToString(), DraftPod = 1, DropRound = dropped.Contains(i) ? rounds.Length : 0 }).ToArray();
+							for (int r = 0; r < rounds.Length; r++)
+								foreach (int[] table in rounds[r].Split(' ').Select(t => t.Split('-').Select(int.Parse).ToArray()))
+								{
+									players[table[0]].AddOpp(new MatchResult(table.Length == 1 ? "BYE" : "P" + table[1], 3, 0, 0, r + 1, 0));
+									if (table.Length == 2)
+										players[table[1]].AddOpp(new MatchResult("P" + table[0], 0, 0, 0, r + 1, 0));
+								}
+							foreach (PlayerClass p in players)
+								Globals.CurTournament.players.AddPlayer(p);
+
+							Matchup[] pairs = Globals.CurTournament.players.Pair(rounds.Length + 1, true).matchList.Cast<Matchup>().ToArray();
+							string shown = factions + " seed " + seed + ": " + string.Join(" ", pairs.Select(m => m.player1.ID + "-" + m.player2.ID));
+							Assert.True(players.Where(p => !p.DropFlag).Select(p => p.ID).OrderBy(id => id).SequenceEqual(pairs.SelectMany(m => new[] { m.player1.ID, m.player2.ID }).Where(id => id != "BYE").OrderBy(id => id)), shown);
+							if (factions == "YXZXZ")
+								Assert.All(pairs, m => Assert.True(m.player2.ID == "BYE" || m.player1.Faction != m.player2.Faction, shown));
+						}
+				}));
+			}
+			finally
+			{
+				Globals.CurTournament = kept;
+			}
+		}
 	}
 }
