@@ -421,7 +421,6 @@ namespace TcpIpLib
 			get {return(this.iClientId);}
 		}
 
-
 		/// <summary>
 		/// packet ID # auto-numbering
 		/// </summary> 
