@@ -1307,7 +1307,8 @@ namespace Mantis
 
             this.MyTournament.LoadGoals();
             this.current_player_index = 0;
-            this.max_player_count = this.MyTournament.players.Incount;
+            // Team events print a slip a team, so the bound is the team list.
+            this.max_player_count = this.MyTournament.IsIndividualEvent ? this.MyTournament.players.Incount : this.MyTournament.TeamCountTotal;
             this.current_page = 0;
             // Rounds up to whole pages. For example, 10 players give (10 + 3) / 4 = 3 pages, the
             // last holding 2 slips.

@@ -178,6 +178,21 @@ namespace MantisTests
 		}
 
 		[Fact]
+		public void GoalSlipsOfATeamEventHoldOneSlipATeam()
+		{
+			// two teams of two and a goal, the round unpaired: result slips print goal slips
+			WithMainWindow(main => PrintFromQueue(main, f => MotionBoards.Field<CheckBox>(f, "chkPrintResultSlips").Checked = true),
+				"UPDATE Tournament SET MaxTeamSize = 2", "DELETE FROM TournamentMatch", "INSERT INTO Goals (TournamentID, Description) VALUES ('3', 'Win a game')",
+				"INSERT INTO Team (TeamID, TeamName, Locked, Active) VALUES (1, 'Reds', 0, 1)", "INSERT INTO Team (TeamID, TeamName, Locked, Active) VALUES (2, 'Blues', 0, 1)",
+				"INSERT INTO TeamPlayers (TeamID, PlayerID, PlayerNumber) VALUES (1, '100000009', 1), (1, '100000016', 2), (2, '100000023', 1), (2, '100000030', 2)",
+				"INSERT INTO TournamentTeams (TournamentID, TeamID, DropRound, Faction) VALUES ('3', 1, 0, ''), ('3', 2, 0, '')");
+
+			string text = Regex.Replace(Text(output), @"\s+", " ");
+			Assert.Equal(2, Regex.Matches(text, "Win a game").Count);
+			Assert.Matches("(Reds|Blues) Fall Cup.*(Reds|Blues) Fall Cup", text);
+		}
+
+		[Fact]
 		public void GrandMeleeStandingsFromThePrintQueueGoToItsPrinterWithThePoints()
 		{
 			WithMainWindow(main => PrintFromQueue(main, f => MotionBoards.Field<CheckBox>(f, "cbxStandings").Checked = true),
