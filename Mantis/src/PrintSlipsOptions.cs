@@ -1307,8 +1307,9 @@ namespace Mantis
 
             this.MyTournament.LoadGoals();
             this.current_player_index = 0;
-            // Team events print a slip a team, so the bound is the team list.
-            this.max_player_count = this.MyTournament.IsIndividualEvent ? this.MyTournament.players.Incount : this.MyTournament.TeamCountTotal;
+            // The bound is the list that the page walks: the whole player list (dropped players
+            // included, as the page does not skip them), or the team list in team events.
+            this.max_player_count = this.MyTournament.IsIndividualEvent ? this.MyTournament.players.Count : this.MyTournament.TeamCountTotal;
             this.current_page = 0;
             // Rounds up to whole pages. For example, 10 players give (10 + 3) / 4 = 3 pages, the
             // last holding 2 slips.

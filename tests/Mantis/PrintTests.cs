@@ -178,11 +178,19 @@ namespace MantisTests
 		}
 
 		[Fact]
-		public void GoalSlipsOfATeamEventHoldOneSlipATeam()
+		public void GoalSlipsHoldASlipForEachPlayerOrTeam()
 		{
-			// two teams of two and a goal, the round unpaired: result slips print goal slips
+			// a goal, the round unpaired: result slips print goal slips, four a page in name order; with Bob dropped,
+			// Eve, fifth, still gets hers on the second page
+			string[] goal = { "DELETE FROM TournamentMatch", "INSERT INTO Goals (TournamentID, Description) VALUES ('3', 'Win a game')" };
 			WithMainWindow(main => PrintFromQueue(main, f => MotionBoards.Field<CheckBox>(f, "chkPrintResultSlips").Checked = true),
-				"UPDATE Tournament SET MaxTeamSize = 2", "DELETE FROM TournamentMatch", "INSERT INTO Goals (TournamentID, Description) VALUES ('3', 'Win a game')",
+				goal.Concat(new[] { "UPDATE TournamentPlayer SET DropRound = 1 WHERE PlayerID = '100000016'", "INSERT INTO Player (PlayerID, NameFirst, NameLast, IsLocal) VALUES ('100000037', 'Eve', 'Vale', 1)",
+					"INSERT INTO TournamentPlayer (TournamentID, PlayerID, DropRound, GrandMeleePoints, AssignedSeat) VALUES ('3', '100000037', 0, 0, -1)" }).ToArray());
+			Assert.Contains("Vale, Eve", Text(output));
+
+			// two teams of two
+			WithMainWindow(main => PrintFromQueue(main, f => MotionBoards.Field<CheckBox>(f, "chkPrintResultSlips").Checked = true),
+				"UPDATE Tournament SET MaxTeamSize = 2", goal[0], goal[1],
 				"INSERT INTO Team (TeamID, TeamName, Locked, Active) VALUES (1, 'Reds', 0, 1)", "INSERT INTO Team (TeamID, TeamName, Locked, Active) VALUES (2, 'Blues', 0, 1)",
 				"INSERT INTO TeamPlayers (TeamID, PlayerID, PlayerNumber) VALUES (1, '100000009', 1), (1, '100000016', 2), (2, '100000023', 1), (2, '100000030', 2)",
 				"INSERT INTO TournamentTeams (TournamentID, TeamID, DropRound, Faction) VALUES ('3', 1, 0, ''), ('3', 2, 0, '')");
